@@ -1,0 +1,11 @@
+namespace AssetLoading
+{
+    /// <summary>
+    /// Icon identifiers for asset loading.
+    /// </summary>
+    public enum Icon
+    {
+        LightningBoltPower,
+        Engine
+    }
+}

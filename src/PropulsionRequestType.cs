@@ -1,0 +1,8 @@
+/// <summary>
+/// Priority of a propulsion request.
+/// </summary>
+public enum PropulsionRequestType
+{
+    Standard,
+    Important
+}
