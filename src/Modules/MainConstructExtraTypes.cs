@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SeltaVel.Common.Controllers.Interfaces.Tools;
 using SeltaVel.Core.Collections;
 using SeltaVel.Core.Enumerations;
 using SeltaVel.Core.Id;
@@ -11,8 +10,6 @@ using SeltaVel.Modding;
 using SeltaVel.PlayerProfiles;
 using SeltaVel.Profiling;
 using SeltaVel.Profiling.ForgottenShores.SubCollections;
-using SeltaVel.Ui.Displayer2;
-using SeltaVel.Ui.Displayer2.Types;
 using SeltaVel.Ui.Tips;
 
 namespace SeltaVel.Common.Modules
@@ -270,6 +267,8 @@ namespace SeltaVel.Common.Modules
             // The same nonzero-id filter and id key as the save, so data can match back to modules
             // by id.
             Help.LoadAllFromBytes(_dictionary.Values.Where(t => t.UniqueSetId != 0), t => t.UniqueSetId, data, version);
+            foreach (var module in _dictionary.Values.Where(t => t.UniqueSetId != 0))
+                module.ByteDataLoaded();
         }
 
 #endregion

@@ -6,13 +6,13 @@ namespace SeltaVel.Common.Scheduling
 {
 	/// <summary>
 	/// Periodic callbacks driven by a delay period in seconds: 0.05 gives twenty calls per second,
-	/// 0.2 five, 1 one, and 0.5 two per second.
+	/// 0.2 five, 1 one, and 2 one every two seconds.
 	/// </summary>
 	public class TimedCalls
 	{
 		/// <summary>
 		/// Four callers are kept: plain and sector steps, each in simulation time and in player
-		/// (real) time. Only the simulation-time callers get the twenty-per-second and 0.5-period
+		/// (real) time. Only the simulation-time callers get the twenty-per-second and two-second
 		/// timers; player time has only one and five per second.
 		/// </summary>
 		public TimedCalls()
@@ -39,15 +39,13 @@ namespace SeltaVel.Common.Scheduling
 				},
 				Period = 1f
 			});
-			// Period 0.5 fires twice a second, although the event's label says once every two
-			// seconds.
 			_fnSectorCaller.Add(new DelayedFunction<ISectorTimeStep>
 			{
 				FunctionToCall = delegate(ISectorTimeStep dt)
 				{
 					SectorHalf_Second.CallMyEvent(dt);
 				},
-				Period = 0.5f
+				Period = 2f
 			});
 			_fnSectorCaller.Add(new DelayedFunction<ISectorTimeStep>
 			{
@@ -95,7 +93,7 @@ namespace SeltaVel.Common.Scheduling
 				{
 					Half_Second.CallMyEvent(dt);
 				},
-				Period = 0.5f
+				Period = 2f
 			});
 			_fnCaller.Add(new DelayedFunction<ITimeStep>
 			{
@@ -230,7 +228,7 @@ namespace SeltaVel.Common.Scheduling
 		}
 
 		/// <summary>
-		/// Fires every 0.5 seconds, twice a second.
+		/// Fires every 2 seconds.
 		/// </summary>
 		public void RegisterForHalfPerSecond(Action<ISectorTimeStep> fn)
 		{
@@ -332,7 +330,7 @@ namespace SeltaVel.Common.Scheduling
 		public CallbackWithArg<ITimeStep> Once_Second = new CallbackWithArg<ITimeStep>("Once per second vehicle");
 
 		/// <summary>
-		/// Fed by the 0.5-second timer, so this fires twice a second despite its label.
+		/// Fed by the two-second timer.
 		/// </summary>
 		public CallbackWithArg<ITimeStep> Half_Second = new CallbackWithArg<ITimeStep>("Once every two seconds vehicle");
 

@@ -106,6 +106,7 @@ namespace SeltaVel.Common.Wiring
 		        }
 		    }
 
+		    _searchCounter = -1;
 		    return best;
 			
 

@@ -54,8 +54,8 @@ namespace SeltaVel.Common.Wiring
 		public void RemoveConnection(IConnection connection)
 		{
 			ConnectionList.Remove(connection);
-			Unconnect(connection);
 			connection.Delete();
+			Unconnect(connection);
 		}
 
 		/// <summary>
@@ -79,6 +79,9 @@ namespace SeltaVel.Common.Wiring
 				FormNetwork(network, connection.A);
 				FormNetwork(network, connection.B);
 			}
+
+			connection.A.Network?.AddConnection(connection);
+			connection.A.Network?.SetDirty();
 		}
 
 		/// <summary>

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SeltaVel.Common.Modules;
+using SeltaVel.Modding;
+
+namespace Example.Host
+{
+	/// <summary>
+	/// The construct the game provides: it holds the blocks and the modules that ModuleCreator
+	/// builds for it, and runs their lifecycle.
+	/// </summary>
+	public partial class HostConstruct
+	{
+		public readonly MainConstructExtraTypes<HostConstruct, HostBlock, HostPart> Main = new MainConstructExtraTypes<HostConstruct, HostBlock, HostPart>();
+
+		public readonly AllConstructExtraTypes<HostConstruct, HostBlock, HostPart> All = new AllConstructExtraTypes<HostConstruct, HostBlock, HostPart>();
+
+		public readonly List<HostBlock> Blocks = new List<HostBlock>();
+
+		public HostConstruct(bool isClient = false)
+		{
+			IsClient = isClient;
+		}
+
+		public bool IsClient { get; }
+
+		/// <summary>
+		/// Builds the modules, then runs the lifecycle hooks in order, adding the blocks given on
+		/// the way. Each hook's name is handed to onHook before it runs.
+		/// </summary>
+		public HostConstruct Build(IEnumerable<HostBlock> blocks = null, Action<string> onHook = null)
+		{
+			ModuleCreator.AddMainModules(Main, this, IsClient);
+			ModuleCreator.AddAllModules(All, this, IsClient);
+			onHook?.Invoke("LinkUpExternallyPriorToBlocksInitialising");
+			Main.LinkUpExternallyPriorToBlocksInitialising();
+			All.LinkUpExternallyPriorToBlocksInitialising();
+			foreach (var block in blocks ?? new HostBlock[0])
+			{
+				onHook?.Invoke($"BlockAdded ({block})");
+				AddBlock(block);
+			}
+
+			onHook?.Invoke("LinkUpExternallyAfterBlocksInitialising");
+			Main.LinkUpExternallyAfterBlocksInitialising();
+			All.LinkUpExternallyAfterBlocksInitialising();
+			onHook?.Invoke("EverythingLinkedUp");
+			Main.EverythingLinkedUp();
+			onHook?.Invoke("AfterEverythingLinkedUp");
+			Main.AfterEverythingLinkedUp();
+			return this;
+		}
+
+		public void AddBlock(HostBlock block)
+		{
+			Blocks.Add(block);
+			Main.BlockAdded(block, Added.Added);
+			All.BlockAdded(block, Added.Added);
+		}
+
+		public void RemoveBlock(HostBlock block, Removed removeType = Removed.Killed)
+		{
+			Blocks.Remove(block);
+			Main.BlockRemoved(block, removeType);
+			All.BlockRemoved(block, removeType);
+		}
+
+		/// <summary>
+		/// The module registered under the interface T, from the main or the all-construct modules.
+		/// </summary>
+		public T Module<T>() where T : class
+		{
+			return (Main.Get(typeof(T)) ?? All.Get(typeof(T))) as T;
+		}
+
+		/// <summary>
+		/// Each module made for this construct, main modules first.
+		/// </summary>
+		public IEnumerable<object> Modules => PluginLoader.Instance.Classes.MainConstructModules.Concat(PluginLoader.Instance.Classes.AllConstructModules)
+			.Select(p => Main.Get(p.Key.FullInterface) ?? All.Get(p.Key.FullInterface)).Where(m => m != null).Distinct();
+
+		public void Destroy()
+		{
+			Main.CleanUpOnDestroy();
+			All.CleanUpOnDestroy();
+		}
+	}
+}

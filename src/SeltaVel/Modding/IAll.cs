@@ -1,0 +1,9 @@
+namespace SeltaVel.Modding
+{
+	/// <summary>
+	/// A module that every construct gets.
+	/// </summary>
+	public interface IAll
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace SeltaVel.Profiling
+{
+	/// <summary>
+	/// Where profiles are registered.
+	/// </summary>
+	public interface IProfileCollection
+	{
+	}
+}
