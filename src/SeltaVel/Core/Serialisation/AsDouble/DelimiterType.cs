@@ -1,0 +1,7 @@
+namespace SeltaVel.Core.Serialisation.AsDouble
+{
+	public enum DelimiterType
+	{
+		arrayEntry
+	}
+}

@@ -1,0 +1,11 @@
+namespace SeltaVel.Core.Serialisation.Parameters.Prototypes
+{
+	/// <summary>
+	/// Clamp keeps a value within its limits; None leaves it as given.
+	/// </summary>
+	public enum ClampMode
+	{
+		Clamp,
+		None
+	}
+}

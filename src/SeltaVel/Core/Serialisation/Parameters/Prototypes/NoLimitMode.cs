@@ -1,0 +1,8 @@
+namespace SeltaVel.Core.Serialisation.Parameters.Prototypes
+{
+	public enum NoLimitMode
+	{
+		None,
+		Clamps
+	}
+}
