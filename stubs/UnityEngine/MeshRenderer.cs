@@ -1,0 +1,7 @@
+// Stand-in for the Unity engine: MeshRenderer (nothing is drawn).
+namespace UnityEngine
+{
+	public class MeshRenderer : Renderer
+	{
+	}
+}

@@ -1,0 +1,82 @@
+// Stand-in for the Unity engine: Vector2, with the engine's maths and conventions.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public struct Vector2 : IEquatable<Vector2>
+	{
+		public float x;
+		public float y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 zero => new Vector2(0f, 0f);
+		public static Vector2 one => new Vector2(1f, 1f);
+		public static Vector2 up => new Vector2(0f, 1f);
+		public static Vector2 down => new Vector2(0f, -1f);
+		public static Vector2 right => new Vector2(1f, 0f);
+		public static Vector2 left => new Vector2(-1f, 0f);
+
+		public float this[int index]
+		{
+			get => index switch { 0 => x, 1 => y, _ => throw new IndexOutOfRangeException("Invalid Vector2 index!") };
+			set
+			{
+				if (index == 0) x = value;
+				else if (index == 1) y = value;
+				else throw new IndexOutOfRangeException("Invalid Vector2 index!");
+			}
+		}
+
+		public float sqrMagnitude => x * x + y * y;
+
+		public float magnitude => (float)Math.Sqrt(x * x + y * y);
+
+		public Vector2 normalized
+		{
+			get
+			{
+				float mag = magnitude;
+				return mag > 1e-5f ? this / mag : zero;
+			}
+		}
+
+		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
+
+		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
+
+		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp01(t);
+
+		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
+		public static Vector2 operator *(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
+		public static Vector2 operator /(Vector2 a, Vector2 b) => new Vector2(a.x / b.x, a.y / b.y);
+		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
+		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
+
+		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
+		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+
+		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
+
+		public bool Equals(Vector2 other) => x == other.x && y == other.y;
+		public override bool Equals(object other) => other is Vector2 v && Equals(v);
+		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
+
+		public override string ToString() => ToString("F2");
+
+		public string ToString(string format)
+		{
+			CultureInfo c = CultureInfo.InvariantCulture;
+			return "(" + x.ToString(format, c) + ", " + y.ToString(format, c) + ")";
+		}
+	}
+}
