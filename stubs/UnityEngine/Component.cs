@@ -22,6 +22,14 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => gameObject is null ? default : gameObject.GetComponent<T>();
 
+		/// <summary>A field-by-field copy, not yet on a GameObject.</summary>
+		internal virtual Component Clone()
+		{
+			Component copy = (Component)MemberwiseClone();
+			copy.gameObject = null;
+			return copy;
+		}
+
 		internal override void OnDestroyed()
 		{
 			gameObject?.Detach(this);

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public sealed class GameObject : Object
 	{
-		private readonly List<Component> _components = new List<Component>();
+		internal readonly List<Component> Components = new List<Component>();
 
 		public GameObject() : this("New Game Object")
 		{
@@ -40,28 +40,51 @@ namespace UnityEngine
 		{
 			T component = (T)Activator.CreateInstance(typeof(T), true);
 			Attach(component);
-			MethodInfo awake = typeof(T).GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			awake?.Invoke(component, null);
+			Awake(component);
 			return component;
+		}
+
+		internal static void Awake(Component component)
+		{
+			MethodInfo awake = component.GetType().GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			awake?.Invoke(component, null);
 		}
 
 		public T GetComponent<T>()
 		{
-			foreach (Component component in _components)
+			foreach (Component component in Components)
 				if (component is T found)
 					return found;
 			return default;
 		}
 
-		private void Attach(Component component)
+		internal void Attach(Component component)
 		{
 			component.gameObject = this;
-			_components.Add(component);
+			Components.Add(component);
 		}
 
 		internal void Detach(Component component)
 		{
-			_components.Remove(component);
+			Components.Remove(component);
+		}
+
+		/// <summary>A copy with copies of the components (then woken with Awake) and of the children, under the given parent.</summary>
+		internal GameObject Clone(Transform parent, string cloneName)
+		{
+			GameObject copy = new GameObject(cloneName) { layer = layer, activeSelf = activeSelf };
+			copy.transform.SetParent(parent, false);
+			copy.transform.localPosition = transform.localPosition;
+			copy.transform.localRotation = transform.localRotation;
+			copy.transform.localScale = transform.localScale;
+			foreach (Component component in Components)
+				if (!(component is Transform))
+					copy.Attach(component.Clone());
+			foreach (Transform child in transform.Children)
+				child.gameObject.Clone(copy.transform, child.gameObject.name);
+			foreach (Component component in copy.Components)
+				Awake(component);
+			return copy;
 		}
 
 		/// <summary>Destroys the children and components too, and leaves the parent.</summary>
@@ -70,7 +93,7 @@ namespace UnityEngine
 			foreach (Transform child in new List<Transform>(transform.Children))
 				DestroyImmediate(child.gameObject);
 			transform.parent = null;
-			foreach (Component component in new List<Component>(_components))
+			foreach (Component component in new List<Component>(Components))
 				DestroyImmediate(component);
 		}
 	}

@@ -34,6 +34,40 @@ namespace UnityEngine
 			obj.OnDestroyed();
 		}
 
+		/// <summary>
+		/// A copy named "(Clone)": a GameObject is copied with its components and children, a component with its whole
+		/// GameObject, anything else field by field.
+		/// </summary>
+		public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
+
+		public static T Instantiate<T>(T original, Transform parent) where T : Object
+		{
+			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+			if (source is null)
+			{
+				Object copy = (Object)original.MemberwiseClone();
+				copy.IsDestroyed = false;
+				copy.name = original.name + "(Clone)";
+				return (T)copy;
+			}
+			GameObject clone = source.Clone(parent, source.name + "(Clone)");
+			return original is GameObject ? (T)(Object)clone : (T)(Object)clone.Components[source.Components.IndexOf((Component)(Object)original)];
+		}
+
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Instantiate(original, position, rotation, null);
+
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+		{
+			T clone = Instantiate(original, parent);
+			Transform t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
+			if (!(t is null))
+			{
+				t.position = position;
+				t.rotation = rotation;
+			}
+			return clone;
+		}
+
 		/// <summary>Lets a GameObject or Component undo its links when destroyed.</summary>
 		internal virtual void OnDestroyed()
 		{

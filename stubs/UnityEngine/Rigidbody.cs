@@ -57,6 +57,12 @@ namespace UnityEngine
 			Torques.Clear();
 		}
 
+		/// <summary>The copy keeps the settings, not the recorded forces.</summary>
+		internal override Component Clone() => new Rigidbody
+		{
+			mass = mass, centerOfMass = centerOfMass, velocity = velocity, angularVelocity = angularVelocity, useGravity = useGravity, isKinematic = isKinematic
+		};
+
 		private static Vector3 Sum(List<Vector3> list)
 		{
 			Vector3 sum = Vector3.zero;
