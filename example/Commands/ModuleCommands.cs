@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Example.Host;
+using SeltaVel.Constructs.Modules.Main.Id;
 using SeltaVel.Modding;
 using UnityEngine;
 
@@ -22,9 +23,16 @@ namespace Example.Commands
 			Console.WriteLine($"creating the modules of a construct (client: {client}):");
 			var construct = new HostConstruct(client);
 			construct.Build(Enumerable.Range(0, blocks).Select(i => new HostBlock(new Vector3(i, 0, 0))),
-				hook => Console.WriteLine($"hook {hook} reaches {string.Join(", ", construct.Modules.Select(m => m.GetType().Name))}"));
+				hook => Console.WriteLine($"hook {hook} reaches {string.Join(", ", construct.Modules.Select(m => m.GetType().Name).DefaultIfEmpty("no module"))}"));
 			foreach (var module in construct.Modules)
 				Console.WriteLine($"made {module.GetType().Name}");
+			var ids = construct.Module<IUniqueIdentifierMakerRestricted>();
+			Console.WriteLine($"ids checked out: {ids.CheckOutANewUniqueId()} {ids.CheckOutANewUniqueId()} {ids.CheckOutANewUniqueId()}");
+			var data = construct.SaveByteData();
+			Console.WriteLine($"byte data saved: {data.main.Length} bytes of main modules, {data.all.Length} of all-construct modules");
+			var copy = new HostConstruct(client).Build();
+			copy.LoadByteData(data);
+			Console.WriteLine($"loaded into a new construct: its next id is {copy.Module<IUniqueIdentifierMakerRestricted>().CheckOutANewUniqueId()}");
 			var modules = construct.Modules.ToList();
 			construct.Destroy();
 			foreach (var module in modules)

@@ -41,12 +41,12 @@ namespace Example.Commands
 		{
 			Console.WriteLine(title + ":");
 			foreach (var network in manager.NetworkList.Where(n => n.Nodes.Count > 0))
-				Console.WriteLine("  network: nodes " + string.Join(" ", network.Nodes.Select(nodes.IndexOf)));
+				Console.WriteLine("  network: nodes " + string.Join(" ", network.Nodes.Select(n => nodes.IndexOf(n))));
 			for (int i = 0; i < nodes.Count; i++)
 			for (int j = i + 1; j < nodes.Count; j++)
 			{
 				var path = manager.PathLength(nodes[i], nodes[j]);
-				string route = path == null ? "no path" : $"path length {path.Length:0.##} via {string.Join(" ", Enumerable.Reverse(path.nodes).Select(nodes.IndexOf))}";
+				string route = path == null ? "no path" : $"path length {path.Length:0.##} via {string.Join(" ", Enumerable.Reverse(path.nodes).Select(n => nodes.IndexOf(n)))}";
 				Console.WriteLine($"  {i}-{j}: connected {manager.HasConnection(nodes[i], nodes[j])}, {route}");
 			}
 		}

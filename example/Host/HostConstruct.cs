@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SeltaVel.Common.Modules;
+using SeltaVel.Constructs;
+using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Modding;
 
 namespace Example.Host
@@ -10,7 +12,7 @@ namespace Example.Host
 	/// The construct the game provides: it holds the blocks and the modules that ModuleCreator
 	/// builds for it, and runs their lifecycle.
 	/// </summary>
-	public partial class HostConstruct
+	public partial class HostConstruct : IModularConstruct
 	{
 		public readonly MainConstructExtraTypes<HostConstruct, HostBlock, HostPart> Main = new MainConstructExtraTypes<HostConstruct, HostBlock, HostPart>();
 
@@ -20,6 +22,7 @@ namespace Example.Host
 
 		public HostConstruct(bool isClient = false)
 		{
+			HostGame.Start();
 			IsClient = isClient;
 		}
 
@@ -79,6 +82,25 @@ namespace Example.Host
 		/// </summary>
 		public IEnumerable<object> Modules => PluginLoader.Instance.Classes.MainConstructModules.Concat(PluginLoader.Instance.Classes.AllConstructModules)
 			.Select(p => Main.Get(p.Key.FullInterface) ?? All.Get(p.Key.FullInterface)).Where(m => m != null).Distinct();
+
+		/// <summary>
+		/// The byte data of the main modules, then of the all-construct modules, as the game saves
+		/// them.
+		/// </summary>
+		public (byte[] main, byte[] all) SaveByteData()
+		{
+			uint cursor = 0;
+			Main.SaveByteData(ref cursor);
+			uint mainEnd = cursor;
+			All.SaveByteData(ref cursor);
+			return (Help.SaveBuffer.Take((int) mainEnd).ToArray(), Help.SaveBuffer.Skip((int) mainEnd).Take((int) (cursor - mainEnd)).ToArray());
+		}
+
+		public void LoadByteData((byte[] main, byte[] all) data)
+		{
+			Main.LoadByteData(data.main, null);
+			All.LoadByteData(data.all, null);
+		}
 
 		public void Destroy()
 		{

@@ -12,6 +12,8 @@ namespace Example.Host
 	{
 		private static bool _started;
 
+		private static double _time;
+
 		public static void Start()
 		{
 			if (_started) return;
@@ -29,9 +31,10 @@ namespace Example.Host
 			var timer = GameTimer.Instance;
 			timer.DeltaTimeCache = dt;
 			timer.FixedDeltaTimeCache = dt;
-			timer.RealTimeSinceStartUpCache += dt;
-			timer.TimeCache += dt;
-			timer.GameTime += dt;
+			_time += dt;
+			timer.RealTimeSinceStartUpCache = (float) _time;
+			timer.TimeCache = (float) _time;
+			timer.GameTime = _time;
 			timer.FrameCounter++;
 			timer.FrameCounterUpdate++;
 			var step = new TimeStep(dt);

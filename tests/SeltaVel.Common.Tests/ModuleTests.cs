@@ -31,6 +31,29 @@ namespace SeltaVel.Common.Tests
 		}
 	}
 
+	/// <summary>
+	/// A main module with byte data that counts the times it is told its data has loaded.
+	/// </summary>
+	public class LoadCountingModule : AbstractMainConstructModule<HostConstruct, HostBlock, HostPart>
+	{
+		public int Loaded;
+
+		public LoadCountingModule(HostConstruct construct) : base(construct)
+		{
+		}
+
+		public override ulong UniqueSetId => 7;
+
+		public override void ByteDataLoaded()
+		{
+			Loaded++;
+		}
+
+		protected override void CleanUp(CleanUpPhase phase)
+		{
+		}
+	}
+
 	public class ModuleTests
 	{
 		[Fact]
@@ -38,8 +61,10 @@ namespace SeltaVel.Common.Tests
 		{
 			string output = Run.Example("modules", "2");
 			Assert.Contains("made HostScheduler", output);
-			Assert.Contains("hook BlockAdded (block at (1.0, 0.0, 0.0)) reaches HostScheduler", output);
-			Assert.Contains("hook AfterEverythingLinkedUp reaches HostScheduler", output);
+			Assert.Contains("hook BlockAdded (block at (1.00, 0.00, 0.00)) reaches HostIdMaker, HostScheduler", output);
+			Assert.Contains("hook AfterEverythingLinkedUp reaches HostIdMaker, HostScheduler", output);
+			Assert.Contains("ids checked out: 2 3 4", output);
+			Assert.Contains("loaded into a new construct: its next id is 5", output);
 			Assert.Contains("after CleanUpOnDestroy: HostScheduler Active False", output);
 		}
 
@@ -87,6 +112,18 @@ namespace SeltaVel.Common.Tests
 			{
 				all.RemoveAll(p => p.Value == typeof(FailingModule));
 			}
+		}
+
+		[Fact]
+		public void MainModulesAreToldWhenTheirByteDataHasLoaded()
+		{
+			var main = new MainConstructExtraTypes<HostConstruct, HostBlock, HostPart>();
+			var module = new LoadCountingModule(null);
+			main.Add(module, typeof(IFailing), null, typeof(IFailingRestricted), null);
+			uint cursor = 0;
+			main.SaveByteData(ref cursor);
+			main.LoadByteData(SeltaVel.Core.Serialisation.Parameters.Prototypes.Help.SaveBuffer, null);
+			Assert.Equal(1, module.Loaded);
 		}
 	}
 }

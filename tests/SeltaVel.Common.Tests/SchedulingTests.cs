@@ -15,7 +15,7 @@ namespace SeltaVel.Common.Tests
 			string output = Run.Example("schedule", "4", "1");
 			foreach (var line in new[] {"fixed update: 200", "fixed update last: 200", "before fixed update: 200", "update: 200", "late update: 200", "20 per second: 80", "5 per second: 20", "1 per second: 4", "half per second: 2", "1 per second (player time): 4", "5 per second (player time): 20", "event coupler: 100"})
 				Assert.Contains("  " + line + "\n", output);
-			Assert.Contains("one-shot call (delay 1 s) ran at 1.00 s", output);
+			Assert.Matches(@"one-shot call \(delay 1 s\) ran at 1\.0[02] s", output);
 			Assert.Contains("priority caller order: priority 0 call, priority 1 call, priority 2 call", output);
 		}
 

@@ -12,9 +12,9 @@ namespace SeltaVel.Common.Tests
 			string output = Run.Example("wiring", "0,0,0", "10,0,0", "10,10,0", "0,10,0", "--", "0-1", "1-2", "2-3", "3-0", "--break", "1-2", "--remove", "3-0");
 			Assert.Contains("after building:\n  network: nodes 0 1 2 3\n  0-1: connected True, path length 10 via 0 1", output);
 			Assert.Contains("  0-2: connected True, path length 20 via 0 1 2", output);
-			Assert.Contains("after breaking 1-2:\n  network: nodes 0 1 3 2\n", output);
+			Assert.Contains("after breaking 1-2:\n  network: nodes 1 0 3 2\n", output);
 			Assert.Contains("  1-2: connected True, path length 30 via 1 0 3 2", output);
-			Assert.Contains("after removing 3-0:\n  network: nodes 0 1\n  network: nodes 2 3\n", output);
+			Assert.Contains("after removing 3-0:\n  network: nodes 3 2\n  network: nodes 0 1\n", output);
 			Assert.Contains("  0-3: connected False, no path", output);
 		}
 

@@ -1,0 +1,9 @@
+namespace SeltaVel.Constructs
+{
+	/// <summary>
+	/// A construct that carries modules.
+	/// </summary>
+	public interface IModularConstruct
+	{
+	}
+}
