@@ -1,3 +1,4 @@
+using System.Linq;
 using SeltaVel.Common.Modules;
 using SeltaVel.Common.Scheduling;
 using SeltaVel.Core.Timing;
@@ -23,8 +24,9 @@ namespace Example.Host
 		}
 
 		/// <summary>
-		/// One frame of dt seconds: the clock advances, then each construct's scheduler runs its
-		/// fixed update, update and late update.
+		/// One frame of dt seconds: the clock advances, each construct's scheduler runs its fixed
+		/// update, the game's fixed update event is raised, the schedulers run their update and
+		/// late update, and the pool runs its jobs.
 		/// </summary>
 		public static void Tick(float dt, params HostConstruct[] constructs)
 		{
@@ -38,15 +40,21 @@ namespace Example.Host
 			timer.FrameCounter++;
 			timer.FrameCounterUpdate++;
 			var step = new TimeStep(dt);
-			foreach (var construct in constructs)
+			var schedulers = constructs.Select(c => c.Module<IScheduler>()).Where(s => s != null).ToList();
+			foreach (var scheduler in schedulers)
 			{
-				var scheduler = construct.Module<IScheduler>();
-				if (scheduler == null) continue;
 				scheduler.BeforeFixedUpdate(step);
 				scheduler.FixedUpdate(step, step);
+			}
+
+			GameEvents.FixedUpdateEvent.CallMyEvent(step);
+			foreach (var scheduler in schedulers)
+			{
 				scheduler.Update(step, step);
 				scheduler.LateUpdate();
 			}
+
+			GameEvents.PoolUpdate.Run(step);
 		}
 	}
 }

@@ -6,7 +6,6 @@ using SeltaVel.Core.Help;
 using SeltaVel.Core.Logger;
 using SeltaVel.Core.Threading.Pools;
 using SeltaVel.Core.Timing;
-using SeltaVel.Core.Timing.GameEvents;
 using SeltaVel.Profiling;
 
 namespace SeltaVel.Common.ChangeEvents;

@@ -1,6 +1,5 @@
 using SeltaVel.Common.ChunkControls;
 using SeltaVel.Core.Id;
-using SeltaVel.Core.Timing.GameEvents;
 using SeltaVel.Core.Types;
 using SeltaVel.Modding;
 using SeltaVel.Profiling;
