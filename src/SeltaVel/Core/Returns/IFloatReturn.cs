@@ -1,0 +1,7 @@
+namespace SeltaVel.Core.Returns
+{
+	public interface IFloatReturn
+	{
+		float Float { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace SeltaVel.Core.UniverseRepresentation
+{
+	public enum LevelOfDetail
+	{
+		RenderEverythingPossible
+	}
+}
