@@ -1,0 +1,10 @@
+namespace SeltaVel.Ui.Tips
+{
+	/// <summary>
+	/// Something shown to the player as a tip.
+	/// </summary>
+	public interface ITip
+	{
+		string Text { get; }
+	}
+}
