@@ -1,9 +1,11 @@
 namespace SeltaVel.Core.Help
 {
 	/// <summary>
-	/// How a value is held to its limits; see Clamping.ClampThis.
+	/// Clamp keeps a value within its limits; None leaves it as given.
 	/// </summary>
 	public enum ClampMode
 	{
+		Clamp,
+		None
 	}
 }

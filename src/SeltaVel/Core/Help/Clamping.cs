@@ -16,9 +16,9 @@ namespace SeltaVel.Core.Help
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 
 		/// <summary>
-		/// Holds the value within min..max.
+		/// Holds the value within min..max, unless the mode is None.
 		/// </summary>
-		public static float ClampThis(this float value, ClampMode mode, float min, float max) => Clamp(value, min, max);
+		public static float ClampThis(this float value, ClampMode mode, float min, float max) => mode == ClampMode.None ? value : Clamp(value, min, max);
 
 		/// <summary>
 		/// Whichever of the two is further from zero; a tie keeps the first.

@@ -1,3 +1,5 @@
+using SeltaVel.Core.Help;
+
 namespace SeltaVel.Core.Serialisation.Parameters.Prototypes
 {
 	/// <summary>
