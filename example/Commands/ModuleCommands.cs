@@ -27,12 +27,16 @@ namespace Example.Commands
 			foreach (var module in construct.Modules)
 				Console.WriteLine($"made {module.GetType().Name}");
 			var ids = construct.Module<IUniqueIdentifierMakerRestricted>();
-			Console.WriteLine($"ids checked out: {ids.CheckOutANewUniqueId()} {ids.CheckOutANewUniqueId()} {ids.CheckOutANewUniqueId()}");
-			var data = construct.SaveByteData();
-			Console.WriteLine($"byte data saved: {data.main.Length} bytes of main modules, {data.all.Length} of all-construct modules");
-			var copy = new HostConstruct(client).Build();
-			copy.LoadByteData(data);
-			Console.WriteLine($"loaded into a new construct: its next id is {copy.Module<IUniqueIdentifierMakerRestricted>().CheckOutANewUniqueId()}");
+			if (ids != null)
+			{
+				Console.WriteLine($"ids checked out: {ids.CheckOutANewUniqueId()} {ids.CheckOutANewUniqueId()} {ids.CheckOutANewUniqueId()}");
+				var data = construct.SaveByteData();
+				Console.WriteLine($"byte data saved: {data.main.Length} bytes of main modules, {data.all.Length} of all-construct modules");
+				var copy = new HostConstruct(client).Build();
+				copy.LoadByteData(data);
+				Console.WriteLine($"loaded into a new construct: its next id is {copy.Module<IUniqueIdentifierMakerRestricted>().CheckOutANewUniqueId()}");
+			}
+
 			var modules = construct.Modules.ToList();
 			construct.Destroy();
 			foreach (var module in modules)
