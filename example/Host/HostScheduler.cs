@@ -3,7 +3,7 @@ using SeltaVel.Modding;
 
 namespace Example.Host
 {
-	[ConstructModule(typeof(IScheduler), typeof(ISchedulerRestricted))]
+	[ConstructModule(typeof(IScheduler), typeof(ISchedulerRestricted), OnClient = true)]
 	public class HostScheduler : ConstructSchedulerCommon<HostConstruct, HostBlock, HostPart>
 	{
 		public HostScheduler(HostConstruct construct) : base(construct)

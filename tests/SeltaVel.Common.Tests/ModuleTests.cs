@@ -72,7 +72,8 @@ namespace SeltaVel.Common.Tests
 		public void OnAClientOnlyModulesMarkedOnClientAreMade()
 		{
 			var construct = new HostConstruct(true).Build();
-			Assert.DoesNotContain(construct.Modules, m => m is HostScheduler);
+			Assert.Contains(construct.Modules, m => m is HostScheduler);
+			Assert.DoesNotContain(construct.Modules, m => m is HostIdMaker);
 		}
 
 		[Fact]
