@@ -111,8 +111,8 @@ namespace SeltaVel.Common.ChalkBoards
         /// Nil targetter - a misnomer, this is equivalent of just not taking the result of the
         /// targetted equation.
         /// </summary>
-        [LocalTargetScrapedAttribute(0, "No link", "The equation's evaluated output will not be used for anything")]
-        public void Null()
+        [LocalTargetScrapedAttribute(0, "###Chalkboards_VarEquationTargetter.Attribute_NoLink", "No link", "The equation's evaluated output will not be used for anything")]
+        public void Null(double d)
         {
         }
     }

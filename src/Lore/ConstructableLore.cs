@@ -2,7 +2,6 @@ using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Core.Timing;
 using SeltaVel.Core.Types;
 using SeltaVel.Modding;
-using SeltaVel.Ui.Displayer.Types.Delegates;
 
 namespace SeltaVel.Common.Lore
 {

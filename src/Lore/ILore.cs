@@ -26,6 +26,6 @@ namespace SeltaVel.Common.Lore
         /// <summary>
         /// Removes the given lore entry from this construct.
         /// </summary>
-        void Remove(Modding.Common.Lore commandLore);
+        void Remove(Lore commandLore);
     }
 }

@@ -81,7 +81,7 @@ namespace SeltaVel.Common.Lore
         [Variable( 8, "", "")]
         public  VarColorCoding       LineColor     { get; set; } = new VarColorCoding( ColorCoding.Green );
         [Variable( 9, "", "" )]
-        public  VarVisibilityFlags  VisibilityOptions      { get; set; } = new VarVisibilityFlags(VisibilityFlags.Inside | VisibilityFlags.Outside);
+        public  VarVisibilityFlags  VisibilityOptions      { get; set; } = new VarVisibilityFlags(VisibilityFlags.OutsideOfBuildMode | VisibilityFlags.AllTeams);
         [Variable(10, "", "")]
         public Var<DisableMode> DisablingMode { get; set; } = new Var<DisableMode>(DisableMode.Disable);
 

@@ -1,8 +1,5 @@
 using SeltaVel.PlayerProfiles;
-using SeltaVel.PlayerProfiles.Widgets;
 using SeltaVel.Ui.Consoles.Getters;
-using SeltaVel.Ui.Consoles.Setters;
-using SeltaVel.Ui.Consoles.Setters.Helpers;
 using SeltaVel.Core;
 using SeltaVel.Core.Drawing;
 using SeltaVel.Ui.Consoles.Styles;

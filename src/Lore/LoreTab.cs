@@ -35,7 +35,7 @@ namespace SeltaVel.Common.Lore
         ++count;
         // count has already been incremented here, so the segment gets one more than the number
         // shown in its header.
-        ScreenSegmentTable screenSegmentTable = LoreTab.DisplayLoreInSehment((BaseLoreTab<ILore>) this, package, this._focus.MinSize, this._focus.MaxSize, count);
+        ScreenSegmentTable screenSegmentTable = this.DisplayLoreInSehment((BaseLoreTab<ILore>) this, package, this._focus.MinSize, this._focus.MaxSize, count);
         Button button = screenSegmentTable.AddInterpretter<Button>(Button.Quick(LoreTab._locFile.Get("Button_RemoveAnnotation", "Remove annotation"), (IToolTip) new ToolTip(LoreTab._locFile.Get("Button_RemoveAnnotation_Tip", "Remove the annotation displayed above")), (System.Action) (() =>
         {
           // Removing changes the package list, so the tab is rebuilt to renumber and redraw the

@@ -34,7 +34,7 @@ namespace SeltaVel.Common.Lore
       this.CreateHeader(SingleLoreTab._locFile.Get("Header_Editor", "Editor"), (IToolTip) new ToolTip(SingleLoreTab._locFile.Get("Header_Editor_Tip", "New annotation is displayed below this point"))).SpaceAbove = 20f;
       // The min and max sizes are passed on so the editor can keep the annotation within the
       // vehicle's bounds.
-      SingleLoreTab.DisplayLoreInSehment(this, this._focus, this._minSize, this._maxSize, count);
+      this.DisplayLoreInSehment(this, this._focus, this._minSize, this._maxSize, count);
     }
   }
 }

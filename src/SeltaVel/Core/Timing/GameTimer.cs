@@ -19,6 +19,6 @@ namespace SeltaVel.Core.Timing
 
 		public int FrameCounter;
 
-		public int FrameCounterUpdate;
+		public ulong FrameCounterUpdate;
 	}
 }

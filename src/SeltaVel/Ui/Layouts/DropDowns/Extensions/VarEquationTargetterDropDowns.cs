@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using SeltaVel.Common.ChalkBoards;
 using SeltaVel.Ui.Layouts.DropDowns;
 using UnityEngine;
@@ -20,7 +21,7 @@ namespace SeltaVel.Ui.Layouts.DropDowns.Extensions
             List<DropDownMenuAltItem<int>> items = new List<DropDownMenuAltItem<int>>();
 
             TargetPack targets = Targettings.GetTargets(o);
-            foreach (Target target in targets.All())
+            foreach (Target target in targets.All().OrderBy(t => t.Attribute.Index))
             {
                 items.Add(new DropDownMenuAltItem<int>() {Name = target.Attribute.Name, ToolTip = target.Attribute.Description, ObjectForAction = (int)target.Attribute.Index});
             }
