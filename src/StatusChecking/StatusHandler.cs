@@ -104,7 +104,7 @@ namespace SeltaVel.Common.StatusChecking
 
 		    if (time > _timeOfPartSelect + 0.2)
 		    {
-			    PartSelected(time, null);
+			    PartSelected(time, null, isBuildingOn);
 		    }
 
 		    if (P.Active) AbstractModule<StatusHandlerProfile>.Instance.StatusHandling.Finish(-1f);

@@ -2,7 +2,7 @@ namespace SeltaVel.Profiling
 {
 	public interface IProfile
 	{
-		void Start();
+		float Start();
 
 		void Finish(float count = -1f);
 	}

@@ -12,8 +12,9 @@ namespace SeltaVel.Profiling.ProfileTypes
 
 		public string Name { get; }
 
-		public void Start()
+		public float Start()
 		{
+			return 0f;
 		}
 
 		public void Finish(float count = -1f)

@@ -1,0 +1,9 @@
+namespace SeltaVel.PlayerProfiles
+{
+	/// <summary>
+	/// How a profile module's file was loaded.
+	/// </summary>
+	public enum LoadStatus
+	{
+	}
+}

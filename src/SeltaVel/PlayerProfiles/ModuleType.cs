@@ -1,0 +1,10 @@
+namespace SeltaVel.PlayerProfiles
+{
+	/// <summary>
+	/// The kind of settings a profile module holds.
+	/// </summary>
+	public enum ModuleType
+	{
+		Cosmetic
+	}
+}
