@@ -197,7 +197,7 @@ public class WeaponFiringArc : PrototypeSystem, IWeaponFiringArc
 		{
 			I.MinPlatformEl.Us = t;
 			I.RationaliseParameters();
-		}, (WeaponFiringArc I, float t) => _locFile.Format("Option_MinimumElevation_Change", "Change the minimum elevation {0} to {1}", new object[2] { I.MinPlatformEl, t }), M.m<WeaponFiringArc>(new ToolTip(_locFile.Get("Option_MinimumElevation_Change_Tip", "Limit the minimum elevation firing arc of the weapon."), 200f)), "minaz").SetConditionalDisplayFunction(() => LimitationsEnabled), 2, 1);
+		}, (WeaponFiringArc I, float t) => _locFile.Format("Option_MinimumElevation_Change", "Change the minimum elevation {0} to {1}", new object[2] { I.MinPlatformEl, t }), M.m<WeaponFiringArc>(new ToolTip(_locFile.Get("Option_MinimumElevation_Change_Tip", "Limit the minimum elevation firing arc of the weapon."), 200f)), "minel").SetConditionalDisplayFunction(() => LimitationsEnabled), 2, 1);
 		constraintsTable.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<WeaponFiringArc>(M.m<WeaponFiringArc>(-180f), M.m<WeaponFiringArc>(180f), M.m((WeaponFiringArc I) => (float)I.MaxPlatformEl), M.m<WeaponFiringArc>(1f), M.m((WeaponFiringArc I) => (float)I.MinPlatformEl), this, M.m((WeaponFiringArc I) => _locFile.Format("Option_MaximumElevation", "<<Max>>imum <<El>>evation: {0}", new object[1] { I.MaxPlatformEl })), delegate(WeaponFiringArc I, float t)
 		{
 			I.MaxPlatformEl.Us = t;

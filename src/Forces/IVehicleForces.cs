@@ -1,7 +1,5 @@
 using SeltaVel.Common.Drag;
 using SeltaVel.Core.UniverseRepresentation;
-using SeltaVel.Ftd.Constructs.Modules.All.Forces;
-using SeltaVel.Ftd.Constructs.Modules.All.Forces.Methods;
 using UnityEngine;
 
 namespace SeltaVel.Common.Forces

@@ -89,16 +89,15 @@ namespace SeltaVel.Common.Forces
     }
 
     /// <summary>
-    /// Both arrays are replaced with empty ones and both counts are reset to zero, so forces
-    /// already gathered this frame and the last frame's forces are dropped and never released.
+    /// Both arrays grow and keep the forces already in them.
     /// </summary>
     private void Resize()
     {
       this._capacity += 1000;
-      this._forces = new IVehicleForce[this._capacity];
-      this.LastForces = new IVehicleForce[this._capacity];
-      this._forceCount = 0;
-      this.LastForceCount = 0;
+      System.Array.Resize(ref this._forces, this._capacity);
+      IVehicleForce[] lastForces = this.LastForces;
+      System.Array.Resize(ref lastForces, this._capacity);
+      this.LastForces = lastForces;
     }
 
     public void ApplyRequestedForce(Rigidbody R, VehicleTotalForceCopy forces, bool networkIsResponding = true)

@@ -71,7 +71,7 @@ namespace SeltaVel.Common.Masses
             Vector3 tempLCOM = Vector3.zero;
             // The sum starts at 0.0001 kg rather than zero, so even an empty or all-dead list
             // gives a small non-zero stored mass.
-            Mass totalMass = new Mass(0.0001f, MassUnit.Kg);
+            Mass totalMass = new Mass(0.0001f, MassUnit.Kilograms);
 
             foreach (IHasMass plugable in _blockList)
             {

@@ -96,6 +96,10 @@ namespace SeltaVel.Common.Obscuration
                     break;
                 }
 
+                // Smoke level with the sensor or behind it cannot be projected to the target.
+                if (distExtraMain <= 0)
+                    continue;
+
                 // Projecting onto the target's distance by similar triangles: a radius-2 cloud
                 // halfway to a target 100 away appears with radius 4.
                 var smokeRadiusProjectileToLocalWindow = smoke.Radius * rangeToTarget / distExtraMain;
@@ -114,7 +118,7 @@ namespace SeltaVel.Common.Obscuration
                 if (distSmokeCenterToGlobalCenter + r < smokeRadiusProjectileToLocalWindow)
                 {
                     // circle is completely covered by smoke circle
-                    integratedPixels -= area * smoke.Density;
+                    integratedPixels -= smoke.Density;
                 }
                 else if (distSmokeCenterToGlobalCenter + smokeRadiusProjectileToLocalWindow < r)
                 {

@@ -129,7 +129,7 @@ namespace SeltaVel.Common.Overlaps
             // turret's rest pose, matching how CheckDemand reapplies it.
             var adjusted = _initialLocalRotation.Inverse() * lookingDirection;
             var rotation = adjusted.LookRotation(Vector3.up);
-            return rotation.eulerAngles();
+            return rotation.eulerAngles;
         }
 
         private bool RunInternal(float desiredAzimuth, float desiredElevation, TPlatform objectTransform,
@@ -188,11 +188,10 @@ namespace SeltaVel.Common.Overlaps
                 return true;
             }
 
-            // Each fallback holds one axis at its current value. Note that directionAsQuaternion
-            // is still the full two-axis rotation, so the test checks that pose.
+            // Each fallback holds one axis at its current value and tests that pose.
             if (elevationDemand != CurrentElevation)
             {
-                if (TestRotation(azimuthDemand, CurrentElevation, directionAsQuaternion, subConstruct, mainConstruct))
+                if (TestRotation(azimuthDemand, CurrentElevation, _initialLocalRotation * QuaternionSafe.Euler(CurrentElevation, azimuthDemand, 0.0f), subConstruct, mainConstruct))
                 {
                     return true;
                 }
@@ -200,7 +199,7 @@ namespace SeltaVel.Common.Overlaps
 
             if (azimuthDemand != CurrentAzimuth)
             {
-                if (TestRotation(CurrentAzimuth, elevationDemand, directionAsQuaternion, subConstruct, mainConstruct))
+                if (TestRotation(CurrentAzimuth, elevationDemand, _initialLocalRotation * QuaternionSafe.Euler(elevationDemand, CurrentAzimuth, 0.0f), subConstruct, mainConstruct))
                 {
                     return true;
                 }

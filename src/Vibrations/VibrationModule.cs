@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using SeltaVel.Common.Modules;
 using SeltaVel.Core.Help;
 using SeltaVel.Core.Timing;
-using SeltaVel.Ui.Displayer.Handlers;
 using Newtonsoft.Json;
 using UnityEngine;
 

@@ -1,11 +1,10 @@
 namespace SeltaVel.Core.Units
 {
 	/// <summary>
-	/// Kg and Kilograms are two names for the same unit.
+	/// The unit a mass is given in.
 	/// </summary>
 	public enum MassUnit
 	{
-		Kilograms,
-		Kg = Kilograms
+		Kilograms
 	}
 }

@@ -80,13 +80,14 @@ namespace SeltaVel.Ui.Consoles
 		}
 
 		/// <summary>
-		/// The number of the element that "#n" or the text names, or 0.
+		/// The number of the element that "#n", the text or a key names, or 0.
 		/// </summary>
 		public int Find(string text)
 		{
 			if (text.StartsWith("#") && int.TryParse(text.Substring(1), out int n))
 				return n >= 1 && n <= _elements.Count ? n : 0;
-			return Match(_texts, text) + 1;
+			int index = Match(_texts, text);
+			return (index >= 0 ? index : _elements.FindIndex(e => e != null && Array.IndexOf(e.Keys, text.Trim()) >= 0)) + 1;
 		}
 
 		public Interpretter ElementAt(int number) => _elements[number - 1];

@@ -21,6 +21,11 @@ namespace SeltaVel.Ui.Consoles.Interpretters
 		public bool IsDisplayed => _displayCondition == null || _displayCondition();
 
 		/// <summary>
+		/// The names the element is known by besides its text.
+		/// </summary>
+		public virtual string[] Keys => new string[0];
+
+		/// <summary>
 		/// The element is written only while the function returns true.
 		/// </summary>
 		public Interpretter SetConditionalDisplayFunction(Func<bool> fnDisplay)

@@ -39,6 +39,8 @@ namespace SeltaVel.Ui.Consoles.Interpretters.Subjective.Numbers
 		/// </summary>
 		public string ExtraUniqueness { get; set; }
 
+		public override string[] Keys => _keys;
+
 		/// <summary>
 		/// The label is a format: {0} is replaced by the value.
 		/// </summary>

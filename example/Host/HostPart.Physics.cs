@@ -1,0 +1,8 @@
+using SeltaVel.Common.Modules;
+
+namespace Example.Host
+{
+	public partial class HostPart : IConstructBlockPart
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace SeltaVel.PlayerProfiles
+{
+	/// <summary>
+	/// The factor on air drag.
+	/// </summary>
+	public class AirDragFactorAttribute : GameConfigAttribute
+	{
+	}
+}

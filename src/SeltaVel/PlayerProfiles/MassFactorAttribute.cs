@@ -1,0 +1,9 @@
+namespace SeltaVel.PlayerProfiles
+{
+	/// <summary>
+	/// The factor on mass.
+	/// </summary>
+	public class MassFactorAttribute : GameConfigAttribute
+	{
+	}
+}
