@@ -7,6 +7,7 @@ namespace SeltaVel.Common.CarriedObjects
 	{
 		SelfManaged,
 		DestroyWhenBlockRemovedDeactivateWhenBlockDead,
-		DestroyWhenBlockRemoved
+		DestroyWhenBlockRemoved,
+		NotInCarrierChecking
 	}
 }

@@ -241,7 +241,7 @@ namespace SeltaVel.Common.CarriedObjects
                 case ChunkCreators.SpecialBuildView.Room:
                     break;
                 case ChunkCreators.SpecialBuildView.Surface:
-                    color = obj.GetColorBasedOnCost(DontDisplayIf.DeadOrRenderingElsewhere);
+                    color = obj.GetColorBasedOnSurface(DontDisplayIf.DeadOrRenderingElsewhere);
                     break;
                 case ChunkCreators.SpecialBuildView.Mimic:
                     color = Color.black;

@@ -3,7 +3,6 @@ using SeltaVel.Core.Id;
 using SeltaVel.Core.Unity.MeshMaking;
 using SeltaVel.Core.UniverseRepresentation;
 using SeltaVel.Ftd.Constructs.Modules.All.LowLodChunks;
-using SeltaVel.Ftd.Types.Commands;
 using UnityEngine;
 
 namespace SeltaVel.Common.CarriedObjects

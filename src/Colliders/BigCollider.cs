@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SeltaVel.Core.Collections.Arrays;
-using SeltaVel.Core.CSharp;
 using SeltaVel.Core.Help;
 using SeltaVel.Core.Logger;
 using SeltaVel.Core.Pooling;
@@ -238,7 +237,7 @@ namespace SeltaVel.Common.Colliders
 				// and 2 map to z 4, 5 and 6.
 				if (volume % 2 == 0)
 				{
-					z = Mathf.RoundToInt (localPosition.z - LocalScale.z / 2);
+					z = Mathf.RoundToInt (localPosition.z - (LocalScale.z - 1) / 2f);
 				}
 				else
 				{
@@ -249,7 +248,7 @@ namespace SeltaVel.Common.Colliders
 			{
 				if (volume % 2 == 0)
 				{
-					num = Mathf.RoundToInt (localPosition.y - LocalScale.y / 2);
+					num = Mathf.RoundToInt (localPosition.y - (LocalScale.y - 1) / 2f);
 				}
 				else
 				{
@@ -260,7 +259,7 @@ namespace SeltaVel.Common.Colliders
 			{
 				if (volume % 2 == 0)
 				{
-					x = Mathf.RoundToInt (localPosition.x - LocalScale.x / 2);
+					x = Mathf.RoundToInt (localPosition.x - (LocalScale.x - 1) / 2f);
 				}
 				else
 				{

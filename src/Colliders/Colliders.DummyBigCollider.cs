@@ -31,7 +31,7 @@ namespace SeltaVel.Common.Colliders
 		}
 
 		public Vector3i LocalScale{ get; private set; }
-		public Vector3 LocalPosition { get { return new Vector3(0f, 0f, 0f); } }
+		public Vector3 LocalPosition { get { return LOCAL_POSITION; } }
 
 		public int volume {get; private set;}
 

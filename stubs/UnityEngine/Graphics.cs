@@ -8,7 +8,7 @@ namespace UnityEngine
 		{
 			string meshText = mesh is null ? "none" : "\"" + mesh.name + "\" " + mesh.vertexCount + " vertices";
 			DrawRecord.Add("Graphics.DrawMesh " + meshText + " at " + (Vector3)matrix.GetColumn(3) + " material \"" + material?.name + "\" layer " + layer
-				+ (camera is null ? "" : " camera \"" + camera.name + "\""));
+				+ (camera is null ? "" : " camera \"" + camera.name + "\"") + (properties is null ? "" : " colour " + properties.GetColor("_Color")));
 		}
 	}
 }

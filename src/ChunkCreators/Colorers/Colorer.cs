@@ -23,9 +23,9 @@ namespace SeltaVel.Common.ChunkCreators.Colorers
 
         public Color GetColor()
         {
-            // The lerp factor is raw seconds, so the fade always reaches white after one second
-            // whatever the duration.
-            return Color.Lerp(_color, Color.white, TimeSinceStart);
+            // The lerp factor is the share of the duration gone, so the fade reaches white as the
+            // duration ends.
+            return Color.Lerp(_color, Color.white, TimeSinceStart / _duration);
         }
 
         public bool Done => TimeSinceStart > _duration;

@@ -8,5 +8,7 @@ namespace SeltaVel.Modding
 		public static Configured i { get; } = new Configured();
 
 		public ItemGroups ItemGroups { get; } = new ItemGroups();
+
+		public Materials Materials { get; } = new Materials();
 	}
 }

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using SeltaVel.Common.Colliders;
 using SeltaVel.Common.ChunkCreators;
-using SeltaVel.Common.ChunkCreators.LowLod;
 using SeltaVel.Core;
 using SeltaVel.Core.Threading.Pools;
 using SeltaVel.Core.Timing;
-using SeltaVel.Core.Timing.ThreadRunners;
 using SeltaVel.Profiling;
-using SeltaVel.Profiling.StopwatchDecorator;
 
 namespace SeltaVel.Ftd.Constructs.Modules.All.Chunks
 {

@@ -1,0 +1,9 @@
+namespace SeltaVel.Core.Pooling
+{
+	/// <summary>
+	/// A pool of objects.
+	/// </summary>
+	public interface IPool
+	{
+	}
+}

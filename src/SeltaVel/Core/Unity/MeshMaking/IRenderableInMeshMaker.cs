@@ -1,0 +1,9 @@
+namespace SeltaVel.Core.Unity.MeshMaking
+{
+	/// <summary>
+	/// Something that a mesh maker can take over drawing.
+	/// </summary>
+	public interface IRenderableInMeshMaker
+	{
+	}
+}
