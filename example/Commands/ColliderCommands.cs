@@ -42,7 +42,7 @@ namespace Example.Commands
 				for (int t = 1; t <= ticks; t++)
 				{
 					DrawRecord.Clear();
-					MeshCommands.Tick(construct, 0.1f);
+					HostGame.Tick(0.1f, construct);
 					Console.WriteLine($"tick {t}: {string.Join("; ", DrawRecord.Lines)}");
 					Print(colliders);
 				}

@@ -67,7 +67,7 @@ namespace Example.Commands
 			for (int t = 1; t <= ticks; t++, held++)
 			{
 				DrawRecord.Clear();
-				Tick(construct, 0.5f);
+				HostGame.Tick(0.5f, construct);
 				Console.WriteLine($"tick {t}:{(colorer == null ? "" : $" fading tint {colorer.GetColor()}, done {colorer.Done};")} {string.Join("; ", DrawRecord.Lines)}");
 				PrintChunks(chunks, blocks);
 			}
@@ -138,15 +138,6 @@ namespace Example.Commands
 				if (first < mesh.vertexCount)
 					Console.WriteLine($"  {block}: vertices {first}+{block.ChunkStuff.ChunkMeshVertCount}, first at {mesh.vertices[first]} colour {ColorName(mesh.colors32[first])}");
 			}
-		}
-
-		/// <summary>
-		/// One frame of the game, its real-time clock too.
-		/// </summary>
-		public static void Tick(HostConstruct construct, float dt)
-		{
-			Time.realtimeSinceStartup += dt;
-			HostGame.Tick(dt, construct);
 		}
 
 		/// <summary>

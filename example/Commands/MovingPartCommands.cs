@@ -50,7 +50,7 @@ namespace Example.Commands
 		{
 			for (int t = 1; t <= ticks; t++)
 			{
-				MeshCommands.Tick(construct, dt);
+				HostGame.Tick(dt, construct);
 				var axes = parts.Select(p => p.Axis).Distinct().ToList();
 				if (t == 1)
 					foreach (MovingPartAxis axis in axes)

@@ -3,6 +3,7 @@ using SeltaVel.Common.Modules;
 using SeltaVel.Common.Scheduling;
 using SeltaVel.Core.Timing;
 using SeltaVel.Modding;
+using UnityEngine;
 
 namespace Example.Host
 {
@@ -24,7 +25,7 @@ namespace Example.Host
 		}
 
 		/// <summary>
-		/// One frame of dt seconds: the clock advances, each construct's scheduler runs its fixed
+		/// One frame of dt seconds: the clocks advance, each construct's scheduler runs its fixed
 		/// update, the game's fixed update event is raised, the schedulers run their update and
 		/// late update, and the pool runs its jobs.
 		/// </summary>
@@ -39,6 +40,9 @@ namespace Example.Host
 			timer.GameTime = _time;
 			timer.FrameCounter++;
 			timer.FrameCounterUpdate++;
+			Time.deltaTime = dt;
+			Time.time = Time.realtimeSinceStartup = (float) _time;
+			Time.frameCount++;
 			var step = new TimeStep(dt);
 			var schedulers = constructs.Select(c => c.Module<IScheduler>()).Where(s => s != null).ToList();
 			foreach (var scheduler in schedulers)
