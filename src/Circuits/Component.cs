@@ -4,8 +4,6 @@ using System.Linq;
 using SeltaVel.Common.Circuits.Ui;
 using SeltaVel.Common.Circuits.Ui.Segments;
 using SeltaVel.Core.Serialisation.Parameters.Prototypes;
-using SeltaVel.Core.Serialisation.Parameters.Prototypes.StandardReadWrite;
-using SeltaVel.Core.Serialisation.Stream.BitworkConversion;
 using SeltaVel.Localisation;
 using SeltaVel.Localisation.Runtime.FileManagers.Files;
 using SeltaVel.Localisation.Widgets;

@@ -232,7 +232,7 @@ namespace SeltaVel.Common.Circuits
 				}
 				else
 				{
-					this._afterOperatorTokens[method.Name] = new ObjectProperty(targetInstance, method);
+					this._afterOperandTokens[objectPropertyAttribute.Name] = new ObjectProperty(targetInstance, method);
 				}
 			}
 		}

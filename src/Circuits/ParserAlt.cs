@@ -32,7 +32,7 @@ namespace SeltaVel.Common.Circuits
             do
             {
                 token = _tokenozer.NextToken();
-                // A method token must be followed by '('. As written this flag is never set.
+                // A method token must be followed by '('.
                 if (lastTokenWasAFunctionalName && token.TokenType != TokenType.OpenParenthesis)
                     throw new ArgumentException("Missing opening parenthesis after function");
 
@@ -166,6 +166,7 @@ namespace SeltaVel.Common.Circuits
                         operatorStack.Push(token);
                         break;
                 }
+                lastTokenWasAFunctionalName = token.TokenType == TokenType.Method;
             } while (token.TokenType != TokenType.EndOfString);
 
             // A HashSet removes getters shared by several overloads, so each is polled once per

@@ -1,7 +1,6 @@
 using System;
 using SeltaVel.Common.Circuits.Ui;
 using SeltaVel.Common.Circuits.Ui.Segments;
-using SeltaVel.Core.CSharp;
 using SeltaVel.Core.Help;
 using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Localisation;
@@ -124,11 +123,11 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
 
                     _sum = 0;
 
-                    AssignToOutput(1, 1);
+                    AssignToOutput(1, 1f);
                 }
                 else
                 {
-                    AssignToOutput(1, 0);
+                    AssignToOutput(1, 0f);
                 }
 
                 return true;
@@ -144,12 +143,9 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
             return $"Σ{Rounding.R1(_sum)} [>{Rounding.R1(_thresholdNow)}]";
         }
 
-        /// <summary>
-        /// Two inputs are required, though Run only reads input 0.
-        /// </summary>
-        public override int MaxInputs => 2;
+        public override int MaxInputs => 1;
 
-        public override int MinInputs => 2;
+        public override int MinInputs => 1;
 
         public override int MaxOutputs => 2;
 

@@ -58,7 +58,7 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
                 }
                 else
                 {
-                    AssignToOutputs(0);
+                    AssignToOutputs(0f);
                 }
 
                 // Stored after the output is computed, so the next run subtracts this run's value.

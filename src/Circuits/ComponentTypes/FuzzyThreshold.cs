@@ -1,7 +1,6 @@
 using System;
 using SeltaVel.Common.Circuits.Ui;
 using SeltaVel.Common.Circuits.Ui.Segments;
-using SeltaVel.Core.CSharp;
 using SeltaVel.Core.Help;
 using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Core.Widgets;
@@ -122,13 +121,13 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
                     (i < ThresholdNow && !Above))
                 {
                     _thresholdNow = float.NegativeInfinity;
-                    AssignToOutput(0, 1);
-                    AssignToOutput(1, 0);
+                    AssignToOutput(0, 1f);
+                    AssignToOutput(1, 0f);
                 }
                 else
                 {
-                    AssignToOutput(0, 0);
-                    AssignToOutput(1, 1);
+                    AssignToOutput(0, 0f);
+                    AssignToOutput(1, 1f);
                 }
 
                 return true;

@@ -1,7 +1,6 @@
 using System;
 using SeltaVel.Common.Circuits.Ui;
 using SeltaVel.Common.Circuits.Ui.Segments;
-using SeltaVel.Core.CSharp;
 using SeltaVel.Core.Help;
 using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Core.Widgets;
@@ -136,7 +135,7 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
                     }
 					else
                     {
-						AssignToOutputs(0);
+						AssignToOutputs(0f);
                     }
 					// Set on every non-zero frame, but the timer was only restarted on the frame
 					// that passed the value through.
@@ -144,7 +143,7 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
 				}
                 else
                 {
-					AssignToOutputs(0);
+					AssignToOutputs(0f);
                 }
 				return true;
 			}

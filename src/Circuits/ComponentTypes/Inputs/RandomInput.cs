@@ -34,14 +34,11 @@ namespace SeltaVel.Common.Circuits.ComponentTypes.Inputs
 			}
 		}
 		
-		/// <summary>
-		/// Returns 5 while MaxOutputs returns 1, so the minimum here is above the maximum.
-		/// </summary>
 		public override int MinOutputs
 		{
 			get
 			{
-				return 5;
+				return 1;
 			}
 		}
 		

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BoardTypes;
+using static SeltaVel.Common.Circuits.BoardTypes;
 using SeltaVel.Common.Circuits.ComponentTypes.Inputs;
 using SeltaVel.Localisation;
 using SeltaVel.Localisation.Runtime.FileManagers.Files;

@@ -17,7 +17,7 @@ namespace SeltaVel.Core.Timing
 
 		public float FixedDeltaTimeCache = 0.02f;
 
-		public int FrameCounter;
+		public ulong FrameCounter;
 
 		public int FrameCounterUpdate;
 	}

@@ -8,9 +8,9 @@ namespace SeltaVel.Core.UiSounds
 		public static GUISoundManager GetSingleton() => _instance ??= new GUISoundManager();
 
 		/// <summary>
-		/// The name of the last sound asked for, or null.
+		/// The name of the last sound asked for, or null; the host may clear it.
 		/// </summary>
-		public string LastSound { get; private set; }
+		public string LastSound { get; set; }
 
 		public void PlayFailure()
 		{

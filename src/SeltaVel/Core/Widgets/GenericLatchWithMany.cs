@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace SeltaVel.Core.Widgets
 {
 	/// <summary>
-	/// Holds any number of partners, each once. The state changes before a callback runs.
+	/// Holds any number of partners, each once; latching to null does nothing. The state changes
+	/// before a callback runs.
 	/// </summary>
 	public class GenericLatchWithMany<T>
 	{
@@ -24,7 +25,7 @@ namespace SeltaVel.Core.Widgets
 
 		public void LatchToThis(T them)
 		{
-			if (_them.Contains(them))
+			if (them == null || _them.Contains(them))
 				return;
 			_them.Add(them);
 			_onLatch(them);

@@ -1,0 +1,9 @@
+namespace SeltaVel.Common.Circuits
+{
+    /// <summary>
+    /// A circuit board.
+    /// </summary>
+    public interface IBoard
+    {
+    }
+}
