@@ -8,9 +8,11 @@ using Example.Host;
 using SeltaVel.Common.Circuits;
 using SeltaVel.Common.Circuits.ComponentTypes;
 using SeltaVel.Common.Circuits.ComponentTypes.Inputs;
+using SeltaVel.Common.Circuits.Ui;
 using SeltaVel.Core.Help;
 using SeltaVel.Core.Serialisation;
 using SeltaVel.Core.UiSounds;
+using SeltaVel.Ui.Displayer;
 using UnityEngine;
 using Component = SeltaVel.Common.Circuits.Component;
 
@@ -21,7 +23,7 @@ namespace Example.Commands
 		public const string BoardForm = "<Type [Setting=value ...]> ... [-- <a-b> ...]";
 
 		[Command("circuit", "[--ticks n] [--dt s] [--seed n] [--save FILE] " + BoardForm + " | --load FILE: " +
-			"adds components by class name, each followed by its Var settings (Name=value, a pair as low,high, a sub-pack's as Pack.Name=value), " +
+			"adds components by class name, each followed by its Var settings (Name=value, a pair as low,high, a sub-pack's as Pack.Name=value; before the first, the board's), " +
 			"connects a-b by component index in order, then per tick prints each component's outputs and text")]
 		public static void Circuit(string[] args)
 		{
@@ -93,6 +95,44 @@ namespace Example.Commands
 			if (error != null) Console.WriteLine($"error: {error}");
 		}
 
+		[Command("ui circuit", "[--select n] " + BoardForm + " [--press text] [--set text value] ...: runs the board (as for circuit) a tick, opens the circuit editor on it, " +
+			"selects component n as a click on it would, prints both windows and acts on them, then runs a tick and prints the outputs")]
+		public static void UiCircuit(string[] args)
+		{
+			GuiDisplayer.GetSingleton().CloseAllUis();
+			var a = new Args(args);
+			string select = a.Option("--select");
+			var boardArgs = new List<string>();
+			for (int i = 0; i < a.Positional.Count; i++)
+			{
+				if (a.Positional[i] == "--set") i += 2;
+				else if (a.Positional[i].StartsWith("--press") || a.Positional[i] == "--tab") i++;
+				else boardArgs.Add(a.Positional[i]);
+			}
+
+			Seed(1);
+			var board = Build(boardArgs);
+			HostGame.Tick(0.1f);
+			board.Run();
+			var ui = new FullCircuitUi(board);
+			ui.ActivateGui();
+			// The board window's buttons come first: each component's, then its inputs' and outputs'.
+			if (select != null) ui.Press("#" + (1 + board.Packages.Take(int.Parse(select)).Sum(c => 1 + c.BInputs.Count + c.AOutputs.Count)));
+			Screens.Show(a.Positional.ToArray());
+			HostGame.Tick(0.1f);
+			board.Run();
+			Console.WriteLine("after a tick:");
+			Print(board);
+		}
+
+		[Command("ui docs", "[--press text] ...: what an Evaluator's \"Show documentation\" opens: the maths evaluator documentation, its four tables")]
+		public static void UiDocs(string[] args)
+		{
+			GuiDisplayer.GetSingleton().CloseAllUis();
+			new Evaluator().ShowDocumentation();
+			Screens.Show(args);
+		}
+
 		private static void Docs(string title, IEnumerable<MethodToken> tokens)
 		{
 			Console.WriteLine(title + ":");
@@ -127,7 +167,7 @@ namespace Example.Commands
 			foreach (string arg in split < 0 ? args : args.Take(split))
 			{
 				if (arg.Contains('='))
-					Set(board.Packages.Last(), arg);
+					Set(board.Packages.LastOrDefault() ?? (object) board, arg);
 				else
 				{
 					var type = board.AvailableComponentTypes.FirstOrDefault(t => t.Type.Name == arg) ?? throw new ArgumentException($"no component type {arg}");

@@ -157,7 +157,7 @@ namespace SeltaVel.Common.Circuits
             if (inputWeClicked.OurComponent != componentWeHaveSelected)
             {
                 AOutput aOutput = componentWeHaveSelected.FindOutputToLatchTo();
-                aOutput.OurInputs.LatchToThis(inputWeClicked);
+                aOutput?.OurInputs.LatchToThis(inputWeClicked);
                 componentWeHaveSelected.AOutputs.ManualFlushChanges();
                 inputWeClicked.OurComponent.BInputs.ManualFlushChanges();
             } 

@@ -423,9 +423,9 @@ namespace SeltaVel.Common.Circuits.Ui
 
             // The label's tooltip code is matched against GUI.tooltip to show a detailed tip for
             // the link under the mouse.
-            if (GUI.tooltip == theInput.ToolTipCode + "link")
+            if (GUI.tooltip == theInput.OurOutput.Them.ToolTipCode + "link")
             {
-                TipDisplayer.Instance.SetTip(theInput.OurComponent.DescribeOutputLink(theInput.Index));
+                TipDisplayer.Instance.SetTip(theInput.OurOutput.Them.OurComponent.DescribeOutputLink(theInput.OurOutput.Them.Index));
             }
             GUI.color = Color.white;
         }

@@ -32,12 +32,12 @@ namespace SeltaVel.Common.Circuits.Ui
 			// board is what the editor panels read each frame.
 			CircuitSegment circuitSegment=new CircuitSegment(consoleWindow.Screen,this._focus);
 			consoleWindow.Screen.AddSegment(circuitSegment,0);
-			consoleWindow2.Screen.AddSegment(new CircuitComponentEditorSegment(consoleWindow.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new CircuitComponentStandardEditorSegment(consoleWindow.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new CircuitInputEditorSegment(consoleWindow.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new CircuitOutputEditorSegment(consoleWindow.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new NewCircuitComponentsSegment(consoleWindow.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new BreadboardSettingsEditorSegment(consoleWindow.Screen,circuitSegment.OurDisplay),0);
+			consoleWindow2.Screen.AddSegment(new CircuitComponentEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
+			consoleWindow2.Screen.AddSegment(new CircuitComponentStandardEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
+			consoleWindow2.Screen.AddSegment(new CircuitInputEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
+			consoleWindow2.Screen.AddSegment(new CircuitOutputEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
+			consoleWindow2.Screen.AddSegment(new NewCircuitComponentsSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
+			consoleWindow2.Screen.AddSegment(new BreadboardSettingsEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
 			// Only the board window is returned; the editor window is still built and filled
 			// above.
 			return consoleWindow;
