@@ -1,6 +1,5 @@
 using System;
 using SeltaVel.Common.Controls.CustomInputs;
-using SeltaVel.Core.Serialisation.Legacy;
 using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Core.Timing;
 using SeltaVel.Core.Widgets;
@@ -93,9 +92,9 @@ namespace SeltaVel.Common.Controls
 
 		public override void Configure(IControlUser B, Action<ISectorTimeStep> fnAssess)
 		{
-			// The fnAssess argument is ignored. This module always installs its own fnAsses
-			// handler, and RunIfApplicable calls that same handler directly.
-			base.Configure(B, this.fnAsses);
+			// RunIfApplicable calls the fnAssess handler on every step, whether or not a drive
+			// was latched.
+			base.Configure(B, fnAssess);
 		}
 
 		public override void RunIfApplicable(ISectorTimeStep dt)

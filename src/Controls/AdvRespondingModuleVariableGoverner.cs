@@ -92,7 +92,7 @@ namespace SeltaVel.Common.Controls
         public void ConfigureAdvanced(IControlUser B, Action<ISectorTimeStep, float> fnAssess, float initial, float min,
             float max, float maxChangePerSecond)
         {
-            Configure(B);
+            Configure(B, null);
             fnRunIt = fnAssess;
             GovernedValue.AlterDefault(initial);
             GovernedValue.Min = min;

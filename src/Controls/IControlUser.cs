@@ -1,4 +1,3 @@
-using AdvancedComputerControl;
 using SeltaVel.Core.Types;
 using UnityEngine;
 

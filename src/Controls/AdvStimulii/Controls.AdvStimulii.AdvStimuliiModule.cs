@@ -93,7 +93,7 @@ namespace SeltaVel.Common.Controls.AdvStimulii
 		public void Run(enumStimulus stimulus)
 		{
 			StimulusDirection stimulusDirection = this.HasStimulus(stimulus);
-			if (stimulusDirection != StimulusDirection.none)
+			if (stimulusDirection != StimulusDirection.None)
 			{
 				// There is no null check here, so Configure must set fnRun before this runs. The
 				// drive callback below may be null.
@@ -104,7 +104,7 @@ namespace SeltaVel.Common.Controls.AdvStimulii
 		public void Run(enumStimulus stimulus, float drive)
 		{
 			StimulusDirection stimulusDirection = this.HasStimulus(stimulus);
-			if (stimulusDirection != StimulusDirection.none)
+			if (stimulusDirection != StimulusDirection.None)
 			{
 				this.fnRunDrive?.Invoke(stimulusDirection, drive);
 			}
@@ -151,13 +151,13 @@ namespace SeltaVel.Common.Controls.AdvStimulii
 			{
 				if (!(this.ns1.Us == stim || this.ns2.Us == stim || this.ns3.Us == stim))
 				{
-					return StimulusDirection.none;
+					return StimulusDirection.None;
 				}
-				return StimulusDirection.negative;
+				return StimulusDirection.Negative;
 			}
 			else
 			{
-				return StimulusDirection.positive;
+				return StimulusDirection.Positive;
 			}
 		}
 

@@ -67,17 +67,17 @@ namespace SeltaVel.Common.Controls.ConstructModules
 
         protected abstract IJetBalancingRestricted JetBalancing { get; set; }
 
-        public Constructs.Modules.Main.Controls.ControlSet Current { get; }=new Constructs.Modules.Main.Controls.ControlSet();
+        public global::Constructs.Modules.Main.Controls.ControlSet Current { get; }=new global::Constructs.Modules.Main.Controls.ControlSet();
         /// <summary>
         /// On a client, local requests are collected here so that state received from the network
         /// into Current does not overwrite them.
         /// </summary>
-        private readonly Constructs.Modules.Main.Controls.ControlSet _currentClientSide = new Constructs.Modules.Main.Controls.ControlSet();
-        public Constructs.Modules.Main.Controls.ControlSet Last { get; } = new Constructs.Modules.Main.Controls.ControlSet();
+        private readonly global::Constructs.Modules.Main.Controls.ControlSet _currentClientSide = new global::Constructs.Modules.Main.Controls.ControlSet();
+        public global::Constructs.Modules.Main.Controls.ControlSet Last { get; } = new global::Constructs.Modules.Main.Controls.ControlSet();
         /// <summary>
         /// Holds the values last sent over the network, so only changes need to be sent.
         /// </summary>
-        private readonly Constructs.Modules.Main.Controls.ControlSet _syncronised = new Constructs.Modules.Main.Controls.ControlSet();
+        private readonly global::Constructs.Modules.Main.Controls.ControlSet _syncronised = new global::Constructs.Modules.Main.Controls.ControlSet();
 
         private readonly object LOCK_RESP = new object();
         public System.Collections.Generic.List<RespondingModule> RespondingModules { get; } = new System.Collections.Generic.List<RespondingModule>();
@@ -450,7 +450,7 @@ namespace SeltaVel.Common.Controls.ConstructModules
 
         /// <summary>
         /// Order matters in each step. Drives run first, then inputs, then custom tags, then inputs
-        /// are reset, then modules run and finally store their last drive.
+        /// are reset, then modules store their last drive and finally run.
         /// </summary>
         public void RunFixedUpdate(ISectorTimeStep dt)
         {
@@ -548,11 +548,11 @@ namespace SeltaVel.Common.Controls.ConstructModules
 
             foreach (var item in _modulesCopy)
             {
-                item.RunIfApplicable(dt);
+                item.SetLastDrive();
             }
             foreach (var item in _modulesCopy)
             {
-                item.SetLastDrive();
+                item.RunIfApplicable(dt);
             }
         }
 
@@ -587,6 +587,7 @@ namespace SeltaVel.Common.Controls.ConstructModules
             float[] clientInputs = _syncronised.GetInputs();
             float[] clientDrives = _syncronised.GetDrives();
             var arr = SerialiseInputsForNetwork.Serialize(Last.GetInputs(), ref clientInputs, Current.GetDrives(), ref clientDrives);
+            _syncronised.SetInputs(clientInputs);
             return arr;
         }
 
@@ -597,6 +598,7 @@ namespace SeltaVel.Common.Controls.ConstructModules
             float[] res = Current.GetInputs();
             float[] drive = Current.GetDrives();
             SerialiseInputsForNetwork.Deserialise(I, ref res, ref drive);
+            Current.SetInputs(res);
         }
     }
 }

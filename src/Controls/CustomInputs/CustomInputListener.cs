@@ -1,12 +1,5 @@
 using SeltaVel.Core.Help;
-using SeltaVel.Ui.Consoles.Getters.Legacy;
-using SeltaVel.Ui.Consoles.Getters.Setters;
-using SeltaVel.Ui.Consoles.Getters.Types;
-using SeltaVel.Ui.Consoles.Setters;
-using SeltaVel.Ui.Consoles.Setters.Types;
-using SeltaVel.Ui.Consoles.Setters.Types.Units;
 using SeltaVel.Ui.Displayer.Types;
-using SeltaVel.Ui.Enums;
 using UnityEngine;
 
 namespace SeltaVel.Common.Controls.CustomInputs

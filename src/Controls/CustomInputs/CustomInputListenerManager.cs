@@ -3,7 +3,6 @@ using System.Linq;
 using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Core.Serialisation.Bytes;
 using SeltaVel.Core.Widgets;
-using SeltaVel.Core.Widgets.Base;
 
 
 namespace SeltaVel.Common.Controls.CustomInputs

@@ -1,5 +1,4 @@
 using SeltaVel.Core.Serialisation;
-using SeltaVel.Core.Widgets.Base;
 
 namespace SeltaVel.Common.Controls.CustomInputs
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SeltaVel.Common.Modules;
 using SeltaVel.Constructs.Modules.Main.JetBalancing;
-using SeltaVel.Constructs.Modules.Main.JetBalancing.ThrustBalance;
+using static SeltaVel.Constructs.Modules.Main.JetBalancing.ThrustBalance;
 using SeltaVel.Effects.SpecialSounds;
 using SeltaVel.Modding;
 using UnityEngine;

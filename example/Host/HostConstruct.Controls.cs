@@ -1,0 +1,8 @@
+using SeltaVel.Common.Blockclasses.Bases;
+
+namespace Example.Host
+{
+	public partial class HostConstruct : IConstruct
+	{
+	}
+}

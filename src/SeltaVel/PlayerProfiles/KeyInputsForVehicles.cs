@@ -1,0 +1,57 @@
+namespace SeltaVel.PlayerProfiles
+{
+	/// <summary>
+	/// The vehicle inputs a player binds to keys, numbered 0 to 47.
+	/// </summary>
+	public enum KeyInputsForVehicles
+	{
+		MainThrustMore,
+		MainThrustLess,
+		YawLeft,
+		YawRight,
+		PitchMore,
+		PitchLess,
+		RollLeft,
+		RollRight,
+		SecondaryThrustMore,
+		SecondaryThrustLess,
+		TertiaryThrustMore,
+		TertiaryThrustLess,
+		MiscA,
+		MiscB,
+		MiscC,
+		MiscD,
+		MiscE,
+		HydroPropulsionMore,
+		HydroPropulsionLess,
+		HydroYawLeft,
+		HydroYawRight,
+		HydroSlideLeft,
+		HydroSlideRight,
+		DepthIncrease,
+		DepthDecrease,
+		SecondaryThrustMore2,
+		SecondaryThrustLess2,
+		TertiaryThrustMore2,
+		TertiaryThrustLess2,
+		MiscA2,
+		MiscB2,
+		MiscC2,
+		MiscD2,
+		MiscE2,
+		TranslationResetForward,
+		TranslationResetBackwards,
+		TranslationResetLeft,
+		TranslationResetRight,
+		SetJump,
+		JumpTo,
+		SetJumpX,
+		JumpX,
+		SetJumpY,
+		JumpY,
+		SetJumpZ,
+		JumpZ,
+		SetJumpFacing,
+		AlignToJumpFacing
+	}
+}
