@@ -7,6 +7,7 @@ using Example.Host;
 using SeltaVel.Common.Controls;
 using SeltaVel.Common.Controls.AdvStimulii;
 using SeltaVel.Common.Controls.ConstructModules;
+using SeltaVel.Common.Controls.Uis;
 using SeltaVel.Common.Controls.Presets;
 using SeltaVel.Common.Controls.Thrusters;
 using SeltaVel.Constructs.Blocks.Sets.Unsorted.ModulesForPropulsionAndControl;
@@ -17,6 +18,7 @@ using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Core.Types;
 using SeltaVel.Core.Widgets;
 using SeltaVel.PlayerProfiles;
+using SeltaVel.Ui.Displayer;
 using UnityEngine;
 
 namespace Example.Commands
@@ -25,21 +27,22 @@ namespace Example.Commands
 	/// The controls' commands. A responder is given as "kind:x,y,z:facing[:Setting=value,...]":
 	/// kind resp, adv, gov, std (a propulsion module) or stim (a stimulus module alone); facing
 	/// forward, back, right, left, up or down; settings an axis scale (Yaw=1), its response type
-	/// (YawType=Instant+Any), Power, Settings (AddInstantToBaseline), Id, Tag.name (a named input's
-	/// scale), Keys (stimuli set in turn, T+G), and for gov and std Rate, Min, Max, Force, Medium.
+	/// (YawType=Instant+Any), Power, Settings (AddInstantToBaseline), Presets (Propulsion+Wheel), Id,
+	/// Tag.name (a named input's scale), Keys (stimuli set in turn, T+G), and for gov and std Rate,
+	/// Min, Max, Force, Medium.
 	/// </summary>
 	public static class ControlCommands
 	{
-		public static readonly string[] Axes = {"Forward", "Right", "Up", "Yaw", "Pitch", "Roll", "Main", "Secondary", "Tertiary", "A", "B", "C", "D", "E"};
+		private static readonly string[] Axes = {"Forward", "Right", "Up", "Yaw", "Pitch", "Roll", "Main", "Secondary", "Tertiary", "A", "B", "C", "D", "E"};
 
 		/// <summary>
 		/// What each block's run function was last given.
 		/// </summary>
-		public static readonly Dictionary<HostBlock, string> Ran = new Dictionary<HostBlock, string>();
+		private static readonly Dictionary<HostBlock, string> Ran = new Dictionary<HostBlock, string>();
 
-		public static string N(float f) => (f == 0 ? 0 : f).ToString("0.###", CultureInfo.InvariantCulture);
+		private static string N(float f) => (f == 0 ? 0 : f).ToString("0.###", CultureInfo.InvariantCulture);
 
-		public static HostBlock Block(HostConstruct construct, string spec)
+		private static HostBlock Block(HostConstruct construct, string spec)
 		{
 			var p = spec.Split(':', 4);
 			var block = new HostBlock(Args.V(p[1])) {Construct = construct, Facing = (Vector3i) typeof(Vector3i).GetProperty(p[2]).GetValue(null)};
@@ -79,14 +82,19 @@ namespace Example.Commands
 			foreach (var (name, value) in settings)
 			{
 				var r = block.Responder;
-				if (name == "Power")
+				if (name == "Presets")
+					((AdvRespondingModule) r).Presets = Enum.Parse<AvailablePresets>(value.Replace('+', ','));
+				else if (name == "Power")
 					r.PowerScale.Us = Args.F(value);
 				else if (name == "Settings")
 					((AdvRespondingModule) r).ResponderSettings.Us = Enum.Parse<ResponderFlags>(value);
-				else if (name == "Id" && r is AdvRespondingModule adv)
-					adv.Identifier = int.Parse(value);
 				else if (name == "Id")
-					block.Stimulii.Identifier = int.Parse(value);
+				{
+					if (r is AdvRespondingModule adv)
+						adv.Identifier = int.Parse(value);
+					if (block.Stimulii != null)
+						block.Stimulii.Identifier = int.Parse(value);
+				}
 				else if (name == "Keys")
 					foreach (var key in value.Split('+'))
 						block.Stimulii.SetStimulus(Enum.Parse<enumStimulus>(key));
@@ -108,19 +116,19 @@ namespace Example.Commands
 			return block;
 		}
 
-		public static Var<float> Scale(IRespondingModule r, string axis) => (Var<float>) typeof(IRespondingModule).GetProperty(axis + "Scale").GetValue(r);
+		private static Var<float> Scale(IRespondingModule r, string axis) => (Var<float>) typeof(IRespondingModule).GetProperty(axis + "Scale").GetValue(r);
 
 		/// <summary>
 		/// The non-zero scales, with their response types on an advanced responder.
 		/// </summary>
-		public static string Scales(RespondingModule r)
+		private static string Scales(RespondingModule r)
 		{
 			var parts = Axes.Where(a => Scale(r, a).Us != 0).Select(a => $"{a} {N(Scale(r, a))}" +
 				(r is AdvRespondingModule ? " " + r.GetType().GetProperty(a + "ResponseType").GetValue(r).ToString().Replace(", ", "+") : ""));
 			return string.Join(", ", parts.DefaultIfEmpty("no scales")) + (r.PowerScale.Us != 1 ? $", power {N(r.PowerScale)}" : "");
 		}
 
-		public static string Name(HostBlock b) => $"{b.Responder?.GetType().Name ?? "stimulus"} at {(Vector3i) b.LocalPosition} facing {b.Responder?.OrientationWithRespectToConstruct.ToString() ?? OrientationCalcs.DetermineBlockOrientation((Vector3) b.Facing).ToString()}";
+		private static string Name(HostBlock b) => $"{b.Responder?.GetType().Name ?? "stimulus"} at {(Vector3i) b.LocalPosition} facing {b.Responder?.OrientationWithRespectToConstruct.ToString() ?? OrientationCalcs.DetermineBlockOrientation((Vector3) b.Facing).ToString()}";
 
 		private static void Request(IControlRestricted control, string request)
 		{
@@ -234,6 +242,9 @@ namespace Example.Commands
 			}
 		}
 
+		private static void PrintSettings(HostBlock b) =>
+			Console.WriteLine(Name(b) + ": " + string.Join("; ", new[] {b.Responder != null ? Scales(b.Responder) : null, b.Stimulii != null ? "stimuli " + Slots(b.Stimulii) : null}.Where(t => t != null)));
+
 		private static string Slots(AdvStimuliiModule s) => $"positive {s.ps1.Us} {s.ps2.Us} {s.ps3.Us}, negative {s.ns1.Us} {s.ns2.Us} {s.ns3.Us}";
 
 		[Command("spread", "<responder> ...: copies the first block's responder and stimulus settings to the touching blocks with the same id, and on from them")]
@@ -245,8 +256,7 @@ namespace Example.Commands
 				adv.Spread();
 			if (blocks[0].Stimulii != null)
 				blocks[0].Stimulii.Spread();
-			foreach (var b in blocks)
-				Console.WriteLine(Name(b) + ": " + string.Join("; ", new[] {b.Responder != null ? Scales(b.Responder) : null, b.Stimulii != null ? "stimuli " + Slots(b.Stimulii) : null}.Where(t => t != null)));
+			blocks.ForEach(PrintSettings);
 		}
 
 		[Command("stimulus", "<key> ... [--drive v]: sets each key in turn (SetStimulus) and prints the slots, then the direction each stimulus runs with")]
@@ -367,6 +377,33 @@ namespace Example.Commands
 			{
 				keys.ForEach(k => Input.SetKey(k, false));
 			}
+		}
+
+		[Command("ui responder", "<responder> ... [--press \"text\"] [--press-right \"text\"] [--set \"text\" value] [--tab \"name\"] ...: the responder screen, a tab per responder and per stimulus module, each printed, then the actions")]
+		public static void UiResponder(string[] args)
+		{
+			GuiDisplayer.GetSingleton().CloseAllUis();
+			int split = Array.FindIndex(args, s => s.StartsWith("--"));
+			var construct = new HostConstruct().Build();
+			var blocks = args.Take(split < 0 ? args.Length : split).Select(s => Block(construct, s)).ToList();
+			var ui = new ResponderUi(construct, new HostVisibilityFlags(), "Responses");
+			var tabs = new List<string>();
+			foreach (var b in blocks.Where(b => b.Responder != null))
+			{
+				tabs.Add($"Responder {ui.RespondingModule.Count + 1}");
+				ui.RespondingModule.Add(new NamedItem<IRespondingModule>(tabs.Last(), b.Responder));
+			}
+
+			foreach (var b in blocks.Where(b => b.Stimulii != null))
+			{
+				tabs.Add($"Stimuli {ui.ControlModule.Count + 1}");
+				ui.ControlModule.Add(new NamedItem<AdvStimuliiModule>(tabs.Last(), b.Stimulii));
+			}
+
+			ui.ActivateGui();
+			Screens.Show(tabs.Skip(1).SelectMany(t => new[] {"--tab", t}).Concat(args.Skip(split < 0 ? args.Length : split)).ToArray());
+			Console.WriteLine();
+			blocks.ForEach(PrintSettings);
 		}
 
 		[Command("drive", "<value[:important]> ... [make|set:Control=v] [drive|add:Drive=v] [stop:Drive] [tag:name=v]: a drive request counter's sums, then a control set's inputs, drives and tags")]

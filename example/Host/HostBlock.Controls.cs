@@ -29,7 +29,7 @@ namespace Example.Host
 
 		Vector3i IStimuliiUser.LocalPosition => (Vector3i) LocalPosition;
 
-		public Quaternion LocalRotation => Quaternion.LookRotation((Vector3) Facing);
+		Quaternion IControlUser.LocalRotation => Quaternion.LookRotation((Vector3) Facing);
 
 		public Vector3 GameWorldPosition => Construct.SafeLocalToGlobal(LocalPosition);
 

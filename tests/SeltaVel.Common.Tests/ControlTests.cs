@@ -2,6 +2,7 @@ using Example.Host;
 using SeltaVel.Common.Controls;
 using SeltaVel.Common.Controls.ConstructModules;
 using SeltaVel.Common.Controls.Presets;
+using SeltaVel.Common.Controls.Uis;
 using SeltaVel.Core.Widgets;
 using Xunit;
 
@@ -197,6 +198,40 @@ namespace SeltaVel.Common.Tests
 			string output = Run.Example("keys", "W", "A", "UpArrow", "--is", "MainThrustMore", "--both", "YawLeft+YawRight");
 			Assert.Contains("inputs held: YawLeft, MainThrustMore, HydroYawLeft, HydroPropulsionMore, TranslationResetForward\nIs(MainThrustMore): True\nBoth(YawLeft+YawRight): False\nSomethingDone: True", output);
 			Assert.Contains("inputs held: none", Run.Example("keys"));
+		}
+
+		[Fact]
+		public void ResponderScreenHasATabPerModuleWhosePresetsSlidersAndStimulusButtonsChangeIt()
+		{
+			string output = Run.Example("ui", "responder", "adv:2,0,1:right:Presets=Propulsion,Keys=T", "resp:0,0,-2:forward:Forward=1",
+				"--tab", "Responder 1", "--press", "Turner", "--set", "Yaw", "-0.5", "--press-right", "Pusher", "--tab", "Stimuli 1", "--press", "G", "--press", "T");
+			Assert.Contains("=== Responses ===\nTabs: [Responder 1] | Responder 2 | Stimuli 1\n-- Presets and filters --\n#1 [button] <<Reset>>", output);
+			int plain = output.IndexOf("--tab \"Responder 2\"");
+			Assert.DoesNotContain("Add instantaneous", output.Substring(plain, output.IndexOf("--tab \"Stimuli 1\"") - plain));
+			Assert.Contains("#15 [slider] Yaw right: 1.00 = 1 (-1 .. 1)", output);
+			Assert.Contains("#15 [slider] Yaw left: 0.50 = -0.5 (-1 .. 1)", output);
+			Assert.Contains("#1 [button] T\n#2 [button] Y\n", output);
+			Assert.EndsWith("AdvRespondingModule at (2, 0, 1) facing Right: Right 1 Instant, Yaw -0.5 Instant; stimuli positive none G none, negative T none none\nRespondingModule at (0, 0, -2) facing Forwards: Forward 1\n", output);
+		}
+
+		[Fact]
+		public void ATabSwitchesOnTheSectionsItsModuleUsesAndSwitchesNoneOff()
+		{
+			var flags = new HostVisibilityFlags {ShowCustomAxis = true};
+			var m = new AdvRespondingModule(1);
+			m.AScale.Us = 0.5f;
+			m.YawScale.Us = 1;
+			new RespondingModuleTab(null, flags, m, "tab");
+			Assert.Equal((true, false, false, true, false), (flags.ShowMiscAxis, flags.ShowStrafeAndHover, flags.ShowExtraDrives, flags.ShowCustomAxis, flags.ShowAdvSettings));
+			m.RightScale.Us = 1;
+			m.TertiaryScale.Us = 1;
+			m.AScale.Us = 0;
+			m.YawResponseType.Us = ResponseType.Instant | ResponseType.NonReversable;
+			new RespondingModuleTab(null, flags, m, "tab");
+			Assert.Equal((true, true, true, true), (flags.ShowMiscAxis, flags.ShowStrafeAndHover, flags.ShowExtraDrives, flags.ShowAdvSettings));
+			var plainFlags = new HostVisibilityFlags();
+			new RespondingModuleTab(null, plainFlags, new RespondingModule(1) {UpScale = {Us = 1}}, "tab");
+			Assert.Equal((true, false), (plainFlags.ShowStrafeAndHover, plainFlags.ShowAdvSettings));
 		}
 	}
 }

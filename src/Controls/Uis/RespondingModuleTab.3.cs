@@ -6,14 +6,12 @@ using SeltaVel.Ui.Consoles.Getters;
 using SeltaVel.Ui.Consoles.Interpretters.Simple;
 using SeltaVel.Ui.Consoles.Interpretters.Subjective.Buttons;
 using SeltaVel.Ui.Consoles.Interpretters.Subjective.Numbers;
-using SeltaVel.Ui.Consoles.Persistent;
 using SeltaVel.Ui.Consoles.Segments;
 using SeltaVel.Ui.Consoles.Styles;
 using SeltaVel.Ui.Displayer.Types;
 using SeltaVel.Ui.Tips;
 using SeltaVel.Common.Controls.Presets;
 using SeltaVel.Core.Widgets;
-using SeltaVel.Common.Engines;
 using SeltaVel.Core.Types;
 using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 

@@ -1,4 +1,3 @@
-using SeltaVel.Common.Config;
 using SeltaVel.Ui.Consoles;
 using SeltaVel.Ui.Consoles.Getters;
 using SeltaVel.Ui.Consoles.Interpretters;
@@ -17,7 +16,7 @@ namespace SeltaVel.Common.Controls.Uis
 			/// Builds the bar caption for a signed scale. For example, 0.5 gives "pos: 0.50", -0.5
 			/// gives "neg: 0.50" and 0 gives "off (off)".
 			/// </summary>
-			private string Parse(float v, string pos, string neg, string off)
+			private static string Parse(float v, string pos, string neg, string off)
 			{
 				// Exactly zero maps to the "off" text. A value such as 0.001 still shows as
 				// positive, even though it formats as 0.00.
@@ -51,19 +50,19 @@ namespace SeltaVel.Common.Controls.Uis
 				// Each bar covers -1 to 1 in steps of 0.05 and is drawn from the middle. The value
 				// 0 is passed alongside these bounds. A row fades out when its scale is exactly
 				// zero.
-				Symmetry.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<IRespondingModule>(M.m(-1f), M.m(1f), M.m(f => f.MainScale), M.m(0.05f), M.m(0f), _focus, M.m(
+				Symmetry.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<IRespondingModule>(M.m(-1f), M.m(1f), M.m<IRespondingModule>(f => f.MainScale), M.m(0.05f), M.m(0f), _focus, M.m<IRespondingModule>(
 					(I => Parse(I.MainScale, _locFile.Get("Bar_Main_Positive", "Main positive"), _locFile.Get("Bar_Main_Negative", "Main negative"), "Main"))), (I, f) => I.MainScale.Us = f,
 					(I, f) => _locFile.Format("Bar_Main_Negative_Desc", "Set the main response from {0} to {1}", _focus.MainScale, f),
 					M.m(new ToolTip(_locFile.Get("Bar_Main_Negative_Tip", "Sets the response of the thruster to the main drive command of the vehicle."))),
 					"M", "main")).SetFadeOutFunctions(M.m<IRespondingModule>(I => I.MainScale.Us == 0));
 
-				Symmetry.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<IRespondingModule>(M.m(-1f), M.m(1f), M.m(f => f.SecondaryScale), M.m(0.05f), M.m(0f), _focus, M.m(
+				Symmetry.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<IRespondingModule>(M.m(-1f), M.m(1f), M.m<IRespondingModule>(f => f.SecondaryScale), M.m(0.05f), M.m(0f), _focus, M.m<IRespondingModule>(
 				( I => Parse(I.SecondaryScale, _locFile.Get("Bar_Secondary_Positive", "Secondary positive"), _locFile.Get("Bar_Secondary_Negative", "Secondary negative"),  "Secondary"))), (I, f) => I.SecondaryScale.Us = f,
 				(I, f) => _locFile.Format("Bar_Secondary_Negative_Desc", "Set the secondary response from {0} to {1}", _focus.SecondaryScale, f),
 				M.m(new ToolTip(_locFile.Get("Bar_Secondary_Negative_Tip", "Sets the response of the thruster to the secondary drive command of the vehicle."))),
 				"secondary", "second")).SetFadeOutFunctions(M.m<IRespondingModule>(I => I.SecondaryScale.Us == 0));
 
-				Symmetry.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<IRespondingModule>(M.m(-1f), M.m(1f), M.m(f => f.TertiaryScale), M.m(0.05f), M.m(0f), _focus, M.m(
+				Symmetry.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<IRespondingModule>(M.m(-1f), M.m(1f), M.m<IRespondingModule>(f => f.TertiaryScale), M.m(0.05f), M.m(0f), _focus, M.m<IRespondingModule>(
 				(I => Parse(I.TertiaryScale,  _locFile.Get("Bar_Tertiary_Positive", "Tertiary positive"), _locFile.Get("Bar_Tertiary_Negative", "Tertiary negative"), "Tertiary"))), (I, f) => I.TertiaryScale.Us = f,
 				(I, f) => _locFile.Format("Bar_Tertiary_Negative_Desc", "Set the tertiary response from {0} to {1}", _focus.TertiaryScale, f),
 				M.m(new ToolTip(_locFile.Get("Bar_Tertiary_Negative_Tip", "Sets the response of the tertiary to the secondary drive command of the vehicle."))),
@@ -78,12 +77,12 @@ namespace SeltaVel.Common.Controls.Uis
 					Symmetry.AddInterpretter(
 					new SubjectiveToggle<IAdvRespondingModule>(adv, M.m(_locFile.Get("Toggle_InstantMain", "Instantaneous")), M.m(new ToolTip(_locFile.Get("Toggle_InstantMain_Tip", "Respond instantaneously for the duration of the request rather than using the request to incrementally change behaviour"))), (I, b) => I.MainResponseType.Us ^= ResponseType.Instant,
 					(I, b) => b ? _locFile.Get("Toggle_InstantMain_IncrementToInstant", "Swap main response from incremental to instant") : _locFile.Get("Toggle_InstantMain_InstantToIncrement", "Swap main response from instant to incremental"),
-					M.m(I => I.MainResponseType.Us.HasFlag(ResponseType.Instant)), "mainresponse")).SetFadeOutFunctions(M.m<IAdvRespondingModule>(I => I.MainScale.Us == 0)).SetConditionalDisplayFunction<IAdvRespondingModule>(() => _flags.ShowAdvSettings);
+					M.m<IAdvRespondingModule>(I => I.MainResponseType.Us.HasFlag(ResponseType.Instant)), "mainresponse")).SetFadeOutFunctions(M.m<IAdvRespondingModule>(I => I.MainScale.Us == 0)).SetConditionalDisplayFunction<IAdvRespondingModule>(() => _flags.ShowAdvSettings);
 
 					Symmetry.AddInterpretter(
 					new SubjectiveToggle<IAdvRespondingModule>(adv, M.m(_locFile.Get("Toggle_InstantSecondary", "Instantaneous")), M.m(new ToolTip(_locFile.Get("Toggle_InstantSecondary_Tip", "Respond instantaneously for the duration of the request rather than using the request to incrementally change behaviour"))), (I, b) => I.SecondaryResponseType.Us ^= ResponseType.Instant,
 					(I, b) => b ? _locFile.Get("Toggle_InstantSecondary_IncrementToInstant", "Swap secondary response from incremental to instant") : _locFile.Get("Toggle_InstantSecondary_InstantToIncrement", "Swap secondary response from instant to incremental"),
-					M.m(I => I.SecondaryResponseType.Us.HasFlag(ResponseType.Instant)), "secondaryresponse")).SetFadeOutFunctions(M.m<IAdvRespondingModule>(I => I.SecondaryScale.Us == 0)).SetConditionalDisplayFunction<IAdvRespondingModule>(() => _flags.ShowAdvSettings);
+					M.m<IAdvRespondingModule>(I => I.SecondaryResponseType.Us.HasFlag(ResponseType.Instant)), "secondaryresponse")).SetFadeOutFunctions(M.m<IAdvRespondingModule>(I => I.SecondaryScale.Us == 0)).SetConditionalDisplayFunction<IAdvRespondingModule>(() => _flags.ShowAdvSettings);
 
 					// Each toggle flips only the Instant bit with XOR, leaving any other
 					// ResponseType flags as they are; the b argument is ignored, so the result
@@ -91,7 +90,7 @@ namespace SeltaVel.Common.Controls.Uis
 					Symmetry.AddInterpretter(
 					new SubjectiveToggle<IAdvRespondingModule>(adv, M.m(_locFile.Get("Toggle_InstantTertiary", "Instantaneous")), M.m(new ToolTip(_locFile.Get("Toggle_InstantTertiary_Tip", "Respond instantaneously for the duration of the request rather than using the request to incrementally change behaviour"))), (I, b) => I.TertiaryResponseType.Us ^= ResponseType.Instant,
 					(I, b) => b ? _locFile.Get("Toggle_InstantTertiary_IncrementToInstant", "Swap tertiary response from incremental to instant") : _locFile.Get("Toggle_InstantTertiary_InstantToIncrement", "Swap tertiary response from instant to incremental"),
-					M.m(I => I.TertiaryResponseType.Us.HasFlag(ResponseType.Instant)), "tertiaryresponse")).SetFadeOutFunctions(M.m<IAdvRespondingModule>(I => I.TertiaryScale.Us == 0)).SetConditionalDisplayFunction<IAdvRespondingModule>(() => _flags.ShowAdvSettings);
+					M.m<IAdvRespondingModule>(I => I.TertiaryResponseType.Us.HasFlag(ResponseType.Instant)), "tertiaryresponse")).SetFadeOutFunctions(M.m<IAdvRespondingModule>(I => I.TertiaryScale.Us == 0)).SetConditionalDisplayFunction<IAdvRespondingModule>(() => _flags.ShowAdvSettings);
 				}
 
 				// This is the single-column layout, the complement of the one above. Exactly one
@@ -104,7 +103,7 @@ namespace SeltaVel.Common.Controls.Uis
 
 				// Unlike Parse, this caption uses localized format strings. A value of exactly 0
 				// takes the positive branch, and there is no "off" text.
-				Single.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<IRespondingModule>(M.m(-1f), M.m(1f), M.m(f => f.MainScale), M.m(0.05f), M.m(0f), _focus, M.m(
+				Single.AddInterpretter(new SubjectiveFloatClampedWithBarFromMiddle<IRespondingModule>(M.m(-1f), M.m(1f), M.m<IRespondingModule>(f => f.MainScale), M.m(0.05f), M.m(0f), _focus, M.m<IRespondingModule>(
 					(I => I.MainScale >= 0 ? _locFile.Format("Bar_Main_Positive2", "Main positive: {0}", I.MainScale.Us) : _locFile.Format("Bar_Main_Negative2", "Main negative: {0}", -I.MainScale.Us))), (I, f) => I.MainScale.Us = f,
 					(I, f) => _locFile.Format("Bar_Main_Negative2_Desc", "Set the main response from {0} to {1}", _focus.MainScale, f),
 					M.m(new ToolTip(_locFile.Get("Bar_Main_Negative2_Tip", "Sets the response of the thruster to the main drive command of the vehicle."))),
@@ -116,7 +115,7 @@ namespace SeltaVel.Common.Controls.Uis
 					Single.AddInterpretter(
 					new SubjectiveToggle<IAdvRespondingModule>(adv, M.m(_locFile.Get("Toggle_InstantForward", "Instantaneous")), M.m(new ToolTip(_locFile.Get("Toggle_InstantForward_Tip", "Respond instantaneously for the duration of the request rather than using the request to incrementally change behaviour"))), (I, b) => I.MainResponseType.Us ^= ResponseType.Instant,
 					(I, b) => b ? _locFile.Get("Toggle_Main_IncrementToInstant", "Swap main response from incremental to instant") : _locFile.Get("Toggle_Main_InstantToIncrement", "Swap main response from instant to incremental"),
-					M.m(I => I.MainResponseType.Us.HasFlag(ResponseType.Instant)), "mainresponse"))
+					M.m<IAdvRespondingModule>(I => I.MainResponseType.Us.HasFlag(ResponseType.Instant)), "mainresponse"))
 						.SetFadeOutFunctions(M.m<IAdvRespondingModule>(I => I.MainScale.Us == 0)).SetConditionalDisplayFunction<IAdvRespondingModule>(() => _flags.ShowAdvSettings);
 				}
 			}

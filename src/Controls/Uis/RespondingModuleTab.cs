@@ -167,6 +167,7 @@ namespace SeltaVel.Common.Controls.Uis
 					M.m<IRespondingModule>( new ToolTip( _locFile.Get( "Bar_PowerScale_Tip", "Scales the overall power output.", true ), 200f ) ),
 					"P", "power" ) );
 
+			if ( adv != null )
 			controlsBase.AddInterpretter(
 				new SubjectiveToggle<AdvRespondingModule>( adv,
 					M.m<AdvRespondingModule>( _locFile.Get( "Toggle_AddInstantToResting", "Add instantaneous request to resting request", true ) ),
