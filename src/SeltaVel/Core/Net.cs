@@ -1,8 +1,10 @@
-// Stand-in for the network: whether this game is a client of a server; the host sets it, and it is false in a game of one.
+// Stand-in for the network: no connection, only the part this program plays, which the host sets.
 namespace SeltaVel.Core
 {
 	public static class Net
 	{
-		public static bool IsClient;
+		public static NetworkType NetworkType { get; set; } = NetworkType.Server;
+
+		public static bool IsClient => NetworkType == NetworkType.Client;
 	}
 }
