@@ -1,11 +1,8 @@
+// Stand-in for the renderer's world lines: each line or circle asked for is written to UnityEngine.DrawRecord.Lines instead of drawn.
 using UnityEngine;
 
 namespace SeltaVel.Core.Drawing
 {
-	/// <summary>
-	/// Stand-in for the renderer's world lines: each line or circle asked for is written to
-	/// UnityEngine.DrawRecord.Lines instead of drawn.
-	/// </summary>
 	public class VectorLines : IVectorLineWrapper
 	{
 		public static VectorLines i { get; } = new VectorLines();
