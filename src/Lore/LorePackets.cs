@@ -1,7 +1,6 @@
 using System;
 using SeltaVel.Core.Serialisation.Parameters.Prototypes;
 using SeltaVel.Core.Types;
-using UnityEngine.Events;
 
 namespace SeltaVel.Common.Lore
 {

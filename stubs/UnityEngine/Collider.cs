@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 
-		public bool isTrigger { get; set; }
-
 		public PhysicMaterial material { get; set; }
 	}
 }

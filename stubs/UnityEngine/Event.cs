@@ -14,12 +14,5 @@ namespace UnityEngine
 		public Vector2 mousePosition { get; set; }
 
 		public Vector2 delta { get; set; }
-
-		public KeyCode keyCode { get; set; }
-
-		public void Use()
-		{
-			type = EventType.Used;
-		}
 	}
 }

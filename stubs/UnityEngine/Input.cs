@@ -33,12 +33,7 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) => _held.Contains(key) && ChangedThisFrame(key);
 
-		public static bool GetKeyUp(KeyCode key) => !_held.Contains(key) && ChangedThisFrame(key);
-
 		public static float GetAxis(string axisName) => _axes.TryGetValue(axisName, out float v) ? v : 0f;
-
-		/// <summary>0 is the left button, 1 the right, 2 the middle.</summary>
-		public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
 
 		private static bool ChangedThisFrame(KeyCode key) => _changedInFrame.TryGetValue(key, out int frame) && frame == Time.frameCount;
 	}

@@ -36,8 +36,6 @@ namespace UnityEngine
 
 		public void SetInt(string propertyName, int value) => _floats[propertyName] = value;
 
-		public int GetInt(string propertyName) => (int)GetFloat(propertyName);
-
 		public void SetColor(string propertyName, Color value) => _colors[propertyName] = value;
 
 		public Color GetColor(string propertyName) => _colors.TryGetValue(propertyName, out Color c) ? c : Color.white;

@@ -52,16 +52,6 @@ namespace UnityEngine
 			bounds = new Bounds();
 		}
 
-		public void SetVertices(List<Vector3> inVertices)
-		{
-			vertices = inVertices.ToArray();
-		}
-
-		public void SetNormals(List<Vector3> inNormals)
-		{
-			normals = inNormals.ToArray();
-		}
-
 		public void SetTriangles(List<int> inTriangles, int submesh)
 		{
 			triangles = inTriangles.ToArray();
@@ -88,23 +78,6 @@ namespace UnityEngine
 		{
 			outNormals.Clear();
 			outNormals.AddRange(_normals);
-		}
-
-		/// <summary>Each vertex normal is the normalised sum of the (area-weighted) normals of its triangles.</summary>
-		public void RecalculateNormals()
-		{
-			Vector3[] result = new Vector3[_vertices.Length];
-			for (int i = 0; i + 2 < _triangles.Length; i += 3)
-			{
-				int a = _triangles[i], b = _triangles[i + 1], c = _triangles[i + 2];
-				Vector3 n = Vector3.Cross(_vertices[b] - _vertices[a], _vertices[c] - _vertices[a]);
-				result[a] += n;
-				result[b] += n;
-				result[c] += n;
-			}
-			for (int i = 0; i < result.Length; i++)
-				result[i] = result[i].normalized;
-			_normals = result;
 		}
 
 		public void RecalculateBounds()

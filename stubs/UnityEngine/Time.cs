@@ -7,8 +7,6 @@ namespace UnityEngine
 
 		public static float deltaTime { get; set; } = 0.02f;
 
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-
 		public static float realtimeSinceStartup { get; set; }
 
 		public static int frameCount { get; set; }

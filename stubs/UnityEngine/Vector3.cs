@@ -97,19 +97,11 @@ namespace UnityEngine
 			return current + delta / (float)Math.Sqrt(sqDist) * maxDistanceDelta;
 		}
 
-		public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-		{
-			float sq = vector.sqrMagnitude;
-			return sq > maxLength * maxLength ? vector / (float)Math.Sqrt(sq) * maxLength : vector;
-		}
-
 		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
 		{
 			float sq = Dot(onNormal, onNormal);
 			return sq < Mathf.Epsilon ? zero : onNormal * (Dot(vector, onNormal) / sq);
 		}
-
-		public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal) => vector - Project(vector, planeNormal);
 
 		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
 
