@@ -26,7 +26,7 @@ namespace Example.Commands
 			foreach (var method in board.Context.EnumerateMethods()) Console.WriteLine("  " + method.Replace("\n", " - "));
 		}
 
-		[Command("ui chalkboard", "\"<A>\" \"<B>\" [--target <index>] [--set \"<A, B or #n>\" \"<equation>\"]...: the chalkboard editor (with --target, B has a target drop-down); each equation typed in is evaluated")]
+		[Command("ui chalkboard", "\"<A>\" \"<B>\" [--target <index>] [--set \"<A, B or #n>\" \"<equation>\"]...: the chalkboard editor (with --target, B has a target drop-down and its text box no label, so B is set by #n only); each equation typed in is evaluated")]
 		public static void UiChalkboard(string[] args)
 		{
 			GuiDisplayer.GetSingleton().CloseAllUis();

@@ -158,17 +158,25 @@ namespace Example.Commands
 			return string.Join(", ", Enumerable.Range(0, inputs.Length).Where(i => inputs[i] != 0).Select(i => $"{(ControlType) i} {N(inputs[i])}").DefaultIfEmpty("none"));
 		}
 
-		[Command("control", "<responder> ... [--tick \"[make|set:]Control=v drive:Main=v tag:name=v xN\"] ... [--network]: each responder's drive, governed value and run per 0.02 s tick, and Describe(); --network sends each tick's packet to a second construct")]
+		[Command("control", "<responder> ... [--tick \"[make|set:]Control=v drive:Main=v tag:name=v xN\"] ... [--network] [--balance]: each responder's drive, governed value and run per 0.02 s tick, and Describe(); --network sends each tick's packet to a second construct; --balance turns automatic balancing on, and each tick prints the scales it gave the propulsion modules")]
 		public static void Control(string[] args)
 		{
 			var a = new Args(args);
-			bool network = a.Flag("--network");
+			bool network = a.Flag("--network"), balance = a.Flag("--balance");
 			var ticks = new List<string>();
 			for (string t; (t = a.Option("--tick")) != null;)
 				ticks.Add(t);
 			var construct = new HostConstruct().Build();
 			var blocks = a.Positional.Select(s => Block(construct, s)).ToList();
 			var control = construct.Module<IControl>();
+			if (balance)
+			{
+				((HostControl) control).AutomaticBalancing = true;
+				var thrusters = construct.Module<IJetBalancingRestricted>();
+				foreach (var set in typeof(IJetBalancingRestricted).GetProperties().Where(p => p.PropertyType == typeof(BalanceSet)))
+					((BalanceSet) set.GetValue(thrusters)).TurnedOn = true;
+			}
+
 			var remote = network ? new HostConstruct().Build() : null;
 			var remoteBlocks = network ? a.Positional.Select(s => Block(remote, s)).ToList() : null;
 			int n = 0;
@@ -184,7 +192,7 @@ namespace Example.Commands
 					HostGame.Tick(0.02f, construct);
 					Console.WriteLine($"tick {++n} ({tick}):");
 					foreach (var b in blocks)
-						Console.WriteLine("  " + State(b));
+						Console.WriteLine("  " + State(b) + (balance && b.Responder is StandardPropulsionModule ? "; balanced scales " + Scales(b.Responder) : ""));
 					if (!network)
 						continue;
 					var packet = control.Serialize();

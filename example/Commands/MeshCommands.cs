@@ -93,7 +93,6 @@ namespace Example.Commands
 			controls.SetSpecialView(SpecialBuildView.Room);
 			controls.ToggleSpecialView();
 			Console.WriteLine($"SetSpecialView(Room), then ToggleSpecialView: {controls.GetSpecialView()}");
-			controls.SetSpecialView(SpecialBuildView.None);
 			foreach (string limit in limits)
 			{
 				var parts = limit.Split(':');

@@ -9,7 +9,7 @@ namespace Example.Commands
 {
 	public static class ModuleCommands
 	{
-		[Command("modules", "<blocks> [--client] [--twice]: builds a construct's modules (--twice registers the example's plugins once more), runs the hooks and cleans up")]
+		[Command("modules", "<blocks> [--client] [--twice]: builds a construct's modules (--twice registers the example's plugins once more), runs the hooks, printing the modules each one reached, and cleans up")]
 		public static void Modules(string[] args)
 		{
 			var a = new Args(args);
@@ -23,7 +23,7 @@ namespace Example.Commands
 			Console.WriteLine($"creating the modules of a construct (client: {client}):");
 			var construct = new HostConstruct(client);
 			construct.Build(Enumerable.Range(0, blocks).Select(i => new HostBlock(new Vector3(i, 0, 0))),
-				hook => Console.WriteLine($"hook {hook} reaches {string.Join(", ", construct.Modules.Select(m => m.GetType().Name).DefaultIfEmpty("no module"))}"));
+				hook => Console.WriteLine($"hook {hook} reaches {string.Join(", ", construct.Reached.Select(m => m.GetType().Name).DefaultIfEmpty("no module"))}"));
 			foreach (var module in construct.Modules)
 				Console.WriteLine($"made {module.GetType().Name}");
 			var ids = construct.Module<IUniqueIdentifierMakerRestricted>();

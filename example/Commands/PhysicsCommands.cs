@@ -11,6 +11,7 @@ using SeltaVel.Common.Obscuration;
 using SeltaVel.Common.Overlaps;
 using SeltaVel.Common.Vibrations;
 using SeltaVel.Core.Types;
+using SeltaVel.PlayerProfiles;
 using SeltaVel.Ui.Displayer;
 using UnityEngine;
 
@@ -48,7 +49,7 @@ namespace Example.Commands
 			PrintSkin(skin);
 		}
 
-		[Command("forces", "<type:fx,fy,fz[@x,y,z|#x,y,z]>... [--kg mass] [--v x,y,z] [--rot x,y,z]: each force scaled for its type (at the centre of mass, at a hull point @ or a world point #), the net force and torque, then with the drag of a one-block hull at world velocity v, and what the rigidbody received")]
+		[Command("forces", "<type:fx,fy,fz[@x,y,z|#x,y,z]>... [--kg mass] [--v x,y,z] [--rot x,y,z] [--factors propulsion=f,buoyancy=f]: each force (at the centre of mass, at a hull point @ or a world point #) scaled for its type by the game settings' factors, the net force and torque, then with the drag of a one-block hull at world velocity v, and what the rigidbody received")]
 		public static void Forces(string[] args)
 		{
 			var a = new Args(args);
@@ -57,6 +58,11 @@ namespace Example.Commands
 			construct.Transform.rotation = Quaternion.Euler(Args.V(a.Option("--rot", "0,0,0")));
 			construct.Build(new[] {new HostBlock(Vector3.zero) {Kg = Args.F(a.Option("--kg", "1000"))}});
 			HostGame.Tick(0.02f, construct);
+			var constants = ConfigurableConstantsNow.Instance.FinalConstants;
+			var factors = new Dictionary<string, GameConfigAttribute> {["propulsion"] = constants.GetAttribute<PropulsionForceFactorAttribute>(), ["buoyancy"] = constants.GetAttribute<BuoyancyFactorAttribute>()};
+			foreach (string[] factor in (a.Option("--factors") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(f => f.Split('=')))
+				factors[factor[0]].Value = Args.F(factor[1]);
+			Console.WriteLine($"factors: propulsion {N(factors["propulsion"].Value)}, buoyancy {N(factors["buoyancy"].Value)}");
 			foreach (string text in a.Positional)
 			{
 				string[] typeAndRest = text.Split(':');

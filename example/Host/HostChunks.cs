@@ -17,11 +17,16 @@ namespace Example.Host
 		{
 		}
 
+		public override void BlockAdded(HostBlock block, Added addType) => _construct.Reach(this, () => base.BlockAdded(block, addType));
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
+
 		/// <summary>
 		/// The game draws the chunks after each frame.
 		/// </summary>
 		public override void LinkUpExternallyPriorToBlocksInitialising()
 		{
+			_construct.Reached.Add(this);
 			base.LinkUpExternallyPriorToBlocksInitialising();
 			_construct.Module<ISchedulerRestricted>().RegisterForLateUpdate(LateUpdate);
 		}

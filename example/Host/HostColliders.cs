@@ -21,6 +21,10 @@ namespace Example.Host
 		{
 		}
 
+		public override void LinkUpExternallyPriorToBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyPriorToBlocksInitialising);
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
+
 		public ColliderHandler ColliderStorage { get; } = new ColliderHandler();
 
 		public IStorage<IBigCollider> ColliderArray => null;
@@ -29,6 +33,7 @@ namespace Example.Host
 
 		public override void BlockAdded(HostBlock block, Added addType)
 		{
+			_construct.Reached.Add(this);
 			var cell = (Vector3i) block.LocalPosition;
 			foreach (IBigCollider collider in ColliderStorage.ColliderList)
 			{

@@ -29,30 +29,53 @@ namespace Example.Host
 		public bool IsClient { get; }
 
 		/// <summary>
+		/// The modules that the hooks have reached since Build last reported one, as each module
+		/// records it.
+		/// </summary>
+		public readonly List<object> Reached = new List<object>();
+
+		/// <summary>
+		/// Records that a hook has reached the module, then runs the module's part of it.
+		/// </summary>
+		public void Reach(object module, Action hook)
+		{
+			Reached.Add(module);
+			hook();
+		}
+
+		/// <summary>
 		/// Builds the modules, then runs the lifecycle hooks in order, adding the blocks given on
-		/// the way. Each hook's name is handed to onHook before it runs.
+		/// the way. Each hook's name is handed to onHook once it has run, while Reached holds the
+		/// modules it reached.
 		/// </summary>
 		public HostConstruct Build(IEnumerable<HostBlock> blocks = null, Action<string> onHook = null)
 		{
 			ModuleCreator.AddMainModules(Main, this, IsClient);
 			ModuleCreator.AddAllModules(All, this, IsClient);
-			onHook?.Invoke("LinkUpExternallyPriorToBlocksInitialising");
+			Reached.Clear();
 			Main.LinkUpExternallyPriorToBlocksInitialising();
 			All.LinkUpExternallyPriorToBlocksInitialising();
+			Hooked(onHook, "LinkUpExternallyPriorToBlocksInitialising");
 			foreach (var block in blocks ?? new HostBlock[0])
 			{
-				onHook?.Invoke($"BlockAdded ({block})");
 				AddBlock(block);
+				Hooked(onHook, $"BlockAdded ({block})");
 			}
 
-			onHook?.Invoke("LinkUpExternallyAfterBlocksInitialising");
 			Main.LinkUpExternallyAfterBlocksInitialising();
 			All.LinkUpExternallyAfterBlocksInitialising();
-			onHook?.Invoke("EverythingLinkedUp");
+			Hooked(onHook, "LinkUpExternallyAfterBlocksInitialising");
 			Main.EverythingLinkedUp();
-			onHook?.Invoke("AfterEverythingLinkedUp");
+			Hooked(onHook, "EverythingLinkedUp");
 			Main.AfterEverythingLinkedUp();
+			Hooked(onHook, "AfterEverythingLinkedUp");
 			return this;
+		}
+
+		private void Hooked(Action<string> onHook, string hook)
+		{
+			onHook?.Invoke(hook);
+			Reached.Clear();
 		}
 
 		public void AddBlock(HostBlock block)

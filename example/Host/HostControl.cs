@@ -1,5 +1,6 @@
 using SeltaVel.Common.Controls.ConstructModules;
 using SeltaVel.Common.Controls.Thrusters;
+using SeltaVel.Common.Modules;
 using SeltaVel.Common.Scheduling;
 using SeltaVel.Modding;
 
@@ -11,6 +12,14 @@ namespace Example.Host
 		public HostControl(HostConstruct construct) : base(construct)
 		{
 		}
+
+		public override void BlockAdded(HostBlock block, Added addType) => _construct.Reach(this, () => base.BlockAdded(block, addType));
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
+
+		public override void EverythingLinkedUp() => _construct.Reach(this, base.EverythingLinkedUp);
+
+		public override void AfterEverythingLinkedUp() => _construct.Reach(this, base.AfterEverythingLinkedUp);
 
 		/// <summary>
 		/// The construct's thruster manager.
@@ -27,6 +36,7 @@ namespace Example.Host
 		/// </summary>
 		public override void LinkUpExternallyPriorToBlocksInitialising()
 		{
+			_construct.Reached.Add(this);
 			_construct.Module<ISchedulerRestricted>().RegisterForFixedUpdateTwo(RunFixedUpdate);
 		}
 	}

@@ -1,4 +1,5 @@
 using SeltaVel.Common.ExternalAccess;
+using SeltaVel.Common.Modules;
 using SeltaVel.Core.Types;
 using SeltaVel.Modding;
 
@@ -20,5 +21,11 @@ namespace Example.Host
 		public HostExternalAccess(HostConstruct construct) : base(construct)
 		{
 		}
+
+		public override void LinkUpExternallyPriorToBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyPriorToBlocksInitialising);
+
+		public override void BlockAdded(HostBlock block, Added addType) => _construct.Reach(this, () => base.BlockAdded(block, addType));
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SeltaVel.Common.Colliders;
+using SeltaVel.Common.Modules;
 using SeltaVel.Common.Scheduling;
 using SeltaVel.Constructs;
 using SeltaVel.Core.Types;
@@ -15,11 +16,16 @@ namespace Example.Host
 		{
 		}
 
+		public override void BlockAdded(HostBlock block, Added addType) => _construct.Reach(this, () => base.BlockAdded(block, addType));
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
+
 		/// <summary>
 		/// The game rebuilds the changed colliders each fixed step, and draws after each frame.
 		/// </summary>
 		public override void LinkUpExternallyPriorToBlocksInitialising()
 		{
+			_construct.Reached.Add(this);
 			var scheduler = _construct.Module<ISchedulerRestricted>();
 			scheduler.RegisterForFixedUpdate(RunFixedUpdate);
 			scheduler.RegisterForLateUpdate(LateUpdateRender);

@@ -24,8 +24,15 @@ namespace Example.Host
 		{
 		}
 
+		public override void LinkUpExternallyPriorToBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyPriorToBlocksInitialising);
+
+		public override void EverythingLinkedUp() => _construct.Reach(this, base.EverythingLinkedUp);
+
+		public override void AfterEverythingLinkedUp() => _construct.Reach(this, base.AfterEverythingLinkedUp);
+
 		public override void LinkUpExternallyAfterBlocksInitialising()
 		{
+			_construct.Reached.Add(this);
 			ModuleMass.Initialise(_construct.Blocks, _construct);
 			Mass.Initialise(_construct.Rigidbody, _construct);
 			Mass.OtherMasses.Add(ModuleMass);
@@ -35,6 +42,7 @@ namespace Example.Host
 
 		public override void BlockAdded(HostBlock block, Added addType)
 		{
+			_construct.Reached.Add(this);
 			if (!_linked) return;
 			ModuleMass.BlockAdded(block, block.GetTotalMassOfParts());
 			Mass.CalculateMass();

@@ -1,3 +1,4 @@
+using SeltaVel.Common.Modules;
 using SeltaVel.Common.Scheduling;
 using SeltaVel.Modding;
 
@@ -9,5 +10,15 @@ namespace Example.Host
 		public HostScheduler(HostConstruct construct) : base(construct)
 		{
 		}
+
+		public override void LinkUpExternallyPriorToBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyPriorToBlocksInitialising);
+
+		public override void BlockAdded(HostBlock block, Added addType) => _construct.Reach(this, () => base.BlockAdded(block, addType));
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
+
+		public override void EverythingLinkedUp() => _construct.Reach(this, base.EverythingLinkedUp);
+
+		public override void AfterEverythingLinkedUp() => _construct.Reach(this, base.AfterEverythingLinkedUp);
 	}
 }

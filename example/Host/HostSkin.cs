@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using SeltaVel.Common.Drag;
 using SeltaVel.Common.Masses;
+using SeltaVel.Common.Modules;
 using SeltaVel.Common.Scheduling;
 using SeltaVel.Core.Timing;
 using SeltaVel.Core.Types;
@@ -20,8 +21,17 @@ namespace Example.Host
 		{
 		}
 
+		public override void LinkUpExternallyPriorToBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyPriorToBlocksInitialising);
+
+		public override void BlockAdded(HostBlock block, Added addType) => _construct.Reach(this, () => base.BlockAdded(block, addType));
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
+
+		public override void AfterEverythingLinkedUp() => _construct.Reach(this, base.AfterEverythingLinkedUp);
+
 		public override void EverythingLinkedUp()
 		{
+			_construct.Reached.Add(this);
 			Mass = _construct.Module<ITotalMass>();
 			CalculateAllCalledOnce();
 			_construct.Module<ISchedulerRestricted>().RegisterForFixedUpdate((ITimeStep t) => DoAnElementRecalculation(false));

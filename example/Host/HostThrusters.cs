@@ -1,4 +1,5 @@
 using SeltaVel.Common.Controls.Thrusters;
+using SeltaVel.Common.Modules;
 using SeltaVel.Common.Scheduling;
 using SeltaVel.Modding;
 using UnityEngine;
@@ -11,6 +12,14 @@ namespace Example.Host
 		public HostThrusters(HostConstruct construct) : base(construct)
 		{
 		}
+
+		public override void BlockAdded(HostBlock block, Added addType) => _construct.Reach(this, () => base.BlockAdded(block, addType));
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
+
+		public override void EverythingLinkedUp() => _construct.Reach(this, base.EverythingLinkedUp);
+
+		public override void AfterEverythingLinkedUp() => _construct.Reach(this, base.AfterEverythingLinkedUp);
 
 		/// <summary>
 		/// The host construct has no wings.
@@ -26,6 +35,7 @@ namespace Example.Host
 		/// </summary>
 		public override void LinkUpExternallyPriorToBlocksInitialising()
 		{
+			_construct.Reached.Add(this);
 			_construct.Module<ISchedulerRestricted>().RegisterForFixedUpdate(UpdateThrusterSet);
 		}
 	}

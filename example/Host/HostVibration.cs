@@ -12,6 +12,12 @@ namespace Example.Host
 		{
 		}
 
+		public override void LinkUpExternallyPriorToBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyPriorToBlocksInitialising);
+
+		public override void BlockAdded(HostBlock block, Added addType) => _construct.Reach(this, () => base.BlockAdded(block, addType));
+
+		public override void LinkUpExternallyAfterBlocksInitialising() => _construct.Reach(this, base.LinkUpExternallyAfterBlocksInitialising);
+
 		protected override Vector3 GetGlobalVelocity() => _construct.Rigidbody.velocity;
 
 		protected override void CleanUp(CleanUpPhase phase)

@@ -37,6 +37,14 @@ namespace SeltaVel.Common.Tests
 		}
 
 		[Fact]
+		public void AutomaticBalancingScalesThePropulsionInTheLoop()
+		{
+			string output = Run.Example("control", "std:2,0,0:forward", "std:-1,0,0:forward", "--tick", "ThrustForward=1", "--balance");
+			Assert.Contains("at (2, 0, 0) facing Forwards: drive 0, instant 0.5, governed 0, value now 0.5, ran: value 0.5; balanced scales Forward 0.5 Instant", output);
+			Assert.Contains("at (-1, 0, 0) facing Forwards: drive 0, instant 1, governed 0, value now 1, ran: value 1; balanced scales Forward 1 Instant", output);
+		}
+
+		[Fact]
 		public void TheNetworkPacketCarriesChangedInputsAndDrivesAndTheyArrive()
 		{
 			string output = Run.Example("control", "adv:0,0,2:forward:Forward=1", "--tick", "ThrustForward=1", "--tick", "ThrustForward=1 drive:Main=0.2", "--tick", "", "--network");

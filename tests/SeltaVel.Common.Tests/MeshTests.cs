@@ -86,7 +86,8 @@ namespace SeltaVel.Common.Tests
 			Assert.Contains("IsCutAway 2,0,0: False", output);
 			Assert.Contains("IsCutAway 3,0,0: True", output);
 			Assert.Contains("IsCutAway 2,-1,0: True", output);
-			Assert.Contains("frame 1, player away: UpdateMeshesOncePerFrame True, shrink False", output);
+			Assert.Contains("frame 1, player away: UpdateMeshesOncePerFrame True, shrink False, special view Room", output);
+			Assert.Contains("frame 2, player away: UpdateMeshesOncePerFrame True, shrink False, special view None", output);
 		}
 
 		[Fact]

@@ -61,7 +61,8 @@ namespace SeltaVel.Common.Tests
 		{
 			string output = Run.Example("modules", "2");
 			Assert.Contains("made HostScheduler", output);
-			Assert.Matches(@"hook BlockAdded \(block at \(1\.00, 0\.00, 0\.00\)\) reaches .*HostScheduler", output);
+			Assert.Matches(@"hook BlockAdded \(block at \(1\.00, 0\.00, 0\.00\)\) reaches .*HostScheduler.*HostVibration", output);
+			Assert.Contains("hook EverythingLinkedUp reaches HostChunkControls, HostControl, HostIdMaker, HostMass, HostScheduler, HostSkin, HostThrusters\n", output);
 			Assert.Matches("hook AfterEverythingLinkedUp reaches .*HostIdMaker", output);
 			Assert.Contains("ids checked out: 2 3 4", output);
 			Assert.Contains("loaded into a new construct: its next id is 5", output);

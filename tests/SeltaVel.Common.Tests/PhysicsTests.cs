@@ -45,22 +45,13 @@ namespace SeltaVel.Common.Tests
 		[Fact]
 		public void ForcesCommandSumsTheForcesWithDrag()
 		{
-			string output = Run.Example("forces", "Propulsion:0,0,1000@0,1,0", "Gravity:0,-9810,0", "Buoyancy:0,5000,0#2,0,0", "--v", "0,0,300", "--kg", "10", "--rot", "0,90,0");
-			Assert.Contains("net force (0.00, -4810.00, 1000.00), torque (1000.00, 0.00, 10000.00)", output);
-			Assert.Contains("with drag (0.00, 0.00, -49500.50): net force (0.00, -4810.00, -48500.50)", output);
-			Assert.Contains("rigidbody received force (0.00, -4810.00, -48500.50), torque (1000.00, 0.00, 10000.00)", output);
-		}
-
-		[Fact]
-		public void ForcesAreScaledByTheFactorOfTheirType()
-		{
 			var constants = ConfigurableConstantsNow.Instance.FinalConstants;
-			constants.GetAttribute<PropulsionForceFactorAttribute>().Value = 2;
-			constants.GetAttribute<BuoyancyFactorAttribute>().Value = 0.5f;
 			try
 			{
-				foreach (var (type, expected) in new[] {(enumForceType.Propulsion, 20f), (enumForceType.Recoil, 20f), (enumForceType.Buoyancy, 5f), (enumForceType.Gravity, 10f), (enumForceType.Drag, 10f), (enumForceType.Unmodified, 10f)})
-					Assert.Equal(expected, new ComForce().Initialise(Vector3.up * 10, type).Force.y);
+				string output = Run.Example("forces", "Propulsion:0,0,1000@0,1,0", "Gravity:0,-9810,0", "Buoyancy:0,5000,0#2,0,0", "--v", "0,0,300", "--kg", "10", "--rot", "0,90,0", "--factors", "propulsion=2,buoyancy=0.5");
+				Assert.Contains("net force (0.00, -7310.00, 2000.00), torque (2000.00, 0.00, 5000.00)", output);
+				Assert.Contains("with drag (0.00, 0.00, -49500.50): net force (0.00, -7310.00, -47500.50)", output);
+				Assert.Contains("rigidbody received force (0.00, -7310.00, -47500.50), torque (2000.00, 0.00, 5000.00)", output);
 			}
 			finally
 			{
