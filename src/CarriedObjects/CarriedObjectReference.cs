@@ -458,7 +458,8 @@ namespace SeltaVel.Common.CarriedObjects
 
             lock (LOCK)
             {
-                _safeLocalPositionRelativeToVirtualParent = LocalPosition;
+                _safeLocalPositionRelativeToVirtualParent = Transforms.GlobalToLocal(ObjectItself.transform.localPosition,
+                    VirtualParentLocalPositionInConstruct, VirtualParentLocalRotationInConstruct);
             }
         }
 
