@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using SeltaVel.Common.ChalkBoards;
 using SeltaVel.Localisation;
@@ -55,9 +56,10 @@ namespace SeltaVel.Common.ChalkBoards
             // parses each equation against the methods and properties known at that moment.
             AddToContext();
             EquatableProperties = new List<VarEquation>();
-            // GetProperties has no guaranteed order, so evaluation order here is not proven to
-            // follow the attribute indices of A and B.
-            var properties = GetType().GetProperties();
+            // GetProperties has no guaranteed order, so A and B are placed first explicitly to
+            // follow their attribute indices.
+            var properties = GetType().GetProperties()
+                .OrderBy(p => p.Name == nameof(A) ? 0 : p.Name == nameof(B) ? 1 : 2);
             foreach (var property in properties)
             {
                 if (typeof(VarEquation).IsAssignableFrom(property.PropertyType))
