@@ -60,9 +60,6 @@ namespace SeltaVel.Common.ChunkCreators.Chunks
         {
             GameEvents.RebuildMaterials.RegWithEvent(ChangeMaterialOnRebuild);
             RequestLog = new ChunkMeshChangeLog();
-            // The mesh is scheduled before its fields are set, so a scheduler tick running on
-            // another thread can see it half built.
-            ChunkMeshRedrawScheduler.Instance.AddNewMesh(this);
             DisplayOptions = displayOptions;
             ThrowBack = throwBack;
             CameraDistance = camDistance;
@@ -76,6 +73,9 @@ namespace SeltaVel.Common.ChunkCreators.Chunks
             _material = m;
             _layer = (int) mat.ViewDistanceLayer;
             _ourMesh = new SafeMeshChunk();
+            // The mesh is scheduled only after its fields are set, so a scheduler tick running on
+            // another thread never sees it half built.
+            ChunkMeshRedrawScheduler.Instance.AddNewMesh(this);
             
         }
 
@@ -376,9 +376,10 @@ namespace SeltaVel.Common.ChunkCreators.Chunks
                                 if (colorCount != renderable.ChunkStuff.Mesh.VertCount)
                                 {
                                     AdvLogger.LogError($"Vertex count recorded as {colorCount} but it is {renderable.ChunkStuff.Mesh.VertCount}. We need to redraw the whole mesh.");
-                                    // Uses the mesh's real count, but the recorded start index is
-                                    // kept, so a changed count can overwrite neighbouring parts.
-                                    colorCount = renderable.ChunkStuff.Mesh.VertCount;
+                                    // The recorded range no longer fits, so this part is left to
+                                    // the full redraw.
+                                    RedrawRequired = true;
+                                    continue;
                                 }
 
                                 for (var jojo = 0; jojo < colorCount; jojo++)
