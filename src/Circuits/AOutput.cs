@@ -132,14 +132,14 @@ namespace SeltaVel.Common.Circuits
             var button = segment.AddInterpretter(SubjectiveButton<AOutput>.Quick(this, _locFile.Get("Button_RemoveLinkage", "Remove linkage"),
                 new ToolTip(_locFile.Get("Button_RemoveLinkage_Tip", "Remove the link from this output to the linked inputs")), I =>
                 {
-                    // The inputs are flushed before the links are removed, while they can still be
-                    // listed.
-                    foreach (var input in I.OurInputs.Them) //Update our Input's links
+                    // The inputs are listed before the links are removed, and flushed after.
+                    var inputs = I.OurInputs.Them.ToList();
+
+                    I.OurInputs.UnlatchAll(); //Remove our links
+                    foreach (var input in inputs) //Update our Input's links
                     {
                         input.OurComponent.BInputs.ManualFlushChanges();
                     }
-
-                    I.OurInputs.UnlatchAll(); //Remove our links
                     OurComponent.AOutputs.ManualFlushChanges(); //Apply the change 
                 }));
             button.SetConditionalDisplayFunction(() => OurInputs.IsLatched);

@@ -179,9 +179,10 @@ namespace SeltaVel.Common.Circuits
             var button = segment.AddInterpretter(SubjectiveButton<BInput>.Quick(this, _locFile.Get("Button_RemoveLinkage", "Remove linkage"),
                 new ToolTip(_locFile.Get("Button_RemoveLinkage_Tip", "Remove the link from the linked output to this input")), I =>
                 {
-                    // The output side is flushed while it is still reachable through the link.
-                    I.OurOutput.Them.OurComponent.AOutputs.ManualFlushChanges();
+                    // The output is kept before the link is removed, and flushed after.
+                    var output = I.OurOutput.Them;
                     I.OurOutput.Unlatch();
+                    output.OurComponent.AOutputs.ManualFlushChanges();
                     OurComponent.BInputs.ManualFlushChanges();
                 }));
             button.SetConditionalDisplayFunction(() => OurOutput.IsLatched);
