@@ -288,6 +288,11 @@ namespace SeltaVel.Common.Circuits
         /// </summary>
         private static void _Run(Component component, ref Stack<Component> s)
         {
+            if (component.Triggered)
+            {
+                return;
+            }
+
             if (component.AllInputsReadyOrNotLatched)
             {
                 component.Run();

@@ -102,6 +102,13 @@ namespace SeltaVel.Common.Tests
 			((SeltaVel.Common.Circuits.ComponentTypes.Inputs.ConstantInput) b.Packages[1]).InputValue.Us = 10;
 			b.Run();
 			Assert.Equal(5f, b.Packages[0].AOutputs[0].GetValue<float>());
+			// The accumulator feeds the first adder both directly and through the last one, and still runs once.
+			b = Build("Adder ConstantInput InputValue=1 Accumulator ThresholdLimits=100,100 Adder -- 2-0 3-0 1-2 2-3");
+			HostGame.Tick(0.1f);
+			b.Run();
+			HostGame.Tick(0.1f);
+			b.Run();
+			Assert.Equal(2f, b.Packages[2].AOutputs[0].GetValue<float>());
 		}
 
 		[Fact]
