@@ -259,18 +259,18 @@ namespace SeltaVel.Common.Controls.Uis
 				return result;
 			}, delegate(IRespondingModule I, float num2)
 			{
-				// This setter writes to ForwardScale, passing the current RightScale as the first
+				// This setter writes to RightScale, passing the current RightScale as the first
 				// argument. The right slider's displayed value is the negated RightScale.
-				I.ForwardScale.TrySetScaleUnmasked((float)I.RightScale, num2 / 2.5f);
+				I.RightScale.TrySetScaleUnmasked((float)I.RightScale, num2 / 2.5f);
 			}, delegate(IRespondingModule I)
 			{
 				float result = -(float)I.RightScale;
 				return result;
 			}, delegate(IRespondingModule I, float num3)
 			{
-				// Like the right setter, this writes to ForwardScale and passes the current
+				// Like the right setter, this writes to UpScale and passes the current
 				// UpScale. The displayed value is the negated UpScale.
-				I.ForwardScale.TrySetScaleUnmasked((float)I.UpScale, num3 / 2.5f);
+				I.UpScale.TrySetScaleUnmasked((float)I.UpScale, num3 / 2.5f);
 			}, delegate(IRespondingModule I)
 			{
 				float result = -(float)I.UpScale;
