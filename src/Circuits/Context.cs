@@ -24,8 +24,7 @@ namespace SeltaVel.Common.Circuits
 		/// </summary>
 		public Token[] GetAllTokens()
 		{
-			bool modified = this._modified;
-			if (modified)
+			if (this._modified)
 			{
 				this.CreateTokenArrays();
 			}
@@ -33,8 +32,7 @@ namespace SeltaVel.Common.Circuits
 		}
 		public MethodToken[] GetFunctionTokens()
 		{
-			bool modified = this._modified;
-			if (modified)
+			if (this._modified)
 			{
 				this.CreateTokenArrays();
 			}
@@ -42,8 +40,7 @@ namespace SeltaVel.Common.Circuits
 		}
 		public MethodToken[] GetOperatorTokens()
 		{
-			bool modified = this._modified;
-			if (modified)
+			if (this._modified)
 			{
 				this.CreateTokenArrays();
 			}
@@ -51,8 +48,7 @@ namespace SeltaVel.Common.Circuits
 		}
 		public Property[] GetPropertyTokens()
 		{
-			bool modified = this._modified;
-			if (modified)
+			if (this._modified)
 			{
 				this.CreateTokenArrays();
 			}
@@ -60,8 +56,7 @@ namespace SeltaVel.Common.Circuits
 		}
 		public ObjectProperty[] GetObjectPropertyTokens()
 		{
-			bool modified = this._modified;
-			if (modified)
+			if (this._modified)
 			{
 				this.CreateTokenArrays();
 			}
@@ -79,8 +74,8 @@ namespace SeltaVel.Common.Circuits
 			// The fixed tokens (end of string, parentheses, comma) are never stored in either
 			// table, so they are appended here.
 			this._allTokens = list.Concat(this._specialTokens).ToArray<Token>();
-			Token[] array = list.FindAll((Token x) => x.TokenType == TokenType.Method).ToArray<Token>();
-			this._functionTokens = Array.ConvertAll<Token, MethodToken>(array, (Token x) => (MethodToken)x);
+			Token[] functions = list.FindAll((Token x) => x.TokenType == TokenType.Method).ToArray<Token>();
+			this._functionTokens = Array.ConvertAll<Token, MethodToken>(functions, (Token x) => (MethodToken)x);
 			// TernaryOperator tokens are added to the tables only through their halves, so this
 			// filter on its own would miss them.
 			Token[] second = list.FindAll((Token x) => x.TokenType == TokenType.UnaryOperator || x.TokenType == TokenType.BinaryOperator || x.TokenType == TokenType.TernaryOperator).ToArray<Token>();
@@ -88,12 +83,12 @@ namespace SeltaVel.Common.Circuits
 			// the operator list, not once per half.
 			TernaryOperator[] first = (from x in list.FindAll((Token x) => x.TokenType == TokenType.TernaryOperatorFirstHalf)
 			select ((TernaryOperatorFirstHalf)x).TernaryOperator).ToArray<TernaryOperator>();
-			Token[] array2 = second.Concat<Token>(first).ToArray<Token>();
-			this._operatorTokens = Array.ConvertAll<Token, MethodToken>(array2, (Token x) => (MethodToken)x);
-			Token[] array3 = list.FindAll((Token x) => x.TokenType == TokenType.Property).ToArray<Token>();
-			this._propertyTokens = Array.ConvertAll<Token, Property>(array3, (Token x) => (Property)x);
-			Token[] array4 = list.FindAll((Token x) => x.TokenType == TokenType.ObjectProperty).ToArray<Token>();
-			this._objectPropertyTokens = Array.ConvertAll<Token, ObjectProperty>(array4, (Token x) => (ObjectProperty)x);
+			Token[] operators = second.Concat<Token>(first).ToArray<Token>();
+			this._operatorTokens = Array.ConvertAll<Token, MethodToken>(operators, (Token x) => (MethodToken)x);
+			Token[] properties = list.FindAll((Token x) => x.TokenType == TokenType.Property).ToArray<Token>();
+			this._propertyTokens = Array.ConvertAll<Token, Property>(properties, (Token x) => (Property)x);
+			Token[] objectProperties = list.FindAll((Token x) => x.TokenType == TokenType.ObjectProperty).ToArray<Token>();
+			this._objectPropertyTokens = Array.ConvertAll<Token, ObjectProperty>(objectProperties, (Token x) => (ObjectProperty)x);
 			// Cleared last, so if a cast above throws, the next getter call tries the rebuild
 			// again.
 			this._modified = false;
@@ -114,36 +109,32 @@ namespace SeltaVel.Common.Circuits
 			MethodInfo[] methods = type.GetMethods(BindingFlags.Instance | BindingFlags.Public);
 			for (int i = 0; i < methods.Length; i++)
 			{
-				MethodInfo method2 = methods[i];
-				ObjectPropertyAttribute customAttribute = method2.GetCustomAttribute<ObjectPropertyAttribute>();
-				bool flag = customAttribute != null;
-				if (flag)
+				MethodInfo method = methods[i];
+				ObjectPropertyAttribute objectPropertyAttribute = method.GetCustomAttribute<ObjectPropertyAttribute>();
+				if (objectPropertyAttribute != null)
 				{
-					this.AddObjectProperty(obj, method2, customAttribute);
+					this.AddObjectProperty(obj, method, objectPropertyAttribute);
 				}
 				else
 				{
-					LocalOperatorScrapedAttribute customAttribute2 = method2.GetCustomAttribute<LocalOperatorScrapedAttribute>();
-					bool flag2 = customAttribute2 != null;
-					if (flag2)
+					LocalOperatorScrapedAttribute operatorAttribute = method.GetCustomAttribute<LocalOperatorScrapedAttribute>();
+					if (operatorAttribute != null)
 					{
-						this.AddOperator(obj, method2, customAttribute2);
+						this.AddOperator(obj, method, operatorAttribute);
 					}
 					else
 					{
-						MethodAttribute customAttribute3 = method2.GetCustomAttribute<MethodAttribute>();
-						bool flag3 = customAttribute3 != null;
-						if (flag3)
+						MethodAttribute methodAttribute = method.GetCustomAttribute<MethodAttribute>();
+						if (methodAttribute != null)
 						{
-							this.AddMethod(obj, method2, customAttribute3);
+							this.AddMethod(obj, method, methodAttribute);
 						}
 						else
 						{
-							LocalPropertyScrapedAttribute customAttribute4 = method2.GetCustomAttribute<LocalPropertyScrapedAttribute>();
-							bool flag4 = customAttribute4 != null;
-							if (flag4)
+							LocalPropertyScrapedAttribute propertyAttribute = method.GetCustomAttribute<LocalPropertyScrapedAttribute>();
+							if (propertyAttribute != null)
 							{
-								this.AddProperty(obj, method2, customAttribute4);
+								this.AddProperty(obj, method, propertyAttribute);
 							}
 						}
 					}
@@ -153,15 +144,14 @@ namespace SeltaVel.Common.Circuits
 			// without it are ignored.
 			PropertyInfo[] properties = type.GetProperties(BindingFlags.Instance | BindingFlags.Public);
 			int j = 0;
-			int num = properties.Length;
-			while (j < num)
+			int count = properties.Length;
+			while (j < count)
 			{
-				PropertyInfo property2 = properties[j];
-				LocalPropertyScrapedAttribute customAttribute5 = property2.GetCustomAttribute<LocalPropertyScrapedAttribute>();
-				bool flag5 = customAttribute5 != null;
-				if (flag5)
+				PropertyInfo property = properties[j];
+				LocalPropertyScrapedAttribute propertyAttribute = property.GetCustomAttribute<LocalPropertyScrapedAttribute>();
+				if (propertyAttribute != null)
 				{
-					this.AddProperty(obj, property2, customAttribute5);
+					this.AddProperty(obj, property, propertyAttribute);
 				}
 				j++;
 			}
@@ -177,20 +167,17 @@ namespace SeltaVel.Common.Circuits
 			// The attribute's declared input count must match the real parameter count. Otherwise
 			// the method is rejected, which keeps the help text's per-input labels in step with
 			// the arguments.
-			bool flag = parameters.Length != methodAttribute.GetInputCount();
-			if (flag)
+			if (parameters.Length != methodAttribute.GetInputCount())
 			{
 				AdvLogger.LogError(string.Format("You have a ({0}) with the wrong number of inputs described", method));
 			}
 			else
 			{
 				Token token;
-				bool flag2 = this._afterOperatorTokens.TryGetValue(method.Name, out token);
-				if (flag2)
+				if (this._afterOperatorTokens.TryGetValue(method.Name, out token))
 				{
 					MethodToken methodToken = token as MethodToken;
-					bool flag3 = methodToken != null;
-					if (flag3)
+					if (methodToken != null)
 					{
 						methodToken.AddOverload(targetInstance, method);
 					}
@@ -208,20 +195,17 @@ namespace SeltaVel.Common.Circuits
 		private void AddObjectProperty(object targetInstance, MethodInfo method, ObjectPropertyAttribute objectPropertyAttribute)
 		{
 			ParameterInfo[] parameters = method.GetParameters();
-			bool flag = parameters.Length != objectPropertyAttribute.GetInputCount();
-			if (flag)
+			if (parameters.Length != objectPropertyAttribute.GetInputCount())
 			{
 				AdvLogger.LogError(string.Format("You have a ({0}) with the wrong number of inputs described", method));
 			}
 			else
 			{
 				Token token;
-				bool flag2 = this._afterOperandTokens.TryGetValue(objectPropertyAttribute.Name, out token);
-				if (flag2)
+				if (this._afterOperandTokens.TryGetValue(objectPropertyAttribute.Name, out token))
 				{
 					ObjectProperty objectProperty = token as ObjectProperty;
-					bool flag3 = objectProperty != null;
-					if (flag3)
+					if (objectProperty != null)
 					{
 						objectProperty.AddOverload(targetInstance, method);
 					}
@@ -247,32 +231,27 @@ namespace SeltaVel.Common.Circuits
 			ParameterInfo[] parameters = method.GetParameters();
 			// Only one to three parameters are accepted, matching the unary, binary and ternary
 			// token classes.
-			bool flag = parameters.Length != operatorAttribute.GetInputCount() || parameters.Length < 1 || parameters.Length > 3;
-			if (flag)
+			if (parameters.Length != operatorAttribute.GetInputCount() || parameters.Length < 1 || parameters.Length > 3)
 			{
 				AdvLogger.LogError(string.Format("You have an operator ({0}) with the wrong number of inputs described", method));
 			}
 			else
 			{
 				// Operators must return a value, since their result becomes an operand.
-				bool flag2 = method.ReturnType == typeof(void);
-				if (flag2)
+				if (method.ReturnType == typeof(void))
 				{
 					AdvLogger.LogError(string.Format("You have an operator ({0}) with no return value", method));
 				}
 				else
 				{
-					int num = parameters.Length;
-					int num2 = num;
-					if (num2 == 1)
+					int inputCount = parameters.Length;
+					if (inputCount == 1)
 					{
 						Token token;
-						bool flag3 = this._afterOperatorTokens.TryGetValue(method.Name, out token);
-						if (flag3)
+						if (this._afterOperatorTokens.TryGetValue(method.Name, out token))
 						{
 							UnaryOperator unaryOperator = token as UnaryOperator;
-							bool flag4 = unaryOperator != null;
-							if (flag4)
+							if (unaryOperator != null)
 							{
 								unaryOperator.AddOverload(targetInstance, method);
 							}
@@ -288,15 +267,13 @@ namespace SeltaVel.Common.Circuits
 					}
 					else
 					{
-						if (num2 == 2)
+						if (inputCount == 2)
 						{
-							Token token2;
-							bool flag5 = this._afterOperandTokens.TryGetValue(method.Name, out token2);
-							if (flag5)
+							Token token;
+							if (this._afterOperandTokens.TryGetValue(method.Name, out token))
 							{
-								BinaryOperator binaryOperator = token2 as BinaryOperator;
-								bool flag6 = binaryOperator != null;
-								if (flag6)
+								BinaryOperator binaryOperator = token as BinaryOperator;
+								if (binaryOperator != null)
 								{
 									binaryOperator.AddOverload(targetInstance, method);
 								}
@@ -312,15 +289,13 @@ namespace SeltaVel.Common.Circuits
 						}
 						else
 						{
-							if (num2 == 3)
+							if (inputCount == 3)
 							{
-								Token token3;
-								bool flag7 = this._afterOperandTokens.TryGetValue(method.Name, out token3);
-								if (flag7)
+								Token token;
+								if (this._afterOperandTokens.TryGetValue(method.Name, out token))
 								{
-									TernaryOperator ternaryOperator = token3 as TernaryOperator;
-									bool flag8 = ternaryOperator != null;
-									if (flag8)
+									TernaryOperator ternaryOperator = token as TernaryOperator;
+									if (ternaryOperator != null)
 									{
 										ternaryOperator.AddOverload(targetInstance, method);
 									}
@@ -334,9 +309,9 @@ namespace SeltaVel.Common.Circuits
 									// Each half is stored under its own name from the attribute,
 									// so the parser can recognise the two separators
 									// independently.
-									TernaryOperator ternaryOperator2 = new TernaryOperator(targetInstance, method);
-									this._afterOperandTokens[ternaryOperator2.FirstHalf.Name] = ternaryOperator2.FirstHalf;
-									this._afterOperandTokens[ternaryOperator2.SecondHalf.Name] = ternaryOperator2.SecondHalf;
+									TernaryOperator ternaryOperator = new TernaryOperator(targetInstance, method);
+									this._afterOperandTokens[ternaryOperator.FirstHalf.Name] = ternaryOperator.FirstHalf;
+									this._afterOperandTokens[ternaryOperator.SecondHalf.Name] = ternaryOperator.SecondHalf;
 								}
 							}
 						}
@@ -354,15 +329,13 @@ namespace SeltaVel.Common.Circuits
 		/// </summary>
 		private void AddProperty(object targetInstance, PropertyInfo property, LocalPropertyScrapedAttribute propertyAttribute, string name)
 		{
-			bool flag = property.PropertyType == typeof(void);
-			if (flag)
+			if (property.PropertyType == typeof(void))
 			{
 				AdvLogger.LogError(string.Format("You have a property ({0}) with no return value", property));
 			}
 			else
 			{
-				bool flag2 = this._afterOperatorTokens.ContainsKey(name);
-				if (flag2)
+				if (this._afterOperatorTokens.ContainsKey(name))
 				{
 					AdvLogger.LogError(string.Format("You have a property ({0}) with the same name as a different operand", property));
 				}
@@ -381,15 +354,13 @@ namespace SeltaVel.Common.Circuits
 		/// </summary>
 		private void AddProperty(object targetInstance, MethodInfo method, LocalPropertyScrapedAttribute propertyAttribute, string name)
 		{
-			bool flag = method.ReturnType == typeof(void);
-			if (flag)
+			if (method.ReturnType == typeof(void))
 			{
 				AdvLogger.LogWarning(string.Format("You have a property ({0}) with no return value", method));
 			}
 			else
 			{
-				bool flag2 = this._afterOperatorTokens.ContainsKey(name);
-				if (flag2)
+				if (this._afterOperatorTokens.ContainsKey(name))
 				{
 					AdvLogger.LogWarning(string.Format("You have a property ({0}) with the same name as a different operand", method));
 				}

@@ -34,9 +34,8 @@ namespace SeltaVel.Common.Circuits
 		/// </summary>
 		public virtual string[] GetDescriptionString()
 		{
-			bool excludeFromDocumentation = this._excludeFromDocumentation;
 			string[] result;
-			if (excludeFromDocumentation)
+			if (this._excludeFromDocumentation)
 			{
 				result = new string[0];
 			}
@@ -87,15 +86,13 @@ namespace SeltaVel.Common.Circuits
 		{
 			this.Methods = new List<MethodDescription>();
 			MethodDescription methodDescription = new MethodDescription(targetInstance, method, isConstant);
-			bool valid = methodDescription.Valid;
-			if (valid)
+			if (methodDescription.Valid)
 			{
 				this.Methods.Add(methodDescription);
 			}
 			// Only the first method's attribute is checked. Exclusion cannot be switched on or off
 			// by later overloads.
-			bool flag = method.GetCustomAttribute<ExcludeFromDocumentationAttribute>() != null;
-			if (flag)
+			if (method.GetCustomAttribute<ExcludeFromDocumentationAttribute>() != null)
 			{
 				this._excludeFromDocumentation = true;
 			}
@@ -107,16 +104,14 @@ namespace SeltaVel.Common.Circuits
 		public void AddOverload(object targetInstance, MethodInfo method, bool isConstant)
 		{
 			// Properties are single-valued. Overloads added to them are refused with a warning.
-			bool flag = base.TokenType == TokenType.Property;
-			if (flag)
+			if (base.TokenType == TokenType.Property)
 			{
 				AdvLogger.LogWarning(string.Format("You are trying to add an overload to property ({0})", method));
 			}
 			else
 			{
 				MethodDescription methodDescription = new MethodDescription(targetInstance, method, isConstant);
-				bool valid = methodDescription.Valid;
-				if (valid)
+				if (methodDescription.Valid)
 				{
 					this.Methods.Add(methodDescription);
 				}
@@ -133,71 +128,63 @@ namespace SeltaVel.Common.Circuits
 		{
 			foreach (MethodDescription methodDescription in this.Methods)
 			{
-				bool flag = argumentTypes.Length != methodDescription.ArgumentTypes.Length;
-				if (!flag)
+				if (argumentTypes.Length == methodDescription.ArgumentTypes.Length)
 				{
-					Dictionary<Type, Type> dictionary = new Dictionary<Type, Type>();
-					bool flag2 = true;
+					Dictionary<Type, Type> bindings = new Dictionary<Type, Type>();
+					bool matches = true;
 					for (int i = 0; i < argumentTypes.Length; i++)
 					{
-						Type type = argumentTypes[i];
-						Type type2 = methodDescription.ArgumentTypes[i];
-						bool isGenericParameter = type2.IsGenericParameter;
-						if (isGenericParameter)
+						Type argumentType = argumentTypes[i];
+						Type parameterType = methodDescription.ArgumentTypes[i];
+						if (parameterType.IsGenericParameter)
 						{
-							Type type3;
-							bool flag3 = dictionary.TryGetValue(type2, out type3);
-							if (flag3)
+							Type boundType;
+							if (bindings.TryGetValue(parameterType, out boundType))
 							{
-								bool flag4 = type != type3;
-								if (flag4)
+								if (argumentType != boundType)
 								{
-									flag2 = false;
+									matches = false;
 									break;
 								}
 							}
 							else
 							{
-								dictionary[type2] = type;
+								bindings[parameterType] = argumentType;
 							}
 						}
 						else
 						{
-							bool flag5 = methodDescription.ArgumentTypes[i] != argumentTypes[i];
-							if (flag5)
+							if (methodDescription.ArgumentTypes[i] != argumentTypes[i])
 							{
-								flag2 = false;
+								matches = false;
 								break;
 							}
 						}
 					}
-					bool flag6 = flag2;
-					if (flag6)
+					if (matches)
 					{
 						MethodInfo genericMethod = methodDescription.GenericMethod;
-						bool isGenericMethod = genericMethod.IsGenericMethod;
-						if (isGenericMethod)
+						if (genericMethod.IsGenericMethod)
 						{
 							Type[] genericArguments = genericMethod.GetGenericArguments();
-							Type[] array = new Type[genericArguments.Length];
+							Type[] typeArguments = new Type[genericArguments.Length];
 							for (int j = 0; j < genericArguments.Length; j++)
 							{
-								Type type4 = genericArguments[j];
-								Type type5;
-								bool flag7 = dictionary.TryGetValue(type4, out type5);
-								if (flag7)
+								Type genericArgument = genericArguments[j];
+								Type boundType;
+								if (bindings.TryGetValue(genericArgument, out boundType))
 								{
-									array[j] = type5;
+									typeArguments[j] = boundType;
 								}
 								else
 								{
 									// A generic parameter that appears in no argument cannot be
 									// inferred, so it is filled with the description's return
 									// type.
-									array[j] = methodDescription.GetReturnType();
+									typeArguments[j] = methodDescription.GetReturnType();
 								}
 							}
-							method = genericMethod.MakeGenericMethod(array);
+							method = genericMethod.MakeGenericMethod(typeArguments);
 						}
 						else
 						{

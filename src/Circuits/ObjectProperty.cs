@@ -28,9 +28,8 @@ namespace SeltaVel.Common.Circuits
 		}
 		public override string[] GetDescriptionString()
 		{
-			bool excludeFromDocumentation = this._excludeFromDocumentation;
 			string[] result;
-			if (excludeFromDocumentation)
+			if (this._excludeFromDocumentation)
 			{
 				result = new string[0];
 			}

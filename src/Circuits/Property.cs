@@ -42,8 +42,7 @@ namespace SeltaVel.Common.Circuits
 		/// </summary>
 		public Property(object targetInstance, MethodInfo method, bool isConstant, string name) : base(targetInstance, method, isConstant, name, TokenType.Property, OperatorPrecedence.Method, false)
 		{
-			bool flag = this.Methods[0].DescriptionAttribute == null;
-			if (flag)
+			if (this.Methods[0].DescriptionAttribute == null)
 			{
 				this.Methods[0].DescriptionAttribute = method.GetCustomAttribute<LocalPropertyScrapedAttribute>();
 			}
@@ -54,9 +53,8 @@ namespace SeltaVel.Common.Circuits
 		/// </summary>
 		public override string[] GetDescriptionString()
 		{
-			bool excludeFromDocumentation = this._excludeFromDocumentation;
 			string[] result;
-			if (excludeFromDocumentation)
+			if (this._excludeFromDocumentation)
 			{
 				result = new string[0];
 			}

@@ -38,11 +38,9 @@ namespace SeltaVel.Common.Circuits
 		/// </summary>
 		protected static string GetTypeString(Type type)
 		{
-			Type key = type;
 			string s;
-			bool flag = Token.TypeDescriptionStrings.TryGetValue(key, out s);
 			string result;
-			if (flag)
+			if (Token.TypeDescriptionStrings.TryGetValue(type, out s))
 			{
 				result = s;
 			}

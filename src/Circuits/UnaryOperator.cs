@@ -36,9 +36,8 @@ namespace SeltaVel.Common.Circuits
 		/// </summary>
 		public override string[] GetDescriptionString()
 		{
-			bool excludeFromDocumentation = this._excludeFromDocumentation;
 			string[] result;
-			if (excludeFromDocumentation)
+			if (this._excludeFromDocumentation)
 			{
 				result = new string[0];
 			}
