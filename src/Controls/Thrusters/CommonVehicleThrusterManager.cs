@@ -198,10 +198,10 @@ namespace SeltaVel.Common.Controls.Thrusters
     /// </summary>
     public float GetPropulsionScore()
     {
-      var num = 0.0f;
+      var score = 0.0f;
       for (var index = 0; index < Modules.Count; ++index)
-        num += Modules[index].NominalMaxForce / 100f;
-      return num;
+        score += Modules[index].NominalMaxForce / 100f;
+      return score;
     }
 
     /// <summary>
@@ -242,25 +242,25 @@ namespace SeltaVel.Common.Controls.Thrusters
     /// </summary>
     public void SoundEffects(Vector3 vehicleVelocity, float enginePowerFraction)
     {
-      var num2 = 0.0f;
-      var num3 = 0.0f;
-      var num4 = 0.0f;
-      var num5 = 0.0f;
+      var airNoise = 0.0f;
+      var waterNoise = 0.0f;
+      var airThrusterCount = 0.0f;
+      var waterThrusterCount = 0.0f;
       for (var index = 0; index < Modules.Count; ++index)
       {
         var module = Modules[index];
         if (module.Type == PropulsionBlockType.Water)
         {
-          num3 += module.GetValueForNoiseLevel(enginePowerFraction);
-          num5 += 1f;
+          waterNoise += module.GetValueForNoiseLevel(enginePowerFraction);
+          waterThrusterCount += 1f;
         }
         if (module.Type == PropulsionBlockType.Air)
         {
-          num2 += module.GetValueForNoiseLevel(enginePowerFraction);
-          num4 += 1f;
+          airNoise += module.GetValueForNoiseLevel(enginePowerFraction);
+          airThrusterCount += 1f;
         }
       }
-      if ((double)num2 > 0.0)
+      if ((double)airNoise > 0.0)
       {
         var pos = Centroid(Modules, t =>
         {
@@ -271,12 +271,12 @@ namespace SeltaVel.Common.Controls.Thrusters
         });
         // Volume is the summed air noise. The second argument is the mean noise per air thruster,
         // doubled. The velocity is only set when the sound accepts the noise.
-        if (JetSound.me.NoiseHere(pos, num2 * 1f, num2 / num4 * 2f))
+        if (JetSound.me.NoiseHere(pos, airNoise * 1f, airNoise / airThrusterCount * 2f))
           JetSound.me.VelocityOfSource = vehicleVelocity;
       }
-      if ((double)num3 <= 0.0)
+      if ((double)waterNoise <= 0.0)
         return;
-      var pos1 = Centroid(Modules, t =>
+      var waterPos = Centroid(Modules, t =>
       {
         return t.Type == PropulsionBlockType.Water;
       }, t =>
@@ -284,7 +284,7 @@ namespace SeltaVel.Common.Controls.Thrusters
         return t.GetValueForNoiseLevel(enginePowerFraction);
       });
       // For water, the volume is doubled and the mean is passed undoubled.
-      if (!PropSound.me.NoiseHere(pos1, num3 * 2f, num3 / num5)) return;
+      if (!PropSound.me.NoiseHere(waterPos, waterNoise * 2f, waterNoise / waterThrusterCount)) return;
       PropSound.me.VelocityOfSource = vehicleVelocity;
     }
 
@@ -295,20 +295,20 @@ namespace SeltaVel.Common.Controls.Thrusters
     /// </summary>
     public Vector3 Centroid(List<IPropulsionModule> list, Func<IPropulsionModule, bool> fnSelect, Func<IPropulsionModule, float> fnWeight)
     {
-      var vector3 = Vector3.zero;
-      var num1 = 0.0f;
+      var centroid = Vector3.zero;
+      var totalWeight = 0.0f;
       foreach (var iPropulsionModule in list)
       {
         if (fnSelect(iPropulsionModule))
         {
-          var num2 = fnWeight(iPropulsionModule);
-          vector3 += iPropulsionModule.User.GameWorldPosition * num2;
-          num1 += num2;
+          var weight = fnWeight(iPropulsionModule);
+          centroid += iPropulsionModule.User.GameWorldPosition * weight;
+          totalWeight += weight;
         }
       }
-      if ((double)num1 > 0.0)
-        vector3 /= num1;
-      return vector3;
+      if ((double)totalWeight > 0.0)
+        centroid /= totalWeight;
+      return centroid;
     }
 
     /// <summary>
