@@ -366,17 +366,17 @@ namespace SeltaVel.Common.Controls
 		public override void RunToTag(float val, string tag)
 		{
 			ResponseType responseType;
-			float num;
+			float scale;
 			// Tags with no binding are dropped. The bound response type and scale are those
 			// returned by the listener manager.
-			if (this.CustomInputListener.RunToKey(tag, out responseType, out num))
+			if (this.CustomInputListener.RunToKey(tag, out responseType, out scale))
 			{
 				if (responseType.HasFlag(ResponseType.Instant))
 				{
-					this.InstantRequest.AddRequest(val * num, PropulsionRequestType.Standard);
+					this.InstantRequest.AddRequest(val * scale, PropulsionRequestType.Standard);
 					return;
 				}
-				this.Request.AddRequest(val * num, PropulsionRequestType.Standard);
+				this.Request.AddRequest(val * scale, PropulsionRequestType.Standard);
 			}
 		}
 

@@ -113,7 +113,7 @@ namespace SeltaVel.Common.Controls
             else
             {
                 float lastDrive = Request.LastDrive;
-                float lastDrive2 = InstantRequest.LastDrive;
+                float lastInstantDrive = InstantRequest.LastDrive;
                 if (lastDrive != 0f)
                 {
                     // Example: drive 0.5, step 0.02 s and 10 per second add 0.1 to the base value.
@@ -124,8 +124,8 @@ namespace SeltaVel.Common.Controls
                 {
                     // The instant drive is a fraction of Max, so drive 0.5 with Max 2 adds 1
                     // before the clamp to Min..Max.
-                    if (lastDrive2 != 0f)
-                        ControlValueNow = Mathf.Clamp(GovernedValue.Us + GovernedValue.Max*lastDrive2, GovernedValue.Min,
+                    if (lastInstantDrive != 0f)
+                        ControlValueNow = Mathf.Clamp(GovernedValue.Us + GovernedValue.Max*lastInstantDrive, GovernedValue.Min,
                             GovernedValue.Max);
                     else
                         ControlValueNow = GovernedValue;
@@ -134,8 +134,8 @@ namespace SeltaVel.Common.Controls
                 {
                     // A non-zero instant drive replaces the base value, while the base itself is
                     // left unchanged for later steps.
-                    if (lastDrive2 != 0f)
-                        ControlValueNow = Mathf.Clamp(GovernedValue.Max*lastDrive2, GovernedValue.Min,
+                    if (lastInstantDrive != 0f)
+                        ControlValueNow = Mathf.Clamp(GovernedValue.Max*lastInstantDrive, GovernedValue.Min,
                             GovernedValue.Max);
                     else
                         ControlValueNow = GovernedValue;
@@ -145,9 +145,9 @@ namespace SeltaVel.Common.Controls
             // Scaling happens after the Min..Max clamp, so the result is clamped again using the
             // largest power scale.
             ControlValueNow *= PowerScale;
-            float num = PowerScale.Max;
+            float maxPowerScale = PowerScale.Max;
             // Example: Min 0, Max 1 and a PowerScale maximum of 3 give a range of 0..3.
-            ControlValueNow = Mathf.Clamp(ControlValueNow, GovernedValue.Min*num, GovernedValue.Max*num);
+            ControlValueNow = Mathf.Clamp(ControlValueNow, GovernedValue.Min*maxPowerScale, GovernedValue.Max*maxPowerScale);
             fnRunIt?.Invoke(dt, ControlValueNow);
         }
 
@@ -179,18 +179,18 @@ namespace SeltaVel.Common.Controls
         public void MoveGovernedValueTowards(float amount, float dt)
         {
             amount = amount.ClampThis(GovernedValue.ClampMode, GovernedValue.Min, GovernedValue.Max);
-            float num = GovernedValue.Us;
-            if (num != amount)
+            float current = GovernedValue.Us;
+            if (current != amount)
             {
-                if (num < amount)
+                if (current < amount)
                 {
-                    num += _maxChangePerSecond*dt;
-                    GovernedValue.Us = Mathf.Min(num, amount);
+                    current += _maxChangePerSecond*dt;
+                    GovernedValue.Us = Mathf.Min(current, amount);
                 }
-                else if (num > amount)
+                else if (current > amount)
                 {
-                    num -= _maxChangePerSecond*dt;
-                    GovernedValue.Us = Mathf.Max(num, amount);
+                    current -= _maxChangePerSecond*dt;
+                    GovernedValue.Us = Mathf.Max(current, amount);
                 }
             }
         }
