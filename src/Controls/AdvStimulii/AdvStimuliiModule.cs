@@ -128,10 +128,10 @@ namespace SeltaVel.Common.Controls.AdvStimulii
 		public void SetExtraInfo(ExtraInfoArrayReadPackage v)
 		{
 			v.FindDelimiterAndSpoolToIt(DelimiterType.arrayEntry, false);
-			int num = v.ElementsToDelimiterIfThereIsOneOrEndOfArrayIfNot(DelimiterType.arrayEntry, false);
+			int entryCount = v.ElementsToDelimiterIfThereIsOneOrEndOfArrayIfNot(DelimiterType.arrayEntry, false);
 			// At least six entries are needed, read in order P1 to P3 then N1 to N3. With fewer,
 			// every slot keeps its value.
-			if (num >= 6)
+			if (entryCount >= 6)
 			{
 				this.ps1.Us = (enumStimulus)v.GetNextInt();
 				this.ps2.Us = (enumStimulus)v.GetNextInt();
