@@ -99,8 +99,8 @@ namespace Constructs.Modules.Main.Controls
                 return;
             }
 
-            var num = _inputs[(int) type];
-            _inputs[(int) type] = num + val;
+            var current = _inputs[(int) type];
+            _inputs[(int) type] = current + val;
         }
 
 
