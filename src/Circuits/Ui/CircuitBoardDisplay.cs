@@ -131,13 +131,13 @@ namespace SeltaVel.Common.Circuits.Ui
                     else
                     {
                         this._dragging = 5;
-                        Vector2 vector3 = mousePosition;
-                        Vector2 vector4 = vector3 - this._dragHookPosition;
+                        Vector2 newHookPosition = mousePosition;
+                        Vector2 dragDelta = newHookPosition - this._dragHookPosition;
                         // The pan delta is multiplied by scale, not applied as-is, so panning
                         // speed grows with zoom.
-                        this.offsetX += vector4.x * this.scale;
-                        this.offsetY += vector4.y * this.scale;
-                        this._dragHookPosition = vector3;
+                        this.offsetX += dragDelta.x * this.scale;
+                        this.offsetY += dragDelta.y * this.scale;
+                        this._dragHookPosition = newHookPosition;
                     }
                 }
             }
@@ -153,15 +153,15 @@ namespace SeltaVel.Common.Circuits.Ui
             if (axis != 0f)
             {
                 // Each axis unit scales by 0.98; an axis of 10 gives about 0.817 times.
-                float num2 = this.scale * Mathf.Pow(0.98f, axis);
+                float newScale = this.scale * Mathf.Pow(0.98f, axis);
                 // The board point under the cursor is sampled before and after rescaling, and the
                 // offset is shifted by the difference, so that point stays under the mouse while
                 // zooming.
-                Vector2 vector5 = this.RemoveScaleAndOffset(currentEvent.mousePosition);
-                this.scale = num2;
-                Vector2 vector6 = this.RemoveScaleAndOffset(currentEvent.mousePosition);
-                this.offsetX += (vector6.x - vector5.x) * this.scale;
-                this.offsetY += (vector6.y - vector5.y) * this.scale;
+                Vector2 boardPointBefore = this.RemoveScaleAndOffset(currentEvent.mousePosition);
+                this.scale = newScale;
+                Vector2 boardPointAfter = this.RemoveScaleAndOffset(currentEvent.mousePosition);
+                this.offsetX += (boardPointAfter.x - boardPointBefore.x) * this.scale;
+                this.offsetY += (boardPointAfter.y - boardPointBefore.y) * this.scale;
             }
             if (GuiDisplayer.GetSingleton().EventWrapper.CheckKeyPress(KeyCode.Delete, KeyPressType.Single))
             {
@@ -372,12 +372,12 @@ namespace SeltaVel.Common.Circuits.Ui
             // red if not.
             GUI.color = theInput.OurOutput.Them.CurrentlyActive ? Color.white : Color.red;
 
-            Vector2 vector = ApplyScaleAndOffset(theInput.OurComponent.InputXy(theInput));
-            Vector2 vector2 = ApplyScaleAndOffset(theInput.OurOutput.Them.OurComponent.OutputXy(theInput.OurOutput.Them));
-            float line1X = vector2.x + xShift;
-            float line2X = vector.x + xShift;
-            float line1Y = vector2.y + yShift;
-            float line2Y = vector.y + yShift;
+            Vector2 inputPoint = ApplyScaleAndOffset(theInput.OurComponent.InputXy(theInput));
+            Vector2 outputPoint = ApplyScaleAndOffset(theInput.OurOutput.Them.OurComponent.OutputXy(theInput.OurOutput.Them));
+            float line1X = outputPoint.x + xShift;
+            float line2X = inputPoint.x + xShift;
+            float line1Y = outputPoint.y + yShift;
+            float line2Y = inputPoint.y + yShift;
 
             float midX = (line1X + line2X) / 2f;
             float midY = (line1Y + line2Y) / 2f;
