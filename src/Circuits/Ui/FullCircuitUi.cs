@@ -20,27 +20,27 @@ namespace SeltaVel.Common.Circuits.Ui
 		}
 		protected override ConsoleWindow BuildInterface(string suggestedName = "")
 		{
-			float num=0.1f;
-			// num shrinks the board window and widens the editor by the same amount, so the two
+			float editorWidening=0.1f;
+			// editorWidening shrinks the board window and widens the editor by the same amount, so the two
 			// windows keep a fixed gap; with 0.1 the board is 0.65 wide and the editor starts at
 			// 0.68 with width 0.3.
-			ConsoleWindow consoleWindow=base.NewWindow(0,FullCircuitUi._locFile.Get("Window_CircuitBoard","Circuit board",true),new StandardFractional(0.01f,0.01f,0.75f-num,0.97f));
-			consoleWindow.DisplayTextPrompt=false;
-			ConsoleWindow consoleWindow2=base.NewWindow(1,FullCircuitUi._locFile.Get("Window_Editor","Editor",true),new StandardFractional(0.78f-num,0.01f,0.2f+num,0.97f));
-			consoleWindow2.DisplayTextPrompt=false;
+			ConsoleWindow boardWindow=base.NewWindow(0,FullCircuitUi._locFile.Get("Window_CircuitBoard","Circuit board",true),new StandardFractional(0.01f,0.01f,0.75f-editorWidening,0.97f));
+			boardWindow.DisplayTextPrompt=false;
+			ConsoleWindow editorWindow=base.NewWindow(1,FullCircuitUi._locFile.Get("Window_Editor","Editor",true),new StandardFractional(0.78f-editorWidening,0.01f,0.2f+editorWidening,0.97f));
+			editorWindow.DisplayTextPrompt=false;
 			// Every editor segment shares circuitSegment.OurDisplay, so selection made on the
 			// board is what the editor panels read each frame.
-			CircuitSegment circuitSegment=new CircuitSegment(consoleWindow.Screen,this._focus);
-			consoleWindow.Screen.AddSegment(circuitSegment,0);
-			consoleWindow2.Screen.AddSegment(new CircuitComponentEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new CircuitComponentStandardEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new CircuitInputEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new CircuitOutputEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new NewCircuitComponentsSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
-			consoleWindow2.Screen.AddSegment(new BreadboardSettingsEditorSegment(consoleWindow2.Screen,circuitSegment.OurDisplay),0);
+			CircuitSegment circuitSegment=new CircuitSegment(boardWindow.Screen,this._focus);
+			boardWindow.Screen.AddSegment(circuitSegment,0);
+			editorWindow.Screen.AddSegment(new CircuitComponentEditorSegment(editorWindow.Screen,circuitSegment.OurDisplay),0);
+			editorWindow.Screen.AddSegment(new CircuitComponentStandardEditorSegment(editorWindow.Screen,circuitSegment.OurDisplay),0);
+			editorWindow.Screen.AddSegment(new CircuitInputEditorSegment(editorWindow.Screen,circuitSegment.OurDisplay),0);
+			editorWindow.Screen.AddSegment(new CircuitOutputEditorSegment(editorWindow.Screen,circuitSegment.OurDisplay),0);
+			editorWindow.Screen.AddSegment(new NewCircuitComponentsSegment(editorWindow.Screen,circuitSegment.OurDisplay),0);
+			editorWindow.Screen.AddSegment(new BreadboardSettingsEditorSegment(editorWindow.Screen,circuitSegment.OurDisplay),0);
 			// Only the board window is returned; the editor window is still built and filled
 			// above.
-			return consoleWindow;
+			return boardWindow;
 		}
 		public static ILocFile _locFile=Loc.GetFile("Breadboards_UI_FullCircuitUI");
 	}
