@@ -79,37 +79,37 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
 			// untouched this pass.
 			if(this.AllInputsReadyOrNotLatched)
 			{
-				// flag stays true while every input gives a vector; one float input switches the
+				// allVectors stays true while every input gives a vector; one float input switches the
 				// whole sum to a scalar.
-				bool flag=true;
-				float num=0f;
-				Vector3 zero=Vector3.zero;
+				bool allVectors=true;
+				float scalarSum=0f;
+				Vector3 vectorSum=Vector3.zero;
 				foreach(BInput binput in this.BInputs)
 				{
-					Vector3 vector;
+					Vector3 inputVector;
 					// Null input slots are skipped and count as nothing.
 					if(binput==null)
 					{
 					}
-					else if(binput.TryGetValue(out vector))
+					else if(binput.TryGetValue(out inputVector))
 					{
-						zero+=vector;
+						vectorSum+=inputVector;
 					}
 					else
 					{
-						num+=binput.GetFloat();
-						flag=false;
+						scalarSum+=binput.GetFloat();
+						allVectors=false;
 					}
 				}
-				if(flag)
+				if(allVectors)
 				{
-					this.AssignToOutputs(zero);
+					this.AssignToOutputs(vectorSum);
 				}
 				else
 				{
 					// Mixed inputs add float values to the length of the vector sum, e.g. 2 plus
 					// (3,4,0) gives 7.
-					this.AssignToOutputs(num+zero.magnitude);
+					this.AssignToOutputs(scalarSum+vectorSum.magnitude);
 				}
 				return true;
 			}

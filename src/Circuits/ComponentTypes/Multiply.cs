@@ -88,14 +88,14 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
                 {
 					for (int i = 1; i < BInputs.Count; i++)
 					{
-						Vector3 vector;
+						Vector3 factor;
 						// In vector mode, any later input that is not a Vector3 is skipped instead
 						// of being used as a scalar.
-						if (BInputs[i].TryGetValue<Vector3>(out vector))
+						if (BInputs[i].TryGetValue<Vector3>(out factor))
                         {
 							// Component-wise product, for example (1,2,3) scaled by (2,2,0) gives
 							// (2,4,0).
-							result.Scale(vector);
+							result.Scale(factor);
                         }
 					}
 					AssignToOutputs(result * Multiplier);
@@ -104,12 +104,12 @@ namespace SeltaVel.Common.Circuits.ComponentTypes
                 {
 					// Scalar mode. Inputs are multiplied in order, for example 2 × 3 × Multiplier
 					// 0.5 gives 3.
-					float num = OnlyBInput.GetFloat();
+					float product = OnlyBInput.GetFloat();
 					for (int i = 1; i < BInputs.Count; i++)
 					{
-						num *= BInputs[i].GetFloat();
+						product *= BInputs[i].GetFloat();
 					}
-					AssignToOutputs(num * Multiplier);
+					AssignToOutputs(product * Multiplier);
 				}
 				return true;
 			}
