@@ -35,12 +35,12 @@ namespace SeltaVel.Common.Circuits
 			}
 			else
 			{
-				string[] array = new string[this.Methods.Count];
+				string[] descriptionLines = new string[this.Methods.Count];
 				for (int i = 0; i < this.Methods.Count; i++)
 				{
 					MethodDescription methodDescription = this.Methods[i];
 					Type[] argumentTypes = methodDescription.ArgumentTypes;
-					array[i] = string.Concat(new string[]
+					descriptionLines[i] = string.Concat(new string[]
 					{
 						"<color=lime>",
 						Token.GetTypeString(methodDescription.GetReturnType()),
@@ -54,7 +54,7 @@ namespace SeltaVel.Common.Circuits
 						methodDescription.DescriptionAttribute.Description
 					});
 				}
-				result = array;
+				result = descriptionLines;
 			}
 			return result;
 		}

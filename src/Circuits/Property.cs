@@ -60,11 +60,11 @@ namespace SeltaVel.Common.Circuits
 			}
 			else
 			{
-				string[] array = new string[this.Methods.Count];
+				string[] descriptionLines = new string[this.Methods.Count];
 				for (int i = 0; i < this.Methods.Count; i++)
 				{
 					MethodDescription methodDescription = this.Methods[i];
-					string[] array2 = new string[]
+					string[] lineParts = new string[]
 					{
 						"<color=lime>",
 						Token.GetTypeString(methodDescription.GenericMethod.ReturnType),
@@ -73,9 +73,9 @@ namespace SeltaVel.Common.Circuits
 						" </b>\n",
 						methodDescription.DescriptionAttribute.Description
 					};
-					array[i] = string.Concat(array2);
+					descriptionLines[i] = string.Concat(lineParts);
 				}
-				result = array;
+				result = descriptionLines;
 			}
 			return result;
 		}

@@ -38,12 +38,12 @@ namespace SeltaVel.Common.Circuits
 			}
 			else
 			{
-				string[] array = new string[this.Methods.Count];
+				string[] descriptionLines = new string[this.Methods.Count];
 				for (int i = 0; i < this.Methods.Count; i++)
 				{
 					MethodDescription methodDescription = this.Methods[i];
 					Type[] argumentTypes = methodDescription.ArgumentTypes;
-					array[i] = string.Concat(new string[]
+					descriptionLines[i] = string.Concat(new string[]
 					{
 						"<color=lime>",
 						Token.GetTypeString(methodDescription.GenericMethod.ReturnType),
@@ -67,7 +67,7 @@ namespace SeltaVel.Common.Circuits
 						methodDescription.DescriptionAttribute.Description
 					});
 				}
-				result = array;
+				result = descriptionLines;
 			}
 			return result;
 		}
