@@ -56,13 +56,13 @@ namespace SeltaVel.Common.Drag
 			}
 			// A shared cap of 300 on local speed and global magnitude. Because drag grows with
 			// speed squared, the cap limits drag to 90000 times a cross-section.
-			float num = 300f;
-			localVelocityVector = localVelocityVector.LimitMagnitude(num);
+			float maxSpeed = 300f;
+			localVelocityVector = localVelocityVector.LimitMagnitude(maxSpeed);
 			this._localVelocityVector = localVelocityVector;
 			this._localAngularVelocityVector = localAngularVelocityVector;
 			// Only the magnitude of the global velocity is kept. It scales the non-component drag
 			// formula and the vertical water-drag ramp.
-			this._velocityMagnitude = Mathf.Min(num, globalVelocityVector.magnitude);
+			this._velocityMagnitude = Mathf.Min(maxSpeed, globalVelocityVector.magnitude);
 		}
 
 		public Drags FixedUpdateDrag(IThreadedGameObject gameObject, Vector3 lcom, float airDensityAtCom)
@@ -78,8 +78,7 @@ namespace SeltaVel.Common.Drag
 		/// </summary>
 		private void SetDragAtFrameRate(IThreadedGameObject gameObject, Vector3 lcom, float airDensityAtCom)
 		{
-			object lock_ = this._calcs.LOCK;
-			lock (lock_)
+			lock (this._calcs.LOCK)
 			{
 				this.DoAngularDragWithDistanceFromCom();
 				this.Separable3Axis(gameObject, lcom, airDensityAtCom);
@@ -88,63 +87,63 @@ namespace SeltaVel.Common.Drag
 
 		private void DoAngularDragWithDistanceFromCom()
 		{
-			Vector3 vector = this._localAngularVelocityVector;
+			Vector3 angularVelocity = this._localAngularVelocityVector;
 			// Sums ω² per axis times a blend of above-water and below-water friction. For example,
 			// roll at 2 rad/s adds 4 × (overRoll·air + underRoll·water).
-			float num = vector.z * vector.z * (this._calcs.ZFriction.OverRollAdjusted * this.AirDragAngular + this._calcs.ZFriction.UnderRollAdjusted * this.WaterDragAngular) + vector.y * vector.y * (this._calcs.YFriction.OverYawAdjusted * this.AirDragAngular + this._calcs.YFriction.UnderYawAdjusted * this.WaterDragAngular) + vector.x * vector.x * (this._calcs.XFriction.OverPitchAdjusted * this.AirDragAngular + this._calcs.XFriction.UnderPitchAdjusted * this.WaterDragAngular);
-			num *= this.AngularDragMomentCalculationCompensation;
-			if (float.IsNaN(num))
+			float angularDrag = angularVelocity.z * angularVelocity.z * (this._calcs.ZFriction.OverRollAdjusted * this.AirDragAngular + this._calcs.ZFriction.UnderRollAdjusted * this.WaterDragAngular) + angularVelocity.y * angularVelocity.y * (this._calcs.YFriction.OverYawAdjusted * this.AirDragAngular + this._calcs.YFriction.UnderYawAdjusted * this.WaterDragAngular) + angularVelocity.x * angularVelocity.x * (this._calcs.XFriction.OverPitchAdjusted * this.AirDragAngular + this._calcs.XFriction.UnderPitchAdjusted * this.WaterDragAngular);
+			angularDrag *= this.AngularDragMomentCalculationCompensation;
+			if (float.IsNaN(angularDrag))
 			{
 				AdvLogger.LogError(string.Format("Angular drag is nan, setting it to 0.5.|\nVELOCITY:{0}\nX:{1}\nY:{2}\nZ:{3}.", new object[]
 				{
-					vector,
+					angularVelocity,
 					this._calcs.XFriction.DescribeForErrorLog(),
 					this._calcs.YFriction.DescribeForErrorLog(),
 					this._calcs.ZFriction.DescribeForErrorLog()
 				}), LogOptions.LogToFiles);
-				num = 0.5f;
+				angularDrag = 0.5f;
 			}
 			// The floor equals the compensation factor (0.2). A still vehicle therefore keeps a
 			// rigidbody angular drag of at least 0.2, and the NaN fallback of 0.5 sits above that
 			// floor.
-			this._currentAngularDrag = Mathf.Max(this.AngularDragMomentCalculationCompensation, num);
+			this._currentAngularDrag = Mathf.Max(this.AngularDragMomentCalculationCompensation, angularDrag);
 		}
 
 		private void Separable3Axis(IThreadedGameObject gameObject, Vector3 lcom, float airDensityAtCom)
 		{
 			// Water drag goes through ModifyWaterGlobalDrag before air drag is added, so the
 			// vertical damping applies only to the water part.
-			Vector3 vector = this.GetUnderWaterComponentOfDrag(gameObject);
-			Vector3 vector2 = this.GetOverWaterComponentOfDrag(gameObject, airDensityAtCom);
-			vector = this.ModifyWaterGlobalDrag(vector);
-			Vector3 vector3 = vector + vector2;
-			Vector3 localDragForces = gameObject.SafeGlobalDirectionToLocalDirection(vector3);
-			Vector3 localAirDragForces = gameObject.SafeGlobalDirectionToLocalDirection(vector2);
-			Vector3 localPositionofCodForSkinFriction = this._calcs.XDrag.LocalPositionofCoDForSkinFriction;
-			Vector3 localPositionofCodForSkinFriction2 = this._calcs.YDrag.LocalPositionofCoDForSkinFriction;
-			Vector3 localPositionofCodForSkinFriction3 = this._calcs.ZDrag.LocalPositionofCoDForSkinFriction;
+			Vector3 globalWaterDrag = this.GetUnderWaterComponentOfDrag(gameObject);
+			Vector3 globalAirDrag = this.GetOverWaterComponentOfDrag(gameObject, airDensityAtCom);
+			globalWaterDrag = this.ModifyWaterGlobalDrag(globalWaterDrag);
+			Vector3 globalDrag = globalWaterDrag + globalAirDrag;
+			Vector3 localDragForces = gameObject.SafeGlobalDirectionToLocalDirection(globalDrag);
+			Vector3 localAirDragForces = gameObject.SafeGlobalDirectionToLocalDirection(globalAirDrag);
+			Vector3 xSkinFrictionCentre = this._calcs.XDrag.LocalPositionofCoDForSkinFriction;
+			Vector3 ySkinFrictionCentre = this._calcs.YDrag.LocalPositionofCoDForSkinFriction;
+			Vector3 zSkinFrictionCentre = this._calcs.ZDrag.LocalPositionofCoDForSkinFriction;
 			// Each skin-friction centre takes the centre of mass along its own axis. Friction
 			// along X is then centred on the COM in X but keeps the drag-centre offsets in Y and
 			// Z.
-			localPositionofCodForSkinFriction.x = lcom.x;
-			localPositionofCodForSkinFriction2.y = lcom.y;
-			localPositionofCodForSkinFriction3.z = lcom.z;
-			float num = this._calcs.XDrag.CodSkinFrictionWeighting * this.FrictionFactor;
-			float num2 = this._calcs.YDrag.CodSkinFrictionWeighting * this.FrictionFactor;
-			float num3 = this._calcs.ZDrag.CodSkinFrictionWeighting * this.FrictionFactor;
+			xSkinFrictionCentre.x = lcom.x;
+			ySkinFrictionCentre.y = lcom.y;
+			zSkinFrictionCentre.z = lcom.z;
+			float xFrictionWeighting = this._calcs.XDrag.CodSkinFrictionWeighting * this.FrictionFactor;
+			float yFrictionWeighting = this._calcs.YDrag.CodSkinFrictionWeighting * this.FrictionFactor;
+			float zFrictionWeighting = this._calcs.ZDrag.CodSkinFrictionWeighting * this.FrictionFactor;
 			// The application point for each axis is a weighted mean of that axis's drag centre
 			// and the other two axes' friction centres, scaled by FrictionFactor (0.01).
-			Vector3 localPositionOfZDragApplication = this._calcs.ZDrag.LocalPositionOfCoD * this._calcs.ZDrag.CoDWeighting + localPositionofCodForSkinFriction * num + localPositionofCodForSkinFriction2 * num2;
-			Vector3 localPositionOfYDragApplication = this._calcs.YDrag.LocalPositionOfCoD * this._calcs.YDrag.CoDWeighting + localPositionofCodForSkinFriction * num + localPositionofCodForSkinFriction3 * num3;
-			Vector3 localPositionOfXDragApplication = this._calcs.XDrag.LocalPositionOfCoD * this._calcs.XDrag.CoDWeighting + localPositionofCodForSkinFriction2 * num2 + localPositionofCodForSkinFriction3 * num3;
+			Vector3 localPositionOfZDragApplication = this._calcs.ZDrag.LocalPositionOfCoD * this._calcs.ZDrag.CoDWeighting + xSkinFrictionCentre * xFrictionWeighting + ySkinFrictionCentre * yFrictionWeighting;
+			Vector3 localPositionOfYDragApplication = this._calcs.YDrag.LocalPositionOfCoD * this._calcs.YDrag.CoDWeighting + xSkinFrictionCentre * xFrictionWeighting + zSkinFrictionCentre * zFrictionWeighting;
+			Vector3 localPositionOfXDragApplication = this._calcs.XDrag.LocalPositionOfCoD * this._calcs.XDrag.CoDWeighting + ySkinFrictionCentre * yFrictionWeighting + zSkinFrictionCentre * zFrictionWeighting;
 			// The 0.0001 floor avoids dividing by zero when every weighting is zero. In that case
 			// the position collapses toward the origin instead of becoming NaN.
-			localPositionOfZDragApplication /= Mathf.Max(0.0001f, this._calcs.ZDrag.CoDWeighting + num + num2);
-			localPositionOfYDragApplication /= Mathf.Max(0.0001f, this._calcs.YDrag.CoDWeighting + num + num3);
-			localPositionOfXDragApplication /= Mathf.Max(0.0001f, this._calcs.XDrag.CoDWeighting + num2 + num3);
+			localPositionOfZDragApplication /= Mathf.Max(0.0001f, this._calcs.ZDrag.CoDWeighting + xFrictionWeighting + yFrictionWeighting);
+			localPositionOfYDragApplication /= Mathf.Max(0.0001f, this._calcs.YDrag.CoDWeighting + xFrictionWeighting + zFrictionWeighting);
+			localPositionOfXDragApplication /= Mathf.Max(0.0001f, this._calcs.XDrag.CoDWeighting + yFrictionWeighting + zFrictionWeighting);
 			this.LastDrag.LocalDragForces = localDragForces;
 			this.LastDrag.LocalAirDragForces = localAirDragForces;
-			this.LastDrag.GlobalDragForces = vector3;
+			this.LastDrag.GlobalDragForces = globalDrag;
 			this.LastDrag.RigidbodyAngularDragCoefficient = this._currentAngularDrag;
 			// Always zero here, so readers of LastDrag get no cross-section from this module.
 			this.LastDrag.DragCrossSections = Vector3.zero;
@@ -160,49 +159,49 @@ namespace SeltaVel.Common.Drag
 		{
 			// Pressure drag is the water coefficient times the submerged area on each axis. Skin
 			// friction is added at 1 % of that coefficient times the full submerged area.
-			float num = this.WaterDrag * this._calcs.ZDrag.Under;
-			float num2 = this.WaterDrag * this._calcs.YDrag.Under;
-			float num3 = this.WaterDrag * this._calcs.XDrag.Under;
-			num += this._calcs.ZFriction.UnderFull * this.WaterFrictionDrag;
-			num2 += this._calcs.YFriction.UnderFull * this.WaterFrictionDrag;
-			num3 += this._calcs.XFriction.UnderFull * this.WaterFrictionDrag;
+			float zCrossSection = this.WaterDrag * this._calcs.ZDrag.Under;
+			float yCrossSection = this.WaterDrag * this._calcs.YDrag.Under;
+			float xCrossSection = this.WaterDrag * this._calcs.XDrag.Under;
+			zCrossSection += this._calcs.ZFriction.UnderFull * this.WaterFrictionDrag;
+			yCrossSection += this._calcs.YFriction.UnderFull * this.WaterFrictionDrag;
+			xCrossSection += this._calcs.XFriction.UnderFull * this.WaterFrictionDrag;
 			// Vector components are x, y, z, so the Z and X values are swapped back into place
 			// from the order they were computed in.
-			Vector3 dragCrossSection = new Vector3(num3, num2, num);
+			Vector3 dragCrossSection = new Vector3(xCrossSection, yCrossSection, zCrossSection);
 			return this.CrossSectionToGlobalDrag(gameObject, dragCrossSection);
 		}
 
 		private Vector3 CrossSectionToGlobalDrag(IThreadedGameObject gameObject, Vector3 dragCrossSection)
 		{
-			Vector3 vector;
+			Vector3 localDrag;
 			if (this.UseComponentBasedVelocitySquaredEq)
 			{
 				// Component form: each axis drags with v·|v|, so it is independent of motion on
 				// the other axes. For v=(3,0,−4), X gets −9·c and Z gets +16·c.
-				vector = -Vector3.Scale(Vector3.Scale(this._localVelocityVector, dragCrossSection), this._localVelocityVector.Abs());
+				localDrag = -Vector3.Scale(Vector3.Scale(this._localVelocityVector, dragCrossSection), this._localVelocityVector.Abs());
 			}
 			else
 			{
 				// Magnitude form: each axis drag is v_axis·|v|, using the global speed after the
 				// cap of 300. For v=(3,0,−4) with |v|=5, X gets −15·c.
-				vector = -Vector3.Scale(this._localVelocityVector, dragCrossSection) * this._velocityMagnitude;
+				localDrag = -Vector3.Scale(this._localVelocityVector, dragCrossSection) * this._velocityMagnitude;
 			}
-			return gameObject.SafeLocalDirectionToGlobalDirection(vector);
+			return gameObject.SafeLocalDirectionToGlobalDirection(localDrag);
 		}
 
 		public Vector3 GetOverWaterComponentOfDrag(IThreadedGameObject gameObject, float airDensityAtCom)
 		{
-			float num = this.AirDrag * this._calcs.ZDrag.Over;
-			float num2 = this.AirDrag * this._calcs.YDrag.Over;
-			float num3 = this.AirDrag * this._calcs.XDrag.Over;
-			num += this._calcs.ZFriction.OverFull * this.AirFrictionDrag;
-			num2 += this._calcs.YFriction.OverFull * this.AirFrictionDrag;
-			num3 += this._calcs.XFriction.OverFull * this.AirFrictionDrag;
-			float a = airDensityAtCom;
+			float zCrossSection = this.AirDrag * this._calcs.ZDrag.Over;
+			float yCrossSection = this.AirDrag * this._calcs.YDrag.Over;
+			float xCrossSection = this.AirDrag * this._calcs.XDrag.Over;
+			zCrossSection += this._calcs.ZFriction.OverFull * this.AirFrictionDrag;
+			yCrossSection += this._calcs.YFriction.OverFull * this.AirFrictionDrag;
+			xCrossSection += this._calcs.XFriction.OverFull * this.AirFrictionDrag;
+			float airDensityFactor = airDensityAtCom;
 			// Air density at the COM is clamped to 0.1–1, so air drag never drops below 10 % of
 			// its value at full density and never rises above it.
-			a = Mathf.Clamp(a, 0.1f, 1f);
-			Vector3 dragCrossSection = new Vector3(num3, num2, num) * a;
+			airDensityFactor = Mathf.Clamp(airDensityFactor, 0.1f, 1f);
+			Vector3 dragCrossSection = new Vector3(xCrossSection, yCrossSection, zCrossSection) * airDensityFactor;
 			return this.CrossSectionToGlobalDrag(gameObject, dragCrossSection);
 		}
 
@@ -231,17 +230,17 @@ namespace SeltaVel.Common.Drag
 		{
 			// Uses the cosine between the directions. Perpendicular or opposed vectors (dot ≤ 0)
 			// return the drag unchanged, and this also stops a divide by zero.
-			float num = Vector3.Dot(drag.normalized, maxForce.normalized);
+			float cosine = Vector3.Dot(drag.normalized, maxForce.normalized);
 
-			if (num <= 0f) return drag;
+			if (cosine <= 0f) return drag;
 
 			// Dividing by the cosine stretches the cap, so the capped drag's projection onto
 			// maxForce equals |maxForce|. For example, a cosine of 0.5 doubles the allowed
 			// magnitude.
-			maxForce /= num;
+			maxForce /= cosine;
 			float magnitude = drag.magnitude;
-			float magnitude2 = maxForce.magnitude;
-			if (magnitude > magnitude2) drag = drag.normalized * magnitude2;
+			float maxMagnitude = maxForce.magnitude;
+			if (magnitude > maxMagnitude) drag = drag.normalized * maxMagnitude;
 			return drag;
 		}
 
@@ -251,8 +250,8 @@ namespace SeltaVel.Common.Drag
 			// linearly to ×1 at speed 6 and above, so sinking is damped harder at low speed.
 			if (drag.y > 0f)
 			{
-				float num = Interp.TwoPointsClamped(2f, 6f, 10f, 1f, this._velocityMagnitude);
-				drag.y *= num;
+				float verticalDamping = Interp.TwoPointsClamped(2f, 6f, 10f, 1f, this._velocityMagnitude);
+				drag.y *= verticalDamping;
 			}
 			return drag;
 		}
