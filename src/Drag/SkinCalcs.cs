@@ -166,21 +166,21 @@ namespace SeltaVel.Common.Drag
                 float aboveWaterAreaFullYawAdjusted = 0f;
                 for (int h = 0; h < list.Count; h++)
                 {
-                    DragBlock c3 = list[h];
-                    if (c3.DragFactor > 0f)
+                    DragBlock block = list[h];
+                    if (block.DragFactor > 0f)
                     {
-                        aboveAreaDragFactored += c3.DragFactor;
+                        aboveAreaDragFactored += block.DragFactor;
 
                         aboveWaterAreaFull += 1f;
 
-                        aboveWaterAreaFullPitchAdjusted += c3.PitchDist;
-                        aboveWaterAreaFullRollAdjusted += c3.RollDist;
-                        aboveWaterAreaFullYawAdjusted += c3.YawDist;
+                        aboveWaterAreaFullPitchAdjusted += block.PitchDist;
+                        aboveWaterAreaFullRollAdjusted += block.RollDist;
+                        aboveWaterAreaFullYawAdjusted += block.YawDist;
 
-                        totalLocalPosition = totalLocalPosition + ((Vector3)c3.LP) * c3.DragFactor;
-                        totalLocalPositionMultiplier = totalLocalPositionMultiplier + c3.DragFactor;
+                        totalLocalPosition = totalLocalPosition + ((Vector3)block.LP) * block.DragFactor;
+                        totalLocalPositionMultiplier = totalLocalPositionMultiplier + block.DragFactor;
 
-                        totalLocalPositionNoDragFactor = totalLocalPositionNoDragFactor + ((Vector3)c3.LP);
+                        totalLocalPositionNoDragFactor = totalLocalPositionNoDragFactor + ((Vector3)block.LP);
                         totalLocalPositionMultiplierNoDragFactor++;
                     }
                 }
@@ -219,49 +219,49 @@ namespace SeltaVel.Common.Drag
                 {
                     for (int i = 0; i < list.Count; i++)
                     {
-                        DragBlock c4 = list[i];
-                        if (c4.DragFactor > 0f)
+                        DragBlock block = list[i];
+                        if (block.DragFactor > 0f)
                         {
-                            Vector3i vector3i = c4.LP;
+                            Vector3i blockPosition = block.LP;
                             // The block counts as a unit cube centred on its position, and the
                             // result is the share of it below the water. A centre 0.2 below the
                             // surface gives 0.2 + 0.5 = 0.7 under and 0.3 over. A block more than
                             // 0.5 above or below the surface clamps to 0 or 1.
-                            float num = wlArray.GetWaterLevel(vector3i) - globaliser.GetAltitude((Vector3)vector3i) + 0.5f;
-                            num = Mathf.Clamp01(num);
-                            if (num > 0f)
+                            float underWaterShare = wlArray.GetWaterLevel(blockPosition) - globaliser.GetAltitude((Vector3)blockPosition) + 0.5f;
+                            underWaterShare = Mathf.Clamp01(underWaterShare);
+                            if (underWaterShare > 0f)
                             {
                                 // The centre of drag is weighted by submerged share, drag factor
                                 // and water drag. The skin-friction centre drops the drag factor
                                 // but keeps the medium's drag.
-                                totalLocalPosition = totalLocalPosition + ((Vector3)vector3i) * num * c4.DragFactor * WaterDrag;
-                                totalLocalPositionMultiplier = totalLocalPositionMultiplier + num * c4.DragFactor * WaterDrag;
+                                totalLocalPosition = totalLocalPosition + ((Vector3)blockPosition) * underWaterShare * block.DragFactor * WaterDrag;
+                                totalLocalPositionMultiplier = totalLocalPositionMultiplier + underWaterShare * block.DragFactor * WaterDrag;
 
-                                totalLocalPositionNoDragFactor = totalLocalPositionNoDragFactor + ((Vector3)vector3i) * num * WaterDrag;
-                                totalLocalPositionMultiplierNoDragFactor = totalLocalPositionMultiplierNoDragFactor + (num * WaterDrag);
+                                totalLocalPositionNoDragFactor = totalLocalPositionNoDragFactor + ((Vector3)blockPosition) * underWaterShare * WaterDrag;
+                                totalLocalPositionMultiplierNoDragFactor = totalLocalPositionMultiplierNoDragFactor + (underWaterShare * WaterDrag);
 
-                                underAreaDragFactored += num * c4.DragFactor;
-                                underWaterAreaFull += num;
-                                roll += num * c4.RollDist;
-                                yaw += num * c4.YawDist;
-                                pitch += num * c4.PitchDist;
+                                underAreaDragFactored += underWaterShare * block.DragFactor;
+                                underWaterAreaFull += underWaterShare;
+                                roll += underWaterShare * block.RollDist;
+                                yaw += underWaterShare * block.YawDist;
+                                pitch += underWaterShare * block.PitchDist;
                             }
                             // The same block can add to both the water and the air totals, in
                             // proportion to its split.
-                            float num2 = 1f - num;
-                            if (num2 > 0f)
+                            float aboveWaterShare = 1f - underWaterShare;
+                            if (aboveWaterShare > 0f)
                             {
-                                totalLocalPosition = totalLocalPosition + ((Vector3)vector3i) * num2 * c4.DragFactor * AirDrag;
-                                totalLocalPositionMultiplier = totalLocalPositionMultiplier + num2 * c4.DragFactor * AirDrag;
-                                totalLocalPositionNoDragFactor = totalLocalPositionNoDragFactor + ((Vector3)vector3i) * num2 * AirDrag;
-                                totalLocalPositionMultiplierNoDragFactor = totalLocalPositionMultiplierNoDragFactor + (num2 * AirDrag);
+                                totalLocalPosition = totalLocalPosition + ((Vector3)blockPosition) * aboveWaterShare * block.DragFactor * AirDrag;
+                                totalLocalPositionMultiplier = totalLocalPositionMultiplier + aboveWaterShare * block.DragFactor * AirDrag;
+                                totalLocalPositionNoDragFactor = totalLocalPositionNoDragFactor + ((Vector3)blockPosition) * aboveWaterShare * AirDrag;
+                                totalLocalPositionMultiplierNoDragFactor = totalLocalPositionMultiplierNoDragFactor + (aboveWaterShare * AirDrag);
 
-                                aboveAreaDragFactored += num2 * c4.DragFactor;
-                                aboveWaterAreaFull += num2;
+                                aboveAreaDragFactored += aboveWaterShare * block.DragFactor;
+                                aboveWaterAreaFull += aboveWaterShare;
 
-                                underWaterAreaFullRollAdjusted += num2 * c4.RollDist;
-                                underWaterAreaFullYawAdjusted += num2 * c4.YawDist;
-                                underWaterAreaFullPitchAdjusted += num2 * c4.PitchDist;
+                                underWaterAreaFullRollAdjusted += aboveWaterShare * block.RollDist;
+                                underWaterAreaFullYawAdjusted += aboveWaterShare * block.YawDist;
+                                underWaterAreaFullPitchAdjusted += aboveWaterShare * block.PitchDist;
                             }
                         }
                     }
@@ -272,45 +272,45 @@ namespace SeltaVel.Common.Drag
                     // gathered from the sampled blocks are multiplied by Step afterwards so they
                     // stand for the whole list.
                     ISampling step = StepAndOffset.Generate(count, 100);
-                    int step2 = 0;
-                    while (step.While(ref step2))
+                    int sampleIndex = 0;
+                    while (step.While(ref sampleIndex))
                     {
-                        DragBlock c = list[step2];
-                        if (c.DragFactor > 0f)
+                        DragBlock block = list[sampleIndex];
+                        if (block.DragFactor > 0f)
                         {
-                            Vector3i lp = c.LP;
+                            Vector3i lp = block.LP;
                             // This is a hard test on the block centre, with no half-block margin,
                             // unlike the detailed path.
                             if (globaliser.GetAltitude((Vector3)lp) < wlArray.GetWaterLevel(lp))
                             {
-                                totalLocalPosition = totalLocalPosition + ((Vector3)lp) * c.DragFactor * WaterDrag;
+                                totalLocalPosition = totalLocalPosition + ((Vector3)lp) * block.DragFactor * WaterDrag;
 
-                                totalLocalPositionMultiplier = totalLocalPositionMultiplier + c.DragFactor * WaterDrag;
+                                totalLocalPositionMultiplier = totalLocalPositionMultiplier + block.DragFactor * WaterDrag;
                                 totalLocalPositionNoDragFactor = totalLocalPositionNoDragFactor + ((Vector3)lp) * WaterDrag;
                                 totalLocalPositionMultiplierNoDragFactor = totalLocalPositionMultiplierNoDragFactor + WaterDrag;
 
-                                underAreaDragFactored += c.DragFactor;
+                                underAreaDragFactored += block.DragFactor;
                                 underWaterAreaFull += 1;
 
-                                roll += c.RollDist;
-                                yaw += c.YawDist;
-                                pitch += c.PitchDist;
+                                roll += block.RollDist;
+                                yaw += block.YawDist;
+                                pitch += block.PitchDist;
                             }
                             else
                             {
-                                totalLocalPosition = totalLocalPosition + ((Vector3)lp) * c.DragFactor * AirDrag;
-                                totalLocalPositionMultiplier = totalLocalPositionMultiplier + c.DragFactor * AirDrag;
+                                totalLocalPosition = totalLocalPosition + ((Vector3)lp) * block.DragFactor * AirDrag;
+                                totalLocalPositionMultiplier = totalLocalPositionMultiplier + block.DragFactor * AirDrag;
 
                                 totalLocalPositionNoDragFactor = totalLocalPositionNoDragFactor + ((Vector3)lp) * AirDrag;
                                 totalLocalPositionMultiplierNoDragFactor = totalLocalPositionMultiplierNoDragFactor + AirDrag;
 
-                                aboveAreaDragFactored += c.DragFactor;
+                                aboveAreaDragFactored += block.DragFactor;
                                 aboveWaterAreaFull++;
 
 
-                                underWaterAreaFullRollAdjusted += c.RollDist;
-                                underWaterAreaFullYawAdjusted += c.YawDist;
-                                underWaterAreaFullPitchAdjusted += c.PitchDist;
+                                underWaterAreaFullRollAdjusted += block.RollDist;
+                                underWaterAreaFullYawAdjusted += block.YawDist;
+                                underWaterAreaFullPitchAdjusted += block.PitchDist;
                             }
                         }
                     }
