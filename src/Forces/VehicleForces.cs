@@ -153,8 +153,8 @@ namespace SeltaVel.Common.Forces
         {
           // The loop covers the larger of the two counts, so old entries beyond the new count are
           // released and set to null.
-          int num1 = Mathf.Max(this._forceCount, this.LastForceCount);
-          for (int index = 0; index < num1; ++index)
+          int slotsToUpdate = Mathf.Max(this._forceCount, this.LastForceCount);
+          for (int index = 0; index < slotsToUpdate; ++index)
           {
             if (index < this.LastForceCount)
               this.LastForces[index].TryRelease();
@@ -169,18 +169,18 @@ namespace SeltaVel.Common.Forces
           this._forceCount = 0;
         }
         // Summing happens outside the lock, on the LastForces snapshot.
-        Vector3 vector3_1 = Vector3.zero;
+        Vector3 totalForce = Vector3.zero;
         Vector3 torque = Vector3.zero;
         int lastForceCount = this.LastForceCount;
         for (int index = 0; index < lastForceCount; ++index)
         {
           IVehicleForce lastForce = this.LastForces[index];
-          vector3_1 += lastForce.Force;
+          totalForce += lastForce.Force;
           Vector3 torque1 = torque;
           lastForce.AddTorque(localCentreOfMass, globalCentreOfMass, vehicleRotation, ref torque1);
           torque = torque1;
         }
-        this.CalculatedForce.Force = vector3_1;
+        this.CalculatedForce.Force = totalForce;
         this.CalculatedForce.Torque = torque;
       }
       else
@@ -205,25 +205,25 @@ namespace SeltaVel.Common.Forces
         float deltaTimeCache = GameTimer.Instance.DeltaTimeCache;
         // The force that would stop the whole momentum in one step. Example: v of 10, m of 2 and a
         // time step of 0.02 give -1000.
-        Vector3 b = -(v * m / deltaTimeCache);
+        Vector3 stoppingForce = -(v * m / deltaTimeCache);
         // Drag is limited to a third of that stopping force, which keeps it from overshooting and
         // reversing the motion.
-        this.DragForce.GlobalDragForces = VehicleDragModule.LimitDrag(this.DragForce.GlobalDragForces, b * 0.33f);
+        this.DragForce.GlobalDragForces = VehicleDragModule.LimitDrag(this.DragForce.GlobalDragForces, stoppingForce * 0.33f);
         this.CalculatedForce.Force = this.CalculatedForce.Force + this.DragForce.GlobalDragForces;
         // Without a game object there is no local frame, so drag then adds force but no torque.
         if (iSafe != null)
         {
           Vector3 Drag = iSafe.SafeGlobalDirectionToLocalDirection(this.DragForce.GlobalDragForces);
-          Vector3 position1 = this.DragForce.LocalPositionOfZDragApplication - LCOM;
-          Vector3 position2 = this.DragForce.LocalPositionOfYDragApplication - LCOM;
-          Vector3 position3 = this.DragForce.LocalPositionOfXDragApplication - LCOM;
-          Vector3 LocalTorque = Vector3.zero + Vector3.Cross(position1, new Vector3(0.0f, 0.0f, Drag.z));
+          Vector3 zDragOffset = this.DragForce.LocalPositionOfZDragApplication - LCOM;
+          Vector3 yDragOffset = this.DragForce.LocalPositionOfYDragApplication - LCOM;
+          Vector3 xDragOffset = this.DragForce.LocalPositionOfXDragApplication - LCOM;
+          Vector3 LocalTorque = Vector3.zero + Vector3.Cross(zDragOffset, new Vector3(0.0f, 0.0f, Drag.z));
           // Drag torque about the y and x axes is scaled to 10%, while drag along z counts in
           // full.
-          Vector3 localTorque1 = LocalTorque + Vector3.Cross(position2, new Vector3(0.0f, Drag.y, 0.0f)) * 0.1f;
-          Vector3 localTorque2 = localTorque1 + Vector3.Cross(position3, new Vector3(Drag.x, 0.0f, 0.0f)) * 0.1f;
-          Vector3 vector3 = iSafe.SafeLocalDirectionToGlobalDirection(localTorque2);
-          this.CalculatedForce.Torque = this.CalculatedForce.Torque + vector3;
+          Vector3 localTorque1 = LocalTorque + Vector3.Cross(yDragOffset, new Vector3(0.0f, Drag.y, 0.0f)) * 0.1f;
+          Vector3 localTorque2 = localTorque1 + Vector3.Cross(xDragOffset, new Vector3(Drag.x, 0.0f, 0.0f)) * 0.1f;
+          Vector3 globalDragTorque = iSafe.SafeLocalDirectionToGlobalDirection(localTorque2);
+          this.CalculatedForce.Torque = this.CalculatedForce.Torque + globalDragTorque;
         }
       }
       return this.CalculatedForce.MakeReadonlyCopy();
