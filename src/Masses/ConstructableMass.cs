@@ -20,17 +20,17 @@ namespace SeltaVel.Common.Masses
 		/// </summary>
 		public UnityEngine.Vector3 GetFilteredUnroundedLcom(ITimer dt)
 		{
-			var vector = MassLcom.LCOMUnrounded;
+			var currentLcom = MassLcom.LCOMUnrounded;
 			// The first non-zero value is taken at once so the filter does not ease from the
 			// origin.
-			if (!_filteredOnce && vector != Vector3.zero)
+			if (!_filteredOnce && currentLcom != Vector3.zero)
 			{
-				_filteredLcom = vector;
+				_filteredLcom = currentLcom;
 				_filteredOnce = true;
 			}
 			else
 			{
-				_filteredLcom = Vector3.MoveTowards(_filteredLcom, vector, dt.DeltaTime * 2f);
+				_filteredLcom = Vector3.MoveTowards(_filteredLcom, currentLcom, dt.DeltaTime * 2f);
 			}
 			return _filteredLcom;
 		}
@@ -65,7 +65,7 @@ namespace SeltaVel.Common.Masses
 			if (_iSafe == null)
 				return;
 
-			Vector3 zero = Vector3.zero;
+			Vector3 lcom = Vector3.zero;
 			Mass mass;
 			if (OtherMasses.Count == 0)
 			{
@@ -77,7 +77,7 @@ namespace SeltaVel.Common.Masses
 			{
 				var massLcom = OtherMasses[0].MassLcom;
 				mass = massLcom.RawTotalMass;
-				zero = massLcom.LCOMUnrounded;
+				lcom = massLcom.LCOMUnrounded;
 			}
 			else
 			{
@@ -85,30 +85,30 @@ namespace SeltaVel.Common.Masses
 				mass = new Mass(0.001f, MassUnit.Kilograms);
 				foreach (var moduleMass in OtherMasses)
 				{
-					MassLCOM massLcom2 = moduleMass.MassLcom;
+					MassLCOM moduleMassLcom = moduleMass.MassLcom;
 					// Each part's centre is moved into this construct's local space before
 					// weighting by mass.
-					var vector = _iSafe.SafeGlobalToLocal(moduleMass.TransformToGcom(massLcom2.LCOMUnrounded));
-					Mass rawTotalMass = massLcom2.RawTotalMass;
+					var moduleLcom = _iSafe.SafeGlobalToLocal(moduleMass.TransformToGcom(moduleMassLcom.LCOMUnrounded));
+					Mass rawTotalMass = moduleMassLcom.RawTotalMass;
 					// 2250000 is 1500 squared, the MAX_LCOM_DIST limit from MassLCOM.
-					if (rawTotalMass.Kg > 0.01 && vector.sqrMagnitude > 2250000f)
+					if (rawTotalMass.Kg > 0.01 && moduleLcom.sqrMagnitude > 2250000f)
 					{
-						AdvLogger.LogError(string.Format("Suspicious SubConstruct added in 'ConstructableMass.CalculateMass()', SubConstruct lcom {0}, mass={1}", vector, rawTotalMass.Kg));
+						AdvLogger.LogError(string.Format("Suspicious SubConstruct added in 'ConstructableMass.CalculateMass()', SubConstruct lcom {0}, mass={1}", moduleLcom, rawTotalMass.Kg));
 					}
-					zero = zero + vector * (float)rawTotalMass.Kg;
+					lcom = lcom + moduleLcom * (float)rawTotalMass.Kg;
 					mass += rawTotalMass;
 				}
 				// A near-zero total would make the divide blow up, so the centre falls back to the
 				// origin.
 				if (mass.Kg > 0.01)
-					zero /= (float)mass.Kg;
+					lcom /= (float)mass.Kg;
 				else
-					zero = UnityEngine.Vector3.zero;
+					lcom = UnityEngine.Vector3.zero;
 			}
-			SetNewMassLCOM(mass, zero);
-			if (mass.Kg > 0.01 && zero.sqrMagnitude > 2250000f)
+			SetNewMassLCOM(mass, lcom);
+			if (mass.Kg > 0.01 && lcom.sqrMagnitude > 2250000f)
 			{
-				AdvLogger.LogError(string.Format("Suspicious lcom in 'ConstructableMass.CalculateMass()' {0}, mass={1}", zero, mass.Kg));
+				AdvLogger.LogError(string.Format("Suspicious lcom in 'ConstructableMass.CalculateMass()' {0}, mass={1}", lcom, mass.Kg));
 			}
 			// Rigidbody changes go through the main thread; this method may run elsewhere.
 			GameEvents.Callbacks.DispatchToMainThread(Reapply);
@@ -143,13 +143,13 @@ namespace SeltaVel.Common.Masses
 				AdvLogger.LogError("Total mass LCOM has a NaN,returning");
 				return;
 			}
-			float num = (_myRigidbody.centerOfMass - lcomrounded).sqrMagnitude;
-			float num2 = Mathf.Abs(_myRigidbody.mass - (float)mass.UnitySimulationMass);
-			if (num > 0.0099999997764825821)
+			float lcomShiftSqr = (_myRigidbody.centerOfMass - lcomrounded).sqrMagnitude;
+			float massDifference = Mathf.Abs(_myRigidbody.mass - (float)mass.UnitySimulationMass);
+			if (lcomShiftSqr > 0.0099999997764825821)
 			{
 				_myRigidbody.centerOfMass = lcomrounded;
 			}
-			if (num2 > 0.0099999997764825821)
+			if (massDifference > 0.0099999997764825821)
 			{
 				// The rigidbody mass is never set to 0.01 kg or below.
 				if (mass.Kg > 0.01)
