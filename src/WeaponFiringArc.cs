@@ -56,27 +56,27 @@ public class WeaponFiringArc : PrototypeSystem, IWeaponFiringArc
 			{
 				// Unflipped, the blocked direction is opposite the arc's centre. Example: min -90,
 				// max 90 gives centre 0, so 0 - 180 = -180, wrapped to 180.
-				float num = ((float)MinPlatformAz + (float)MaxPlatformAz) / 2f - 180f;
-				if (num < 0f)
+				float azimuth = ((float)MinPlatformAz + (float)MaxPlatformAz) / 2f - 180f;
+				if (azimuth < 0f)
 				{
-					num += 360f;
+					azimuth += 360f;
 				}
-				return num;
+				return azimuth;
 			}
 			// Flipped, the allowed span runs from max round to min, so the gap between min and max
 			// is what gets blocked.
-			float num2 = (float)MinPlatformAz - (float)MaxPlatformAz;
-			if (num2 < 0f)
+			float allowedSpan = (float)MinPlatformAz - (float)MaxPlatformAz;
+			if (allowedSpan < 0f)
 			{
-				num2 += 360f;
+				allowedSpan += 360f;
 			}
-			// num3 is the blocked span; its middle lies half of it back from max. Example: min 90,
-			// max 150 gives num2 300, num3 60, result 120.
-			float num3 = 360f - num2;
-			float num4 = (float)MaxPlatformAz - num3 / 2f;
+			// blockedSpan is the blocked span; its middle lies half of it back from max. Example: min 90,
+			// max 150 gives allowedSpan 300, blockedSpan 60, result 120.
+			float blockedSpan = 360f - allowedSpan;
+			float blockedMiddle = (float)MaxPlatformAz - blockedSpan / 2f;
 			// Unlike the unflipped branch, this value is not wrapped into 0..360 and may come out
 			// negative.
-			return num4;
+			return blockedMiddle;
 		}
 	}
 
@@ -137,18 +137,18 @@ public class WeaponFiringArc : PrototypeSystem, IWeaponFiringArc
 	/// </summary>
 	public void RationaliseParameters()
 	{
-		float num = 0f;
+		float midpoint = 0f;
 		if ((float)MinPlatformAz > (float)MaxPlatformAz)
 		{
-			num = ((float)MaxPlatformAz + (float)MinPlatformAz) / 2f;
-			MaxPlatformAz.Us = num;
-			MinPlatformAz.Us = num;
+			midpoint = ((float)MaxPlatformAz + (float)MinPlatformAz) / 2f;
+			MaxPlatformAz.Us = midpoint;
+			MinPlatformAz.Us = midpoint;
 		}
 		if ((float)MinPlatformEl > (float)MaxPlatformEl)
 		{
-			num = ((float)MaxPlatformEl + (float)MinPlatformEl) / 2f;
-			MaxPlatformEl.Us = num;
-			MinPlatformEl.Us = num;
+			midpoint = ((float)MaxPlatformEl + (float)MinPlatformEl) / 2f;
+			MaxPlatformEl.Us = midpoint;
+			MinPlatformEl.Us = midpoint;
 		}
 	}
 
@@ -217,8 +217,8 @@ public class WeaponFiringArc : PrototypeSystem, IWeaponFiringArc
 	public void SetExtraInfo(IFromDisk v)
 	{
 		v.FindDelimiterAndSpoolToIt(50);
-		int num = v.ElementsToDelimiterIfThereIsOneOrEndOfArrayIfNot(50);
-		if (num >= 6)
+		int elementCount = v.ElementsToDelimiterIfThereIsOneOrEndOfArrayIfNot(50);
+		if (elementCount >= 6)
 		{
 			// Each index has its own fallback, matching the property defaults.
 			MinPlatformAz.Us = v.GetNextFloat(0, -180f);
