@@ -167,19 +167,19 @@ namespace SeltaVel.Common.Colliders
 		{
 			// This is the half extent, rotated into world space. The two ends of the box are
 			// checked against a water plane at y 0.
-			Vector3 vector = base.transform.rotation * ((Vector3)LocalScale / 2f);
-			float num = (base.transform.position + vector).y;
-			float num2 = (base.transform.position - vector).y;
-			if (!(num >= 0f) || !(num2 >= 0f))
+			Vector3 halfExtent = base.transform.rotation * ((Vector3)LocalScale / 2f);
+			float endHeight = (base.transform.position + halfExtent).y;
+			float oppositeEndHeight = (base.transform.position - halfExtent).y;
+			if (!(endHeight >= 0f) || !(oppositeEndHeight >= 0f))
 			{
-				if ((num < 0f) && (num2 < 0f))
+				if ((endHeight < 0f) && (oppositeEndHeight < 0f))
 				{
 					return volume;
 				}
 				// When one end is below the water, the submerged share is the depth divided by the
 				// total vertical span. For example, with ends at 1 and -3 and a volume of 4: 3 / 4
 				// * 4 = 3.
-				return Mathf.Abs (Mathf.Min (num, num2) / (Mathf.Abs(num) + Mathf.Abs(num2))) * (float)volume;
+				return Mathf.Abs (Mathf.Min (endHeight, oppositeEndHeight) / (Mathf.Abs(endHeight) + Mathf.Abs(oppositeEndHeight))) * (float)volume;
 			}
 			return 0f;
 		}
@@ -192,29 +192,29 @@ namespace SeltaVel.Common.Colliders
 			{
 				return result;
 			}
-			Vector3 vector = base.transform.rotation * ((Vector3)LocalScale / 2f);
-			Vector3 vector2 = base.transform.position + vector;
-			Vector3 vector3 = base.transform.position - vector;
-			if (vector2.y >= 0f && vector3.y >= 0f)
+			Vector3 halfExtent = base.transform.rotation * ((Vector3)LocalScale / 2f);
+			Vector3 end = base.transform.position + halfExtent;
+			Vector3 oppositeEnd = base.transform.position - halfExtent;
+			if (end.y >= 0f && oppositeEnd.y >= 0f)
 			{
 				return Vector3.zero;
 			}
-			else if (vector2.y <= 0f && vector3.y <= 0f)
+			else if (end.y <= 0f && oppositeEnd.y <= 0f)
 			{
 				return result;
 			}
 			Vector3 b;
-			if (vector.y > 0f)
+			if (halfExtent.y > 0f)
 			{
 				// b is where the box axis crosses y 0. The result is the midpoint of the submerged
 				// segment, between the lower end and b.
-				b = vector3 + vector * Mathf.Abs(vector3.y / vector.y);
-				result = (vector3 + b) / 2f;
+				b = oppositeEnd + halfExtent * Mathf.Abs(oppositeEnd.y / halfExtent.y);
+				result = (oppositeEnd + b) / 2f;
 			}
-			else if (vector.y < 0f)
+			else if (halfExtent.y < 0f)
 			{
-				b = vector2 - vector * Mathf.Abs(vector2.y / vector.y);
-				result = (vector2 + b) / 2f;
+				b = end - halfExtent * Mathf.Abs(end.y / halfExtent.y);
+				result = (end + b) / 2f;
 			}
 			return result;
 		}
@@ -228,7 +228,7 @@ namespace SeltaVel.Common.Colliders
 			}
 			Vector3 localPosition = base.transform.localPosition;
 			int x = (int)localPosition.x;
-			int num = (int)localPosition.y;
+			int y = (int)localPosition.y;
 			int z = (int)localPosition.z;
 			if (IsLong)
 			{
@@ -248,11 +248,11 @@ namespace SeltaVel.Common.Colliders
 			{
 				if (volume % 2 == 0)
 				{
-					num = Mathf.RoundToInt (localPosition.y - (LocalScale.y - 1) / 2f);
+					y = Mathf.RoundToInt (localPosition.y - (LocalScale.y - 1) / 2f);
 				}
 				else
 				{
-					num = Mathf.RoundToInt (localPosition.y - (LocalScale.y - 1) / 2);
+					y = Mathf.RoundToInt (localPosition.y - (LocalScale.y - 1) / 2);
 				}
 			}
 			else if (IsWide)
@@ -266,7 +266,7 @@ namespace SeltaVel.Common.Colliders
 					x = Mathf.RoundToInt (localPosition.x - (LocalScale.x - 1) / 2);
 				}
 			}
-			return new Vector3i(x, num, z) + StretchDirection * i;
+			return new Vector3i(x, y, z) + StretchDirection * i;
 		}
 
 		public void GetPositionAndMagnitudeOfBuoyancy(IStorageTwoD<float> waterLevel, out Vector3 position, out float magnitude)
