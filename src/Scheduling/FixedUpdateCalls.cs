@@ -45,17 +45,17 @@ namespace SeltaVel.Common.Scheduling
         /// </summary>
         public void Clear()
         {
-            int num = 0;
-            this.SectorFixedUpdateEvent.ClearInvocations(ref num);
-            this.SectorFixedUpdateEventTwo.ClearInvocations(ref num);
-            this.SectorFixedUpdateEventThree.ClearInvocations(ref num);
-            this.SectorFixedUpdateEventFour.ClearInvocations(ref num);
-            this.SectorFixedUpdateEventLast.ClearInvocations(ref num);
-            this.FixedUpdateEvent.ClearInvocations(ref num);
-            this.FixedUpdateEventTwo.ClearInvocations(ref num);
-            this.FixedUpdateEventThree.ClearInvocations(ref num);
-            this.FixedUpdateEventFour.ClearInvocations(ref num);
-            this.FixedUpdateEventLast.ClearInvocations(ref num);
+            int clearedCount = 0;
+            this.SectorFixedUpdateEvent.ClearInvocations(ref clearedCount);
+            this.SectorFixedUpdateEventTwo.ClearInvocations(ref clearedCount);
+            this.SectorFixedUpdateEventThree.ClearInvocations(ref clearedCount);
+            this.SectorFixedUpdateEventFour.ClearInvocations(ref clearedCount);
+            this.SectorFixedUpdateEventLast.ClearInvocations(ref clearedCount);
+            this.FixedUpdateEvent.ClearInvocations(ref clearedCount);
+            this.FixedUpdateEventTwo.ClearInvocations(ref clearedCount);
+            this.FixedUpdateEventThree.ClearInvocations(ref clearedCount);
+            this.FixedUpdateEventFour.ClearInvocations(ref clearedCount);
+            this.FixedUpdateEventLast.ClearInvocations(ref clearedCount);
         }
 
         /// <summary>

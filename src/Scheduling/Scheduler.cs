@@ -46,11 +46,11 @@ namespace SeltaVel.Common.Scheduling
 			TimedCalls.Clear();
 			FixedUpdateCalls.Clear();
 			OneTimeCaller.Clear();
-			int num = 0;
-			SectorUpdateEvent.ClearInvocations(ref num);
-			UpdateEvent.ClearInvocations(ref num);
-			LateUpdateEvent.ClearInvocations(ref num);
-			ShiftEvent.ClearInvocations(ref num);
+			int clearedCount = 0;
+			SectorUpdateEvent.ClearInvocations(ref clearedCount);
+			UpdateEvent.ClearInvocations(ref clearedCount);
+			LateUpdateEvent.ClearInvocations(ref clearedCount);
+			ShiftEvent.ClearInvocations(ref clearedCount);
 		}
 
 		public void RegisterForUpdate(Action<ITimeStep> fn)

@@ -127,19 +127,19 @@ namespace SeltaVel.Common.Scheduling
 		/// </summary>
 		public void Clear()
 		{
-			int num = 0;
-			Twenty_Second.ClearInvocations(ref num);
-			Five_Second.ClearInvocations(ref num);
-			Once_Second.ClearInvocations(ref num);
-			Half_Second.ClearInvocations(ref num);
-			Once_Second_PlayerTime.ClearInvocations(ref num);
-			Five_Second_PlayerTime.ClearInvocations(ref num);
-			SectorTwenty_Second.ClearInvocations(ref num);
-			SectorFive_Second.ClearInvocations(ref num);
-			SectorOnce_Second.ClearInvocations(ref num);
-			SectorHalf_Second.ClearInvocations(ref num);
-			SectorOnce_Second_PlayerTime.ClearInvocations(ref num);
-			SectorFive_Second_PlayerTime.ClearInvocations(ref num);
+			int clearedCount = 0;
+			Twenty_Second.ClearInvocations(ref clearedCount);
+			Five_Second.ClearInvocations(ref clearedCount);
+			Once_Second.ClearInvocations(ref clearedCount);
+			Half_Second.ClearInvocations(ref clearedCount);
+			Once_Second_PlayerTime.ClearInvocations(ref clearedCount);
+			Five_Second_PlayerTime.ClearInvocations(ref clearedCount);
+			SectorTwenty_Second.ClearInvocations(ref clearedCount);
+			SectorFive_Second.ClearInvocations(ref clearedCount);
+			SectorOnce_Second.ClearInvocations(ref clearedCount);
+			SectorHalf_Second.ClearInvocations(ref clearedCount);
+			SectorOnce_Second_PlayerTime.ClearInvocations(ref clearedCount);
+			SectorFive_Second_PlayerTime.ClearInvocations(ref clearedCount);
 			_fnSectorCaller.CleanUp();
 			_fnSectorCaller_PlayerTime.CleanUp();
 			_fnCaller.CleanUp();
