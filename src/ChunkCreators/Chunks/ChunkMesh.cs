@@ -229,12 +229,12 @@ namespace SeltaVel.Common.ChunkCreators.Chunks
                 RequestLog.Clear();
                 var combineInstaces = new List<CombinerInstance>(cb);
                 var j = 0;
-                var numm = 1f;
+                var shrinkFactor = 1f;
 
                 if (DisplayOptions.ShrinkMeshes)
                 {
                     // Shrink view scales each part to 40% about its own position.
-                    numm = 0.4f;
+                    shrinkFactor = 0.4f;
                 }
 
                 var color = (Color32) Color.white;
@@ -242,13 +242,13 @@ namespace SeltaVel.Common.ChunkCreators.Chunks
                 for (var i = 0; i < cb; i++)
                 {
                     var current = _blockList[i];
-                    var num = current.ChunkStuff.Mesh.VertCount;
+                    var vertCount = current.ChunkStuff.Mesh.VertCount;
 
                     color = ColorLogic(current, DisplayOptions.SpecialView);
                     // Each part records its vertex range in the combined mesh; partial updates
                     // rely on these ranges.
-                    current.ChunkStuff.SetChunkMeshVertIndex(j, num);
-                    j += num;
+                    current.ChunkStuff.SetChunkMeshVertIndex(j, vertCount);
+                    j += vertCount;
 
                     if (j >= VertLimitMax)
                     {
@@ -257,7 +257,7 @@ namespace SeltaVel.Common.ChunkCreators.Chunks
                     else
                     {
                         combineInstaces.Add(new CombinerInstance(current.ChunkStuff.Mesh,
-                            Matrix4x4.TRS(current.ChunkStuff.CMPos, current.ChunkStuff.CMRot, current.ChunkStuff.CMScale * numm),
+                            Matrix4x4.TRS(current.ChunkStuff.CMPos, current.ChunkStuff.CMRot, current.ChunkStuff.CMScale * shrinkFactor),
                             color));
                     }
                 }
@@ -331,11 +331,11 @@ namespace SeltaVel.Common.ChunkCreators.Chunks
                                 var colorIndex = renderable.ChunkStuff.ChunkMeshVertIndex;
                                 var color = renderable.GetColor(DontDisplayIf.DeadOrRenderingElsewhere);
 
-                                for (var jojo = 0; jojo < colorCount; jojo++)
+                                for (var vertex = 0; vertex < colorCount; vertex++)
                                 {
                                     // Recolours only this part's range, e.g. index 120 and count
                                     // 24 covers vertices 120 to 143.
-                                    _ourMesh.colors[jojo + colorIndex] = (Color32) color;
+                                    _ourMesh.colors[vertex + colorIndex] = (Color32) color;
                                 }
 
                                 // Marks the part as having no pending change request.
@@ -382,13 +382,13 @@ namespace SeltaVel.Common.ChunkCreators.Chunks
                                     continue;
                                 }
 
-                                for (var jojo = 0; jojo < colorCount; jojo++)
+                                for (var vertex = 0; vertex < colorCount; vertex++)
                                 {
                                     // Same transform as CombineMeshes: scale, apply the shrink
                                     // factor, rotate, then offset.
-                                    _ourMesh.vertices[jojo + colorIndex] = roti * Vector3.Scale(im[jojo], scalei) * scale + posi;
-                                    _ourMesh.normals[jojo + colorIndex] = roti * MeshHelp.ScaleNormal(no[jojo], scalei * scale);
-                                    _ourMesh.tangents[jojo + colorIndex] = MeshHelp.TangentRotate(ta[jojo], roti);
+                                    _ourMesh.vertices[vertex + colorIndex] = roti * Vector3.Scale(im[vertex], scalei) * scale + posi;
+                                    _ourMesh.normals[vertex + colorIndex] = roti * MeshHelp.ScaleNormal(no[vertex], scalei * scale);
+                                    _ourMesh.tangents[vertex + colorIndex] = MeshHelp.TangentRotate(ta[vertex], roti);
                                 }
                             }
                         }
