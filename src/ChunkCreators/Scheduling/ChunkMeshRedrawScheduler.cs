@@ -115,15 +115,15 @@ namespace SeltaVel.Common.ChunkCreators.Scheduling
                         {
                             // Score grows with staleness and request count and shrinks with
                             // distance, e.g. 0.5 s * 4 requests / 20 m = 0.1.
-                            var num = m.RequestLog.OutOfDateTime * m.RequestLog.AllCount /
+                            var score = m.RequestLog.OutOfDateTime * m.RequestLog.AllCount /
                                       m.CameraDistance.Distance;
 
                             // Scores of 0.005 or less are left to build up over later ticks.
-                            if (num > 0.005f)
+                            if (score > 0.005f)
                             {
                                 // Dividing by the camera angle favours meshes nearer the view
                                 // direction.
-                                var e = num / m.CameraDistance.Angle;
+                                var e = score / m.CameraDistance.Angle;
 
                                 if (e > efficiency)
                                 {
