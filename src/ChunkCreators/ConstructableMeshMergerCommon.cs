@@ -95,8 +95,8 @@ namespace SeltaVel.Common.ChunkCreators
 		protected void LateUpdate()
 		{
 			bool activeLod = ActiveForeground && GetController().ActiveLod;
-			bool flag = GetController().SecondCamActiveLod && Constants.Get.SecondCamData.IsValid;
-			if ((activeLod || flag))
+			bool secondCamActiveLod = GetController().SecondCamActiveLod && Constants.Get.SecondCamData.IsValid;
+			if ((activeLod || secondCamActiveLod))
 			{
 				Color color = Color.white;
 				int i = 0;
@@ -125,7 +125,7 @@ namespace SeltaVel.Common.ChunkCreators
 				{
 					foreach (ChunkMesh t in d.Value)
 					{
-						t.LateUpdateRender(matrix, color, activeLod, flag);
+						t.LateUpdateRender(matrix, color, activeLod, secondCamActiveLod);
 					}
 				}
 			}
@@ -218,11 +218,11 @@ namespace SeltaVel.Common.ChunkCreators
 		/// </summary>
 		public int Insert(List<ChunkMesh> list, int ii, int type, IRenderableInChunk renderableEntity)
 		{
-			bool flag = false;
-			while (!flag)
+			bool added = false;
+			while (!added)
 			{
-				flag = list[ii].AddBlock(renderableEntity);
-				if (!flag)
+				added = list[ii].AddBlock(renderableEntity);
+				if (!added)
 				{
 					ii++;
 					if (ii >= list.Count)
