@@ -81,10 +81,10 @@ public abstract class ChangeEventsBase<TConstruct, TBlock, TBlockPart> :
 
         // The profiler is only started when P.Active is set. Otherwise 0 is a placeholder that
         // Finish never sees.
-        var num = P.Active ? AbstractModule<ChangeEventsProfile>.Instance.Run.Start() : 0;
+        var count = P.Active ? AbstractModule<ChangeEventsProfile>.Instance.Run.Start() : 0;
         foreach (var blockGroupChange in D.Values) blockGroupChange.UpdateOutOfDateListeners();
 
-        if (P.Active) AbstractModule<ChangeEventsProfile>.Instance.Run.Finish(num);
+        if (P.Active) AbstractModule<ChangeEventsProfile>.Instance.Run.Finish(count);
     }
 
     public void ChangeMadeToAll(ChangeType type)

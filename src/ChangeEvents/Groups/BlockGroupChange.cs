@@ -149,10 +149,10 @@ public class BlockGroupChange
                     // The counters are captured before the call. Changes made during the callback
                     // push the live counters beyond these copies, so they stay pending for the
                     // next update instead of being marked as seen.
-                    var num = _iterationPermanentAdd;
-                    var num2 = _iterationPermanentRemove;
-                    var num3 = _iterationTemporaryAdd;
-                    var num4 = _iterationTemporaryRemove;
+                    var permanentAdd = _iterationPermanentAdd;
+                    var permanentRemove = _iterationPermanentRemove;
+                    var temporaryAdd = _iterationTemporaryAdd;
+                    var temporaryRemove = _iterationTemporaryRemove;
                     var changeEffect = blockGroupChangeListener.Call(type);
                     if (blockGroupChangeListener.RequiresASecondCall) _listenersWeJustCalled.Add(blockGroupChangeListener);
 
@@ -162,10 +162,10 @@ public class BlockGroupChange
                     switch (changeEffect)
                     {
                         case ChangeEffect.CompletelyUpToDate:
-                            blockGroupChangeListener.CurrentIterationPermanentAdd = num;
-                            blockGroupChangeListener.CurrentIterationPermanentRemove = num2;
-                            blockGroupChangeListener.CurrentIterationTemporaryAdd = num3;
-                            blockGroupChangeListener.CurrentIterationTemporaryRemove = num4;
+                            blockGroupChangeListener.CurrentIterationPermanentAdd = permanentAdd;
+                            blockGroupChangeListener.CurrentIterationPermanentRemove = permanentRemove;
+                            blockGroupChangeListener.CurrentIterationTemporaryAdd = temporaryAdd;
+                            blockGroupChangeListener.CurrentIterationTemporaryRemove = temporaryRemove;
                             break;
                         case ChangeEffect.CallAgainLater:
                             _allUpToDate = false;
