@@ -161,8 +161,8 @@ namespace SeltaVel.Common.Modules
 				{
 					// The counter starts at zero for each module, so registration numbering is per
 					// module, not shared.
-					uint num = 0U;
-					allConstructModule.RegisterAllWithAChangeSync(syncer, allConstructModule.UniqueSetId, ref num);
+					uint index = 0U;
+					allConstructModule.RegisterAllWithAChangeSync(syncer, allConstructModule.UniqueSetId, ref index);
 				}
 			}
 		}

@@ -16,7 +16,7 @@ namespace SeltaVel.Common.Modules
 		{
 			foreach (var keyValuePair in PluginLoader.Instance.Classes.MainConstructModules)
 			{
-				bool flag = false;
+				bool added = false;
 				try
 				{
 					// A type already present is logged and skipped, not replaced.
@@ -39,7 +39,7 @@ namespace SeltaVel.Common.Modules
 						    mainConstructModule is IRestrictedModuleInterface restrictedModuleInterface)
 						{
 							dictionary.Add(mainConstructModule, keyValuePair.Key.FullInterface, fullModuleInterface, keyValuePair.Key.RestrictedInterface, restrictedModuleInterface);
-							flag = true;
+							added = true;
 						}
 					}
 				}
@@ -48,7 +48,7 @@ namespace SeltaVel.Common.Modules
 					AdvLogger.LogException("Unhandled exception in addition of " + keyValuePair.Value.FullName, ex);
 				}
 				// Also reached after a caught exception, so a failed module gets both log lines.
-				if (!flag)
+				if (!added)
 				{
 					AdvLogger.LogError("Error while instantiating the MainConstruct module " + keyValuePair.Key + keyValuePair.Value.FullName);
 				}
@@ -63,7 +63,7 @@ namespace SeltaVel.Common.Modules
 		{
 			foreach (var keyValuePair in PluginLoader.Instance.Classes.AllConstructModules)
 			{
-				bool flag = false;
+				bool added = false;
 				try
 				{
 					if (dictionary.IsExist(keyValuePair.Value))
@@ -82,7 +82,7 @@ namespace SeltaVel.Common.Modules
 						    allConstructModule is IRestrictedModuleInterface restrictedModuleInterface)
 						{
 							dictionary.Add(allConstructModule, keyValuePair.Key.FullInterface, fullModuleInterface, keyValuePair.Key.RestrictedInterface, restrictedModuleInterface);
-							flag = true;
+							added = true;
 						}
 					}
 				}
@@ -90,7 +90,7 @@ namespace SeltaVel.Common.Modules
 				{
 					AdvLogger.LogException("Unhandled exception in addition of " + keyValuePair.Value.FullName, ex);
 				}
-				if (!flag)
+				if (!added)
 				{
 					AdvLogger.LogError("Error while instantiating the AllConstruct module " + keyValuePair.Key + keyValuePair.Value.FullName);
 				}
