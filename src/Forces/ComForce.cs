@@ -23,7 +23,7 @@ namespace SeltaVel.Common.Forces
       this.InitialiseBase(force.UnityVector, type);
       // A positive magnitude with a zero direction gives a zero vector, so the force would be lost
       // without any other sign.
-      if (force.N > 0.0 && (double) force.Direction.magnitude == 0.0)
+      if (force.N > 0.0 && force.Direction.magnitude == 0.0)
         AdvLogger.LogError(string.Format("ComForce type {0} has non zero force but zero direction", (object) type));
       this.ScaleForceForType();
       return this;

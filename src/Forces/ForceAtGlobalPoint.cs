@@ -23,7 +23,7 @@ namespace SeltaVel.Common.Forces
     public ForceAtGlobalPoint Initialise(Force force, Vector3 globalPosition, enumForceType type)
     {
       this.InitialiseBase(force.UnityVector, type);
-      if (force.N > 0.0 && (double) force.Direction.magnitude == 0.0)
+      if (force.N > 0.0 && force.Direction.magnitude == 0.0)
         AdvLogger.LogError(string.Format("ForceAtGlobalPoint type {0} has non zero force but zero direction", (object) type));
       this._globalPosition = globalPosition;
       this.ScaleForceForType();

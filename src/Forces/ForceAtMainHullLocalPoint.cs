@@ -23,7 +23,7 @@ namespace SeltaVel.Common.Forces
     public ForceAtMainHullLocalPoint Initialise(Force force, Vector3 position, enumForceType type)
     {
       this.InitialiseBase(force.UnityVector, type);
-      if (force.N > 0.0 && (double) force.Direction.magnitude == 0.0)
+      if (force.N > 0.0 && force.Direction.magnitude == 0.0)
         AdvLogger.LogError(string.Format("ForceAtMainHullLocalPoint type {0} has non zero force but zero direction", (object) type));
       this._localPosition = position;
       this.ScaleForceForType();

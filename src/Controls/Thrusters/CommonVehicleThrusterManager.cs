@@ -260,7 +260,7 @@ namespace SeltaVel.Common.Controls.Thrusters
           airThrusterCount += 1f;
         }
       }
-      if ((double)airNoise > 0.0)
+      if (airNoise > 0.0)
       {
         var pos = Centroid(Modules, t =>
         {
@@ -274,7 +274,7 @@ namespace SeltaVel.Common.Controls.Thrusters
         if (JetSound.me.NoiseHere(pos, airNoise * 1f, airNoise / airThrusterCount * 2f))
           JetSound.me.VelocityOfSource = vehicleVelocity;
       }
-      if ((double)waterNoise <= 0.0)
+      if (waterNoise <= 0.0)
         return;
       var waterPos = Centroid(Modules, t =>
       {
@@ -306,7 +306,7 @@ namespace SeltaVel.Common.Controls.Thrusters
           totalWeight += weight;
         }
       }
-      if ((double)totalWeight > 0.0)
+      if (totalWeight > 0.0)
         centroid /= totalWeight;
       return centroid;
     }
