@@ -126,9 +126,9 @@ namespace SeltaVel.Common.Circuits
         [LocalMethodScraped("###Breadboards_Components_SomeMathFunctions.Attribute_Returns1", "returns 1 if x > 0, 0 if x = 0, -1 if x < 0", "x")]
         public float Sign(float x)
         {
-            // Math.Sign returns an int that is widened to float here; a NaN input makes Math.Sign
-            // throw ArithmeticException rather than return a value.
-            return Math.Sign(x);
+            // Math.Sign returns an int that is widened to float here; it throws on NaN, so a NaN
+            // input is handed back as it came.
+            return float.IsNaN(x) ? x : Math.Sign(x);
         }
 
         [Constant]

@@ -17,8 +17,8 @@ namespace SeltaVel.Common.Forces
 
     public void CleanUpOnDestroy()
     {
-      // The flag is set before taking the lock, so any Add running at the same time stops adding
-      // forces.
+      // The flag is set before taking the lock, so an Add that takes the lock after this finds it
+      // and stops adding forces.
       this._cleared = true;
       lock (this.Lock)
       {
@@ -80,6 +80,8 @@ namespace SeltaVel.Common.Forces
       {
         lock (this.Lock)
         {
+          if (this._cleared)
+            return;
           // When the array is full it is enlarged by 1000 slots before the new force is stored.
           if (this._forceCount >= this._capacity)
             this.Resize();

@@ -77,8 +77,8 @@ namespace SeltaVel.Common.Scheduling
         }
 
         /// <summary>
-        /// Runs every call due at or before now, earliest first. The action runs before the pop, so
-        /// an action that throws stays at the top and is tried again on the next Run.
+        /// Runs every call due at or before now, earliest first. The call is popped before its
+        /// action runs, so an action may add calls, earlier ones too.
         /// </summary>
         public void Run(float now)
         {
@@ -86,9 +86,9 @@ namespace SeltaVel.Common.Scheduling
             {
                 while (_pq.Peek(out DelayedCallOnce c) && c.callTime <= now)
                 {
-                    c.action();
-
                     _pq.Pop(out var _);
+
+                    c.action();
                 }
             }
         }
@@ -98,12 +98,12 @@ namespace SeltaVel.Common.Scheduling
             Run(GameTimer.Instance.RealTimeSinceStartUpCache);
         }
 
-        /// <summary>
-        /// Unlike the other members, this does not take the lock.
-        /// </summary>
         public void Clear()
         {
-            _pq.Clear();
+            lock (_lock)
+            {
+                _pq.Clear();
+            }
         }
     }
 }

@@ -46,7 +46,10 @@ namespace SeltaVel.Common.Wiring
 		{
 			ConnectionList.Add(connection);
 
-			NewLinkInPlace(connection);
+			if (connection.State == ConnectionState.Complete)
+			{
+				NewLinkInPlace(connection);
+			}
 
 			return connection;
 		}

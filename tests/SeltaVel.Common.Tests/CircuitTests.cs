@@ -25,6 +25,7 @@ namespace SeltaVel.Common.Tests
 		{
 			Assert.Contains("a*b + Sin(90) = 7", Run.Example("expression", "a*b + Sin(90)", "2", "3"));
 			Assert.Contains("(a = 0\nerror: Missing closing parenthesis", Run.Example("expression", "(a", "2"));
+			Assert.Contains("Sign(Sqrt(-1)) = NaN", Run.Example("expression", "Sign(Sqrt(-1))"));
 			string docs = Run.Example("expression", "--docs");
 			Assert.Contains("operators:\n", docs);
 			Assert.Contains("<color=lime>number</color> <b>Sin</b>(<color=cyan>number</color> <color=orange>x</color>)\n    returns the sine of x", docs);

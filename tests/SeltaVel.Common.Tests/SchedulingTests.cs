@@ -31,6 +31,16 @@ namespace SeltaVel.Common.Tests
 			caller.Run(5);
 			caller.Run(6);
 			Assert.Equal(new[] {"one", "three"}, ran);
+			// A due call that adds an earlier one: both run, once each.
+			bool added = false;
+			caller.AddFromCallTime(7, () =>
+			{
+				ran.Add("seven");
+				if (!added) caller.AddFromCallTime(6.5f, () => ran.Add("six"));
+				added = true;
+			});
+			caller.Run(8);
+			Assert.Equal(new[] {"one", "three", "seven", "six"}, ran);
 		}
 
 		[Fact]

@@ -71,7 +71,9 @@ namespace SeltaVel.Common.Tests
 		{
 			var (manager, n) = Nodes(0, 1, 2);
 			var first = manager.AddConnection(new Connection(n[0], n[1]));
-			var second = manager.AddConnection(new Connection(n[1], n[2]));
+			var second = manager.AddConnection(new Connection(n[1], n[2]) {State = ConnectionState.Broken});
+			Assert.False(manager.HasConnection(n[0], n[2]));
+			manager.ChangeConnectionState(second, ConnectionState.Complete);
 			manager.ChangeConnectionState(second, ConnectionState.Broken);
 			Assert.False(manager.HasConnection(n[0], n[2]));
 			manager.ChangeConnectionState(second, ConnectionState.Complete);
